@@ -1,0 +1,9 @@
+namespace EvvaVia.CustomUI
+{
+	public enum BarFillStyle
+	{
+		MiddleGradient,
+		UpperGradient,
+		BottomGradient
+	}
+}

@@ -1,0 +1,8 @@
+namespace EvvaVia.CustomUI
+{
+	public enum ProgressStyle
+	{
+		BarAndText,
+		TextOnly
+	}
+}

@@ -1,0 +1,8 @@
+namespace EvvaVia.CustomUI
+{
+	public enum eButtonType
+	{
+		PushButton,
+		Checkbox
+	}
+}

@@ -1,0 +1,11 @@
+namespace EvvaVia.CustomUI
+{
+	public enum eGradientMode
+	{
+		None,
+		Horizontal,
+		Vertical,
+		CenterVertical,
+		BottomHalfGlassy
+	}
+}

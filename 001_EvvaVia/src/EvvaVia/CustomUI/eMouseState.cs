@@ -1,0 +1,9 @@
+namespace EvvaVia.CustomUI
+{
+	public enum eMouseState
+	{
+		Normal,
+		Hoover,
+		Pressed
+	}
+}
