@@ -259,8 +259,8 @@ namespace LandaRix
             }
             if (e.action == eAppAction.ViewFitToWindow)
             {
-                // Only the toolbar sends ViewFitToWindow here; the menubar forwards just FileNew
-                // and FileOpen, with a null sender, so this cast never sees null.
+                // Only the toolbar sends ViewFitToWindow here; the menubar forwards just FileNew,
+                // FileOpen and the zoom commands, with a null sender, so this cast never sees null.
                 AppToolbar tb = (AppToolbar)sender;
                 GraphicsOption.ViewFitToWindow = tb.ViewFitToWindow;
                 tb.UpdateViewbarStatus(GraphicsOption);
@@ -420,9 +420,10 @@ namespace LandaRix
                 appToolbarStrip.UpdateViewbarStatus(GraphicsOption);
                 return;
             }
-            if (e.action == eAppAction.FileNew || e.action == eAppAction.FileOpen)
+            if (e.action == eAppAction.FileNew || e.action == eAppAction.FileOpen
+                || e.action == eAppAction.ViewZoomIn || e.action == eAppAction.ViewZoomOut || e.action == eAppAction.ViewZoom100)
             {
-                // The sender is null, which is fine because the FileNew and FileOpen branches
+                // The sender is null, which is fine because the FileNew, FileOpen and zoom branches
                 // never read it.
                 OnAppToolbarEvent(null, e);
                 return;

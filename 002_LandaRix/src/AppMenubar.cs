@@ -1014,9 +1014,9 @@ namespace LandaRix
 			{
 				viewFitToWindow.Checked = false;
 				if(display.CanZoom100())
-					viewNormal100.Enabled = false;
-				else
 					viewNormal100.Enabled = true;
+				else
+					viewNormal100.Enabled = false;
 				if(display.CanZoomIn())
 					viewZoomIn.Enabled = true;
 				else
@@ -1039,9 +1039,9 @@ namespace LandaRix
 				DataDocument doc = (DataDocument)sender;
 				if(e.action == eDocAction.FileOpened || e.action == eDocAction.FileSaved)
 				{
-					// A name containing the temporary working-file marker anywhere is kept out of
-					// the recent list.
-					if(doc.DocumentFilename.IndexOf(DataDocument.TMP_WORKING_FILE) <0)
+					// A document without a name, or a name containing the temporary working-file
+					// marker anywhere, is kept out of the recent list.
+					if(doc.DocumentFilename != null && doc.DocumentFilename.IndexOf(DataDocument.TMP_WORKING_FILE) <0)
 					{
                         AddToRecentMenu(doc.DocumentFilename);
 					}
@@ -1142,7 +1142,7 @@ namespace LandaRix
 				// these two actions.
 				editUndo.Enabled = UndoHandler.GetInstance.UndoAvailable;
 			}
-			if(e.action == eLabelAction.CreateNewShape
+			if(e.action == eLabelAction.ShapeCreated
 				|| e.action == eLabelAction.ShapeActivated
 				|| e.action == eLabelAction.ShapeDeactivated)
 			{

@@ -280,7 +280,7 @@ namespace LandaRix
                 // we need to compensate for printer margins
                 labelShape.Offset(-hardMarginX, -hardMarginY);
 
-                if (data.LabelGeometry == eLabelGeometry.CircleLabel)
+                if (data.LabelGeometry == eLabelGeometry.Round)
                 {
                     g.DrawEllipse(myPen, labelShape);
 

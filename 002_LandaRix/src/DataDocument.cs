@@ -36,7 +36,7 @@ namespace LandaRix
         public void UpdateTemplateFile(String templateFilename)
         {
             String activeDocFilename = DocumentFilename;
-            String tmpDocFilename = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + DateTime.Today.Ticks.ToString() + TMP_WORKING_FILE;
+            String tmpDocFilename = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), DateTime.Today.Ticks.ToString() + TMP_WORKING_FILE);
             TemplateFilename = templateFilename;
             FileSave(tmpDocFilename);
             FileOpen(tmpDocFilename);

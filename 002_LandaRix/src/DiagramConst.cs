@@ -29,7 +29,8 @@ namespace LandaRix
         SizeNW,
         SizeNE,
         SizeSW, 
-        SizeSE
+        SizeSE,
+        None
     };
 
     // possible label events
@@ -46,7 +47,10 @@ namespace LandaRix
         /// <summary>
         /// Raised when the background image path changes.
         /// </summary>
-        BgActivated
+        BgActivated,
+        None,
+        All,        // the label document was edited
+        LabelInit   // a label is shown afresh: new or opened document, next or previous label
     };
 
     // possible drawing mode

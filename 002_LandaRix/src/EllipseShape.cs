@@ -34,7 +34,7 @@ namespace LandaRix
             // found and resized.
             if (!ValidDrawRect(Rectf))
             {
-                if (drawMode == eDrawMode.normal)
+                if (drawMode == eDrawMode.DrawOnScreen)
                 {
                     DrawTracker(g);
                 }
@@ -149,7 +149,7 @@ namespace LandaRix
                 g.DrawEllipse(borderPen, drawRect.Left, drawRect.Top, drawRect.Width, drawRect.Height);
             }
 
-            if (drawMode == eDrawMode.normal)
+            if (drawMode == eDrawMode.DrawOnScreen)
             {
                 DrawTracker(g);
             }

@@ -199,7 +199,7 @@ namespace LandaRix
 
 			f = f.Replace("*", "");
 
-			if (filterFormat == eFilterFormat.TextEntry)
+			if (filterFormat == eFilterFormat.TextboxItem)
 			{
 				// Filter by filename
 				int i = filename.IndexOf(f);
@@ -219,7 +219,7 @@ namespace LandaRix
 			else if (filterFormat == eFilterFormat.ComboItem)
 			{
 				// Filter by extension
-				if (filterText.IndexOf("All") >= 0)
+				if (filterText.IndexOf("all") >= 0)
 				{
 					return true;
 				}
@@ -243,7 +243,7 @@ namespace LandaRix
 
 		public void OnFilterChanged(object sender, FileFilterEventArgs e)
 		{
-			if (e.format == eFilterFormat.TextEntry)
+			if (e.format == eFilterFormat.TextboxItem)
 			{
 				// Typed text without "*" is ignored and the earlier filter stays in force.
 				if (e.text.IndexOf("*") < 0)

@@ -64,7 +64,7 @@ namespace LandaRix
         {
             if (!ValidDrawRect(Rectf))
             {
-                if (drawMode == eDrawMode.TrackerProgress)
+                if (drawMode == eDrawMode.DrawOnScreen)
                     DrawTracker(g);
                 return;
             }
@@ -98,7 +98,7 @@ namespace LandaRix
                 // same Graphics would be drawn rotated.
                 if (RotateAngle != 0)
                     g.Transform = old;      //restore the origin Matrix
-                if (drawMode == eDrawMode.TrackerProgress)
+                if (drawMode == eDrawMode.DrawOnScreen)
                     DrawTracker(g);
                 return;
             }
@@ -135,7 +135,7 @@ namespace LandaRix
             // Restore only when a transform was saved; old is null when the angle is 0.
             if (RotateAngle != 0)
                g.Transform = old;      //restore the origin Matrix
-            if (drawMode == eDrawMode.TrackerProgress)
+            if (drawMode == eDrawMode.DrawOnScreen)
                DrawTracker(g);
         }
 
@@ -444,7 +444,7 @@ namespace LandaRix
 
         private void DrawOpacityImage(Graphics g, RectangleF destRect, eDrawMode drawMode)
         {
-            if (drawMode == eDrawMode.TrackerProgress)
+            if (drawMode == eDrawMode.DrawOnScreen)
                 imageManager.ImageToDisplay = true;
             else
                 imageManager.ImageToDisplay = false;
@@ -466,7 +466,7 @@ namespace LandaRix
 
         private void DrawNormalImage(Graphics g, RectangleF destRect, eDrawMode drawMode)
         {
-            if (drawMode == eDrawMode.TrackerProgress)
+            if (drawMode == eDrawMode.DrawOnScreen)
                 imageManager.ImageToDisplay = true;
             else
                 imageManager.ImageToDisplay = false;

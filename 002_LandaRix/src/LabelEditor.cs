@@ -110,7 +110,7 @@ namespace LandaRix
 				return;
 			}
 
-			if (SelectedToolShape != eToolShape.None)
+			if (SelectedToolShape != eShapeEnum.Pointer)
 			{
 				if (Cursor != Cursors.Cross)
 					Cursor = Cursors.Cross;

@@ -107,7 +107,7 @@ namespace LandaRix
         public void MouseDown(BaseEditor display, MouseEventArgs e, PointF ptf)
         {
             // the idea tool shape is currently in focus
-            if (display.SelectedToolShape != eShapeEnum.UISelectionArrow)
+            if (display.SelectedToolShape != eShapeEnum.Pointer)
             {
                 if (e.Button == MouseButtons.Left)
                 {
@@ -389,9 +389,9 @@ namespace LandaRix
             {
                 if (obj.Active)
                 {
-                    // Only Resize and Move modes change shapes; any other mode leaves them as they
+                    // Only Size and Move modes change shapes; any other mode leaves them as they
                     // are.
-                    if (focusHandler.SelectMode == eSelectMode.Resize)
+                    if (focusHandler.SelectMode == eSelectMode.Size)
                     {
                         // LabelNode shape is supposed to deal with abundant extra pixel  
                         obj.ResizeObject(focusHandler.AdjustedOffset, focusHandler.SelectHandle);

@@ -131,7 +131,7 @@ namespace LandaRix
 			g.DrawLine(pen, startPointF.X, startPointF.Y, endPointF.X, endPointF.Y);
 			pen.Dispose();
 
-			if (drawMode == eDrawMode.All)
+			if (drawMode == eDrawMode.DrawOnScreen)
 				base.DrawTracker(g);
 		}
 

@@ -71,7 +71,7 @@ namespace LandaRix
                 // cut off.
                 r.Inflate(DisplayMargin, DisplayMargin);
                 GraphicsPath rpath = new GraphicsPath();
-                if (label.LabelGeometry == eLabelShape.Round)
+                if (label.LabelGeometry == eLabelGeometry.Round)
                 {
                     rpath.AddEllipse(r);
                 }
@@ -99,7 +99,7 @@ namespace LandaRix
         {
             RectangleF r = new RectangleF(label.Left, label.Top, label.Width, label.Height);
             //Check to draw the outer circle
-            if (label.LabelGeometry == eLabelShape.Round)
+            if (label.LabelGeometry == eLabelGeometry.Round)
             {
                 g.FillEllipse(new SolidBrush(backColor), r);
                 g.DrawEllipse(new Pen(borderColor, UnitConverter.PixelToInch(1)), r);

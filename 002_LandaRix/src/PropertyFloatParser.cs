@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using Fraction = LandaRix.NumberUtility.Fraction;
-
 namespace LandaRix
 {
     /// <summary>

@@ -192,7 +192,7 @@ namespace LandaRix
             //Define the path using region
             if (!ValidDrawRect(Rectf))
             {
-                if (drawMode == eDrawMode.DesignMode)
+                if (drawMode == eDrawMode.DrawOnScreen)
                 {
                     DrawTracker(g);
                 }
@@ -314,7 +314,7 @@ namespace LandaRix
             }
 
             //Draws tracker only in design mode
-            if (drawMode == eDrawMode.DesignMode)
+            if (drawMode == eDrawMode.DrawOnScreen)
             {
                 DrawTracker(g);
             }

@@ -230,8 +230,8 @@ namespace LandaRix
 
         public void OnLabelChanged(object sender, LabelEventArgs e)
         {
-            // Only LABEL_INIT resets the tool; other label changes keep the user's current choice.
-            if (e.action == LabelEventArgs.eAction.LABEL_INIT)
+            // Only LabelInit resets the tool; other label changes keep the user's current choice.
+            if (e.action == eLabelAction.LabelInit)
             {
                 SelectedShape = eShapeEnum.Pointer;
             }

@@ -90,10 +90,10 @@ namespace LandaRix
             this.openTemplate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.openTemplate.BitmapTransparentColor = System.Drawing.Color.Black;
             this.openTemplate.BorderStyle = System.Windows.Forms.Border3DStyle.Etched;
-            this.openTemplate.ButtonType = EvvaVia.CustomUI.eButtonType.Normal;
+            this.openTemplate.ButtonType = EvvaVia.CustomUI.eButtonType.PushButton;
             this.openTemplate.Checked = false;
             this.openTemplate.GradientMode = EvvaVia.CustomUI.eGradientMode.BottomHalfGlassy;
-            this.openTemplate.LayoutStyle = EvvaVia.CustomUI.eLayoutStyle.ImageBeforeText;
+            this.openTemplate.LayoutStyle = EvvaVia.CustomUI.eLayoutStyle.TextRight;
             this.openTemplate.Location = new System.Drawing.Point(81, 540);
             this.openTemplate.Name = "openTemplate";
             this.openTemplate.Size = new System.Drawing.Size(95, 36);
@@ -105,10 +105,10 @@ namespace LandaRix
             this.close.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.close.BitmapTransparentColor = System.Drawing.Color.Black;
             this.close.BorderStyle = System.Windows.Forms.Border3DStyle.Etched;
-            this.close.ButtonType = EvvaVia.CustomUI.eButtonType.Normal;
+            this.close.ButtonType = EvvaVia.CustomUI.eButtonType.PushButton;
             this.close.Checked = false;
             this.close.GradientMode = EvvaVia.CustomUI.eGradientMode.BottomHalfGlassy;
-            this.close.LayoutStyle = EvvaVia.CustomUI.eLayoutStyle.ImageBeforeText;
+            this.close.LayoutStyle = EvvaVia.CustomUI.eLayoutStyle.TextRight;
             this.close.Location = new System.Drawing.Point(184, 540);
             this.close.Name = "close";
             this.close.Size = new System.Drawing.Size(95, 36);
@@ -119,10 +119,10 @@ namespace LandaRix
             // 
             this.changeDirectory.BitmapTransparentColor = System.Drawing.Color.Black;
             this.changeDirectory.BorderStyle = System.Windows.Forms.Border3DStyle.Etched;
-            this.changeDirectory.ButtonType = EvvaVia.CustomUI.eButtonType.Normal;
+            this.changeDirectory.ButtonType = EvvaVia.CustomUI.eButtonType.PushButton;
             this.changeDirectory.Checked = false;
             this.changeDirectory.GradientMode = EvvaVia.CustomUI.eGradientMode.BottomHalfGlassy;
-            this.changeDirectory.LayoutStyle = EvvaVia.CustomUI.eLayoutStyle.ImageBeforeText;
+            this.changeDirectory.LayoutStyle = EvvaVia.CustomUI.eLayoutStyle.TextRight;
             this.changeDirectory.Location = new System.Drawing.Point(15, 184);
             this.changeDirectory.Name = "changeDirectory";
             this.changeDirectory.Size = new System.Drawing.Size(114, 36);

@@ -144,7 +144,7 @@ namespace LandaRix
 
             this.labelViewer.Reposition();
             // Load reads the mode, so OpenTemplateType must be set before the dialog is shown.
-            if (this.openType == eTemplateOpenType.OpenToRead)
+            if (this.openType == eTemplateOpenType.OpenTemplate)
             {
                 this.currentTemplate.Visible = false;
                 this.curTemplateLabel.Visible = false;

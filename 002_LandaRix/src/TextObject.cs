@@ -509,7 +509,7 @@ namespace LandaRix
 			if (this.ValidDrawRect(this.Rectf) == false)
 			{
 				// draw tracker
-				if (drawMode == eDrawMode.Normal)
+				if (drawMode == eDrawMode.DrawOnScreen)
 				{
 					this.DrawTracker(g);
 				}
@@ -651,7 +651,7 @@ namespace LandaRix
 			g.Restore(gs);
 
 			// draw tracker
-			if (drawMode == eDrawMode.Normal)
+			if (drawMode == eDrawMode.DrawOnScreen)
 			{
 				this.DrawTracker(g);
 			}
@@ -852,7 +852,7 @@ namespace LandaRix
 			attrib.Value = string.Format("{0:F2}", this.TextFont.Size);
 			text.Attributes.Append(attrib);
 			attrib = doc.CreateAttribute("Style");
-			attrib.Value = Enum.GetName(typeof(FontStyle), this.TextFont.Style);
+			attrib.Value = this.TextFont.Style.ToString();
 			text.Attributes.Append(attrib);
 			root.AppendChild(text);
 
@@ -1776,7 +1776,7 @@ namespace LandaRix
 
 			if (this.Opacity < 255)
 			{
-				if (drawMode == eDrawMode.Normal)
+				if (drawMode == eDrawMode.DrawOnScreen)
 				{
 					imageManager.ImageToDisplay = true;
 				}

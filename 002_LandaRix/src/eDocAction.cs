@@ -13,7 +13,8 @@ namespace LandaRix
         ViewZoomUpdated,
         FileOpened,
         FileNewOpened,
-        TemplateFileChanged
+        TemplateFileChanged,
+        None
     };
 
 }

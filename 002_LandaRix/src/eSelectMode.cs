@@ -20,4 +20,17 @@ namespace LandaRix
         None = 2,
         ShapeSelection = 3
     };
+
+    // tracker handle numbers, as RectTracker.GetHandlePoint counts them
+    public enum eSelectHandle
+    {
+        TopLeft = 0,
+        MidTop,
+        TopRight,
+        MidRight,
+        BottomRight,
+        MidBottom,
+        BottomLeft,
+        MidLeft
+    };
 }
