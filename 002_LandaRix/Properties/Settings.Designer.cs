@@ -209,14 +209,14 @@ namespace LandaRix.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute(".plt")]
+        [global::System.Configuration.DefaultSettingValueAttribute(".lbl")]
         public string FileExtension {
             get { return ((string)(this["FileExtension"])); }
         }
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Label files (*.plt)|*.plt")]
+        [global::System.Configuration.DefaultSettingValueAttribute("Template files (*.plt)|*.plt")]
         public string TemplateFilter {
             get { return ((string)(this["TemplateFilter"])); }
         }

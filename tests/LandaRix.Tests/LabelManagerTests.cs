@@ -1,0 +1,279 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using LandaRix;
+using Xunit;
+
+/// <summary>
+/// The document tab as the main window joins it: a LabelManager in a WorkspaceController, which
+/// observes the label events, and an observer that does what AppLabelForm.OnLabelChanged does
+/// (undo snapshot on PreShapeChanged, then the toolbar).
+/// </summary>
+public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
+{
+	const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+	readonly Form form = new Form();
+	readonly WorkspaceController ws = new WorkspaceController();
+	readonly AppToolbar toolbar = new AppToolbar();
+	readonly List<eLabelAction> labelActions = new List<eLabelAction>();
+	readonly List<DocEventArgs> docEvents = new List<DocEventArgs>();
+	readonly string dir = Path.Combine(Path.GetTempPath(), "lm-" + Guid.NewGuid().ToString("N"));
+
+	public LabelManagerTests()
+	{
+		Directory.CreateDirectory(dir);
+		ws.Dock = DockStyle.Fill;
+		form.Size = new Size(800, 600);
+		form.Controls.Add(ws);
+		form.Controls.Add(toolbar);
+		AppEventDispatch.Instance.AddLabelObserver(ws);
+		AppEventDispatch.Instance.AddLabelObserver(this);
+		AppEventDispatch.Instance.AddDocObserver(toolbar);
+		AppEventDispatch.Instance.AddDocObserver(this);
+		form.Show();
+	}
+
+	public void Dispose()
+	{
+		AppEventDispatch.Instance.RemoveLabelObserver(ws);
+		AppEventDispatch.Instance.RemoveLabelObserver(this);
+		AppEventDispatch.Instance.RemoveDocObserver(toolbar);
+		AppEventDispatch.Instance.RemoveDocObserver(this);
+		form.Dispose();
+		Directory.Delete(dir, true);
+	}
+
+	public void OnLabelChanged(object sender, LabelEventArgs e)
+	{
+		labelActions.Add(e.action);
+		if (e.action == eLabelAction.PreShapeChanged)
+			ws.SaveUndo();
+		e.wsController = ws;
+		toolbar.LabelChanged(sender, e);
+	}
+
+	public void OnDocChanged(object sender, DocEventArgs e)
+	{
+		docEvents.Add(e);
+	}
+
+	/// <summary>The shipped template, put where TemplateReposity looks (as the README's start command does).</summary>
+	static string ShippedTemplate()
+	{
+		string d = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(d, "002_LandaRix", "Templates", "CompuLabel Std.plt")))
+			d = Path.GetDirectoryName(d.TrimEnd('/'));
+		string target = Path.Combine(TemplateReposity.GetInstance.GetTemplateDirectory(), "CompuLabel Std.plt");
+		File.Copy(Path.Combine(d, "002_LandaRix", "Templates", "CompuLabel Std.plt"), target, true);
+		return TemplateReposity.GetInstance.GetDefaultLabelTemplate();
+	}
+
+	/// <summary>File > New: the template dialog opens, the shipped template is picked and Open pressed.</summary>
+	LabelManager NewDocument()
+	{
+		ShippedTemplate();
+		var manager = new LabelManager();
+		var timer = new Timer();
+		timer.Interval = 100;
+		timer.Tick += delegate
+		{
+			foreach (Form f in Application.OpenForms)
+			{
+				if (f is TemplateOpenDialog)
+				{
+					timer.Stop();
+					((ComboBox)f.GetType().GetField("modelName", Hidden).GetValue(f)).SelectedItem = "CompuLabel Std.plt";
+					f.GetType().GetMethod("openTemplate_Click", Hidden).Invoke(f, new object[] { null, EventArgs.Empty });
+					return;
+				}
+			}
+		};
+		timer.Start();
+		Assert.True(manager.FileNew());
+		ws.AddTab(manager);
+		ws.SelectedTab = manager;
+		Application.DoEvents();
+		return manager;
+	}
+
+	static LabelEditor Editor(LabelManager manager)
+	{
+		return (LabelEditor)manager.Controls[0].Controls[0];
+	}
+
+	/// <summary>Adds a rectangle to the current label, as Paste does, with nothing selected.</summary>
+	static ShapeObject AddRectangle(LabelManager manager, RectangleF r)
+	{
+		LabelEditor editor = Editor(manager);
+		var shape = new RectangleShape(editor, PointF.Empty);
+		shape.Rectf = r;
+		manager.LabelDoc.Current.AddShape(editor, shape);
+		manager.LabelDoc.Current.SelectAll(false);
+		ShapeObject added = null;
+		foreach (ShapeObject s in manager.LabelDoc.Current)
+			added = s;
+		return added;
+	}
+
+	static void Mouse(Control c, string method, Point p)
+	{
+		typeof(Control).GetMethod(method, Hidden).Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+	}
+
+	static bool ToolbarButton(AppToolbar toolbar, string name)
+	{
+		return ((ToolStripItem)typeof(AppToolbar).GetField(name, Hidden).GetValue(toolbar)).Enabled;
+	}
+
+	static string LabelXml(LabelNode label)
+	{
+		return label.WriteData(new XmlDocument()).OuterXml;
+	}
+
+	[Fact]
+	public void NewDocumentFromTheShippedTemplateSavesAndReopensWithItsShapes()
+	{
+		LabelManager manager = NewDocument();
+		Assert.Equal(3, manager.LabelDoc.Count);
+		Assert.Equal(eLabelGeometry.Round, manager.LabelDoc.Current.LabelGeometry);
+		AddRectangle(manager, new RectangleF(-1, -1, 0.5f, 0.25f));
+		var text = new TextObject(Editor(manager), PointF.Empty);
+		text.Text = "Side A";
+		manager.LabelDoc.Current.AddShape(Editor(manager), text);
+		string file = Path.Combine(dir, "disc.plt");
+		// What the Save As dialog would have given the document.
+		manager.LabelDoc.DocumentFilename = file;
+		manager.FileSave();
+		Assert.False(manager.LabelDoc.Modified);
+		Assert.Equal("disc.plt", manager.Text);
+
+		var reopened = new LabelManager();
+		Assert.True(reopened.FileOpen(file));
+		Assert.Equal(manager.LabelDoc.TemplateFilename, reopened.LabelDoc.TemplateFilename);
+		Assert.Equal(manager.LabelDoc.Count, reopened.LabelDoc.Count);
+		for (int i = 0; i < manager.LabelDoc.Count; i++)
+			Assert.Equal(LabelXml(manager.LabelDoc.GetLabelNode(i)), LabelXml(reopened.LabelDoc.GetLabelNode(i)));
+		Assert.Contains("Side A", LabelXml(reopened.LabelDoc.Current));
+	}
+
+	[Fact]
+	public void UndoAfterAMouseMovePutsTheShapeBack()
+	{
+		LabelManager manager = NewDocument();
+		ShapeObject shape = AddRectangle(manager, new RectangleF(-1, -1, 1, 1));
+		RectangleF before = shape.Rectf;
+		LabelEditor editor = Editor(manager);
+		Point p = editor.ToPixel(before.Left + 0.5f, before.Top + 0.5f);
+		Mouse(editor, "OnMouseDown", p);
+		Mouse(editor, "OnMouseMove", new Point(p.X + 48, p.Y + 24));
+		Mouse(editor, "OnMouseUp", new Point(p.X + 48, p.Y + 24));
+		Assert.NotEqual(before, shape.Rectf);
+		Assert.True(manager.LabelDoc.Modified);
+
+		ws.Undo();
+		Assert.Equal(before, shape.Rectf);
+		Assert.False(UndoHandler.GetInstance.UndoAvailable);
+	}
+
+	[Fact]
+	public void AnArrowKeyNudgeMarksTheDocumentEditedAndEnablesSave()
+	{
+		LabelManager manager = NewDocument();
+		Assert.False(ToolbarButton(toolbar, "toolStripButtonSave"));
+		ShapeObject shape = AddRectangle(manager, new RectangleF(-1, -1, 1, 1));
+		float left = shape.Rectf.Left;
+		shape.Active = true;
+		typeof(LabelEditor).GetMethod("IsInputKey", Hidden).Invoke(Editor(manager), new object[] { Keys.Right });
+		Assert.Equal(left + 0.01f, shape.Rectf.Left, 3);
+		Assert.True(manager.LabelDoc.Modified);
+		Assert.Contains(eLabelAction.All, labelActions);
+		Assert.True(ToolbarButton(toolbar, "toolStripButtonSave"));
+	}
+
+	[Fact]
+	public void DeleteThenUndoAndCopyPaste()
+	{
+		LabelManager manager = NewDocument();
+		AddRectangle(manager, new RectangleF(-1, -1, 1, 1));
+		ws.SelectAll();
+		ws.Copy();
+		ws.Paste();
+		var shapes = new List<ShapeObject>();
+		foreach (ShapeObject s in manager.LabelDoc.Current)
+			shapes.Add(s);
+		Assert.Equal(2, shapes.Count);
+		Assert.False(shapes[0].Active);
+		Assert.True(shapes[1].Active);
+
+		ws.Delete();
+		Assert.Equal(1, CountShapes(manager));
+		ws.Undo();
+		Assert.Equal(2, CountShapes(manager));
+	}
+
+	static int CountShapes(LabelManager manager)
+	{
+		int n = 0;
+		foreach (ShapeObject s in manager.LabelDoc.Current)
+			n++;
+		return n;
+	}
+
+	[Fact]
+	public void NextAndPreviousLabelShowAnotherLabelAfresh()
+	{
+		LabelManager manager = NewDocument();
+		AddRectangle(manager, new RectangleF(-1, -1, 1, 1));
+		labelActions.Clear();
+		ws.NextLabel();
+		ws.NextLabel();
+		Assert.Equal(3, manager.LabelDoc.LabelNumber);
+		Assert.Equal(eLabelGeometry.Rectangle, manager.LabelDoc.Current.LabelGeometry);
+		Assert.Contains(eLabelAction.LabelInit, labelActions);
+		ws.PrevLabel();
+		ws.PrevLabel();
+		Assert.Equal(1, manager.LabelDoc.LabelNumber);
+		Assert.Equal(1, CountShapes(manager));
+	}
+
+	[Fact]
+	public void ZoomStepsStopAtTheBottomAndTellTheToolbar()
+	{
+		LabelManager manager = NewDocument();
+		ws.ZoomIn();
+		Assert.Equal(110f, manager.GraphicsOption.ZoomValue);
+		DocEventArgs last = docEvents[docEvents.Count - 1];
+		Assert.Equal(eDocAction.ViewZoomUpdated, last.action);
+		Assert.Same(manager.GraphicsOption, last.actionData);
+		for (int i = 0; i < 10; i++)
+			ws.ZoomOut();
+		Assert.Equal(50f, manager.GraphicsOption.ZoomValue);
+		Assert.False(ToolbarButton(toolbar, "toolStripButtonZoomOut"));
+		ws.Zoom100();
+		Assert.Equal(100f, manager.GraphicsOption.ZoomValue);
+	}
+
+	[Fact]
+	public void ChangingTheTemplateKeepsTheShapesOfLabelsWithTheSameId()
+	{
+		LabelManager manager = NewDocument();
+		AddRectangle(manager, new RectangleF(-1, -1, 1, 1));
+		var other = new EditTemplateDocument();
+		other.FileNew(null);
+		other.AddRoundLabel(1, 1, 3);
+		string otherFile = Path.Combine(dir, "small.plt");
+		other.FileSave(otherFile);
+
+		ws.UpdateTemplateFile(otherFile);
+		Assert.Equal(otherFile, manager.LabelDoc.TemplateFilename);
+		Assert.Equal(1, manager.LabelDoc.Count);
+		Assert.Equal(3f, manager.LabelDoc.Current.Width);
+		Assert.Equal(1, CountShapes(manager));
+		Assert.Null(manager.LabelDoc.DocumentFilename);
+		Assert.True(manager.LabelDoc.Modified);
+	}
+}
