@@ -1142,6 +1142,8 @@ namespace LandaRix
 				// these two actions.
 				editUndo.Enabled = UndoHandler.GetInstance.UndoAvailable;
 			}
+			if(e.action == eLabelAction.All)
+				fileSave.Enabled = true;
 			if(e.action == eLabelAction.ShapeCreated
 				|| e.action == eLabelAction.ShapeActivated
 				|| e.action == eLabelAction.ShapeDeactivated)

@@ -21,7 +21,6 @@ namespace LandaRix
 			scrollPanel.AutoScroll = true;
 			scrollPanel.Controls.Add(editor);
 			Controls.Add(scrollPanel);
-			editor.SetData(labelDoc);
 			editor.ParentSized(scrollPanel);
 			// The workspace image list holds the application icon at 0.
 			ImageIndex = 0;
@@ -130,6 +129,8 @@ namespace LandaRix
 				{
 					labelDoc.FileOpen(filename);
 				}
+				// After the template dialog, whose preview sets the shared DisplayMargin of its own.
+				editor.SetData(labelDoc);
 				Text = DocumentName;
 				TabPageActivated();
 				return true;

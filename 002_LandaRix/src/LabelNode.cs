@@ -348,6 +348,7 @@ namespace LandaRix
             ShapeObject newShape = CreateShape(UIEditor, obj.ShapeType);
 
             newShape.CopyFrom(obj);
+            newShape.Rectf = obj.Rectf;
             shapeList.Insert(index, newShape);
         }
 
@@ -535,6 +536,7 @@ namespace LandaRix
                             // don't overwrite shape object itself
                             // in order for objects inside of shape object to properly update itself 
                             shapeObj.CopyFrom((ShapeObject)obj.clonedObject);
+                            shapeObj.Rectf = ((ShapeObject)obj.clonedObject).Rectf;
                         }
                     }
                 }

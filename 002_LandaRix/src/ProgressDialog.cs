@@ -14,10 +14,12 @@ namespace LandaRix
 		private Button cancelButton;
 		private AsynchTask asynchTask;
 
+		// The callers' ShowDialog(owner) centres the dialog on the owner. It keeps no Owner of
+		// its own: under Mono the finalizer of an undisposed dialog detaches it from its owner,
+		// which fails at exit when the owner (TemplateForm) was not disposed either.
 		public ProgressDialog(Form owner)
 		{
 			InitializeComponent();
-			Owner = owner;                                                //* set owner (used for centering)
 			cancelButton.Click += new EventHandler(cancelButton_Click);
 		}
 
@@ -77,7 +79,6 @@ namespace LandaRix
 			this.ClientSize = new System.Drawing.Size(314, 87);
 			this.Controls.Add(this.progressBar);
 			this.Controls.Add(this.cancelButton);
-			this.ControlBox = false;
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.Name = "ProgressDialog";
 			this.ShowInTaskbar = false;

@@ -494,7 +494,7 @@ namespace LandaRix
                         ==
                         editor.LabelDocument.TemplateFilename)
                     {
-                        manager.LabelDoc.UpdateTemplateFile(editor.LabelDocument.TemplateFilename);
+                        manager.UpdateTemplateFile(editor.LabelDocument.TemplateFilename);
                     }
                 }
             }

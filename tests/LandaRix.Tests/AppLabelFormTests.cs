@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using LandaRix;
 using LandaRix.Properties;
@@ -15,7 +14,7 @@ public class AppLabelFormTests
 {
 	static T Field<T>(object o, string name)
 	{
-		return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		return TestHost.Field<T>(o, name);
 	}
 
 	static AppLabelForm Start()
@@ -24,6 +23,12 @@ public class AppLabelFormTests
 		form.Show();
 		Application.DoEvents();
 		return form;
+	}
+
+	static void Exit(AppLabelForm form)
+	{
+		form.Close();
+		TestHost.Stop(form);
 	}
 
 	[Fact]
@@ -38,13 +43,13 @@ public class AppLabelFormTests
 
 		form.Location = new Point(30, 40);
 		form.Size = new Size(700, 500);
-		form.Close();
+		Exit(form);
 		Settings.Default.Reload();
 
 		form = Start();
 		Assert.Equal(new Point(30, 40), form.Location);
 		Assert.Equal(new Size(700, 500), form.Size);
-		form.Close();
+		Exit(form);
 	}
 
 	[Fact]
@@ -74,6 +79,7 @@ public class AppLabelFormTests
 		Application.DoEvents();
 		Assert.True(shown);
 		Assert.True(form.IsDisposed);
+		TestHost.Stop(form);
 		Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft", true).DeleteSubKeyTree("DirectPlay", false);
 	}
 

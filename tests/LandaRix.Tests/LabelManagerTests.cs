@@ -9,16 +9,15 @@ using LandaRix;
 using Xunit;
 
 /// <summary>
-/// The document tab as the main window joins it: a LabelManager in a WorkspaceController, which
-/// observes the label events, and an observer that does what AppLabelForm.OnLabelChanged does
-/// (undo snapshot on PreShapeChanged, then the toolbar).
+/// The document tab as the main window joins it: LabelManager tabs in the WorkspaceController of
+/// a running AppLabelForm, with its toolbar and menu.
 /// </summary>
 public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
 {
 	const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
-	readonly Form form = new Form();
-	readonly WorkspaceController ws = new WorkspaceController();
-	readonly AppToolbar toolbar = new AppToolbar();
+	readonly AppLabelForm form = TestHost.Start();
+	readonly WorkspaceController ws;
+	readonly AppToolbar toolbar;
 	readonly List<eLabelAction> labelActions = new List<eLabelAction>();
 	readonly List<DocEventArgs> docEvents = new List<DocEventArgs>();
 	readonly string dir = Path.Combine(Path.GetTempPath(), "lm-" + Guid.NewGuid().ToString("N"));
@@ -26,78 +25,42 @@ public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
 	public LabelManagerTests()
 	{
 		Directory.CreateDirectory(dir);
-		ws.Dock = DockStyle.Fill;
-		form.Size = new Size(800, 600);
-		form.Controls.Add(ws);
-		form.Controls.Add(toolbar);
-		AppEventDispatch.Instance.AddLabelObserver(ws);
+		ws = TestHost.Field<WorkspaceController>(form, "workSpaceTabControl");
+		toolbar = TestHost.Field<AppToolbar>(form, "appToolbarStrip");
 		AppEventDispatch.Instance.AddLabelObserver(this);
-		AppEventDispatch.Instance.AddDocObserver(toolbar);
 		AppEventDispatch.Instance.AddDocObserver(this);
-		form.Show();
 	}
 
 	public void Dispose()
 	{
-		AppEventDispatch.Instance.RemoveLabelObserver(ws);
 		AppEventDispatch.Instance.RemoveLabelObserver(this);
-		AppEventDispatch.Instance.RemoveDocObserver(toolbar);
 		AppEventDispatch.Instance.RemoveDocObserver(this);
-		form.Dispose();
+		TestHost.Stop(form);
 		Directory.Delete(dir, true);
 	}
 
-	public void OnLabelChanged(object sender, LabelEventArgs e)
+	void ILabelObserver.OnLabelChanged(object sender, LabelEventArgs e)
 	{
 		labelActions.Add(e.action);
-		if (e.action == eLabelAction.PreShapeChanged)
-			ws.SaveUndo();
-		e.wsController = ws;
-		toolbar.LabelChanged(sender, e);
 	}
 
-	public void OnDocChanged(object sender, DocEventArgs e)
+	void IDocObserver.OnDocChanged(object sender, DocEventArgs e)
 	{
 		docEvents.Add(e);
-	}
-
-	/// <summary>The shipped template, put where TemplateReposity looks (as the README's start command does).</summary>
-	static string ShippedTemplate()
-	{
-		string d = AppDomain.CurrentDomain.BaseDirectory;
-		while (!File.Exists(Path.Combine(d, "002_LandaRix", "Templates", "CompuLabel Std.plt")))
-			d = Path.GetDirectoryName(d.TrimEnd('/'));
-		string target = Path.Combine(TemplateReposity.GetInstance.GetTemplateDirectory(), "CompuLabel Std.plt");
-		File.Copy(Path.Combine(d, "002_LandaRix", "Templates", "CompuLabel Std.plt"), target, true);
-		return TemplateReposity.GetInstance.GetDefaultLabelTemplate();
 	}
 
 	/// <summary>File > New: the template dialog opens, the shipped template is picked and Open pressed.</summary>
 	LabelManager NewDocument()
 	{
-		ShippedTemplate();
-		var manager = new LabelManager();
-		var timer = new Timer();
-		timer.Interval = 100;
-		timer.Tick += delegate
+		TestHost.ShippedTemplate();
+		TestHost.WhenShown<TemplateOpenDialog>(f =>
 		{
-			foreach (Form f in Application.OpenForms)
-			{
-				if (f is TemplateOpenDialog)
-				{
-					timer.Stop();
-					((ComboBox)f.GetType().GetField("modelName", Hidden).GetValue(f)).SelectedItem = "CompuLabel Std.plt";
-					f.GetType().GetMethod("openTemplate_Click", Hidden).Invoke(f, new object[] { null, EventArgs.Empty });
-					return;
-				}
-			}
-		};
-		timer.Start();
-		Assert.True(manager.FileNew());
-		ws.AddTab(manager);
-		ws.SelectedTab = manager;
+			((ComboBox)f.GetType().GetField("modelName", Hidden).GetValue(f)).SelectedItem = "CompuLabel Std.plt";
+			f.GetType().GetMethod("openTemplate_Click", Hidden).Invoke(f, new object[] { null, EventArgs.Empty });
+		});
+		form.CreateFileNew();
 		Application.DoEvents();
-		return manager;
+		return (LabelManager)ws.SelectedTab;
 	}
 
 	static LabelEditor Editor(LabelManager manager)
@@ -144,12 +107,12 @@ public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
 		var text = new TextObject(Editor(manager), PointF.Empty);
 		text.Text = "Side A";
 		manager.LabelDoc.Current.AddShape(Editor(manager), text);
-		string file = Path.Combine(dir, "disc.plt");
+		string file = Path.Combine(dir, "disc.lbl");
 		// What the Save As dialog would have given the document.
 		manager.LabelDoc.DocumentFilename = file;
 		manager.FileSave();
 		Assert.False(manager.LabelDoc.Modified);
-		Assert.Equal("disc.plt", manager.Text);
+		Assert.Equal("disc.lbl", manager.Text);
 
 		var reopened = new LabelManager();
 		Assert.True(reopened.FileOpen(file));
@@ -192,6 +155,7 @@ public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
 		Assert.True(manager.LabelDoc.Modified);
 		Assert.Contains(eLabelAction.All, labelActions);
 		Assert.True(ToolbarButton(toolbar, "toolStripButtonSave"));
+		Assert.True(TestHost.Field<ToolStripMenuItem>(TestHost.Field<AppMenubar>(form, "appMenuStrip"), "fileSave").Enabled);
 	}
 
 	[Fact]

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using LandaRix;
+using LandaRix.ui;
+using Microsoft.Win32;
+
+/// <summary>
+/// Starts and stops the main window as Program does, on the tests' own registry store, and reaches
+/// the parts it joins.
+/// </summary>
+static class TestHost
+{
+	const BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+
+	public static T Field<T>(object o, string name)
+	{
+		return (T)o.GetType().GetField(name, Hidden).GetValue(o);
+	}
+
+	/// <summary>Begins a fresh trial and starts the main window.</summary>
+	public static AppLabelForm Start()
+	{
+		Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft", true).DeleteSubKeyTree("DirectPlay", false);
+		AppLabelForm form = new AppLabelForm(new string[0]);
+		form.Show();
+		Application.DoEvents();
+		return form;
+	}
+
+	/// <summary>Takes the window's parts off the shared event dispatch, then disposes it.</summary>
+	public static void Stop(AppLabelForm form)
+	{
+		foreach (FieldInfo f in typeof(AppLabelForm).GetFields(Hidden))
+		{
+			object part = f.GetValue(form);
+			if (part is ILabelObserver)
+				AppEventDispatch.Instance.RemoveLabelObserver((ILabelObserver)part);
+			if (part is IDocObserver)
+				AppEventDispatch.Instance.RemoveDocObserver((IDocObserver)part);
+		}
+		AppEventDispatch.Instance.RemoveLabelObserver(form);
+		form.Dispose();
+	}
+
+	/// <summary>The shipped template, put where TemplateReposity looks (as setup-host.sh does).</summary>
+	public static string ShippedTemplate()
+	{
+		string d = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(d, "002_LandaRix", "Templates", "CompuLabel Std.plt")))
+			d = Path.GetDirectoryName(d.TrimEnd('/'));
+		string target = Path.Combine(TemplateReposity.GetInstance.GetTemplateDirectory(), "CompuLabel Std.plt");
+		File.Copy(Path.Combine(d, "002_LandaRix", "Templates", "CompuLabel Std.plt"), target, true);
+		return TemplateReposity.GetInstance.GetDefaultLabelTemplate();
+	}
+
+	/// <summary>Presses the button of the next modal form of type T once it is shown.</summary>
+	public static void WhenShown<T>(Action<T> act) where T : Form
+	{
+		Timer timer = new Timer();
+		timer.Interval = 100;
+		timer.Tick += delegate
+		{
+			foreach (Form f in Application.OpenForms)
+			{
+				if (f is T && f.Visible)
+				{
+					timer.Stop();
+					act((T)f);
+					return;
+				}
+			}
+		};
+		timer.Start();
+	}
+}
