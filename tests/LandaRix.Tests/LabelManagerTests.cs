@@ -49,37 +49,19 @@ public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
 		docEvents.Add(e);
 	}
 
-	/// <summary>File > New: the template dialog opens, the shipped template is picked and Open pressed.</summary>
 	LabelManager NewDocument()
 	{
-		TestHost.ShippedTemplate();
-		TestHost.WhenShown<TemplateOpenDialog>(f =>
-		{
-			((ComboBox)f.GetType().GetField("modelName", Hidden).GetValue(f)).SelectedItem = "CompuLabel Std.plt";
-			f.GetType().GetMethod("openTemplate_Click", Hidden).Invoke(f, new object[] { null, EventArgs.Empty });
-		});
-		form.CreateFileNew();
-		Application.DoEvents();
-		return (LabelManager)ws.SelectedTab;
+		return TestHost.NewDocument(form);
 	}
 
 	static LabelEditor Editor(LabelManager manager)
 	{
-		return (LabelEditor)manager.Controls[0].Controls[0];
+		return TestHost.Editor(manager);
 	}
 
-	/// <summary>Adds a rectangle to the current label, as Paste does, with nothing selected.</summary>
 	static ShapeObject AddRectangle(LabelManager manager, RectangleF r)
 	{
-		LabelEditor editor = Editor(manager);
-		var shape = new RectangleShape(editor, PointF.Empty);
-		shape.Rectf = r;
-		manager.LabelDoc.Current.AddShape(editor, shape);
-		manager.LabelDoc.Current.SelectAll(false);
-		ShapeObject added = null;
-		foreach (ShapeObject s in manager.LabelDoc.Current)
-			added = s;
-		return added;
+		return TestHost.AddRectangle(manager, r);
 	}
 
 	static void Mouse(Control c, string method, Point p)

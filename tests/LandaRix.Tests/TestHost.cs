@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -73,5 +74,38 @@ static class TestHost
 			}
 		};
 		timer.Start();
+	}
+
+	/// <summary>File > New: the template dialog opens, the shipped template is picked and Open pressed.</summary>
+	public static LabelManager NewDocument(AppLabelForm form)
+	{
+		ShippedTemplate();
+		WhenShown<TemplateOpenDialog>(f =>
+		{
+			Field<ComboBox>(f, "modelName").SelectedItem = "CompuLabel Std.plt";
+			f.GetType().GetMethod("openTemplate_Click", Hidden).Invoke(f, new object[] { null, EventArgs.Empty });
+		});
+		form.CreateFileNew();
+		Application.DoEvents();
+		return (LabelManager)Field<WorkspaceController>(form, "workSpaceTabControl").SelectedTab;
+	}
+
+	public static LabelEditor Editor(LabelManager manager)
+	{
+		return (LabelEditor)manager.Controls[0].Controls[0];
+	}
+
+	/// <summary>Adds a rectangle to the current label, as Paste does, with nothing selected.</summary>
+	public static ShapeObject AddRectangle(LabelManager manager, RectangleF r)
+	{
+		LabelEditor editor = Editor(manager);
+		RectangleShape shape = new RectangleShape(editor, PointF.Empty);
+		shape.Rectf = r;
+		manager.LabelDoc.Current.AddShape(editor, shape);
+		manager.LabelDoc.Current.SelectAll(false);
+		ShapeObject added = null;
+		foreach (ShapeObject s in manager.LabelDoc.Current)
+			added = s;
+		return added;
 	}
 }
