@@ -1037,6 +1037,8 @@ namespace LandaRix
 			if(sender is DataDocument)
 			{
 				DataDocument doc = (DataDocument)sender;
+				if(e.actionData is DisplayOption)
+					UpdateDisplayOption((DisplayOption)e.actionData);
 				if(e.action == eDocAction.FileOpened || e.action == eDocAction.FileSaved)
 				{
 					// A document without a name, or a name containing the temporary working-file
@@ -1115,6 +1117,7 @@ namespace LandaRix
 				return;
 			}
 			editCloneAll.Enabled = true;
+			viewFitToWindow.Enabled = true;
 			editSelectAll.Enabled = true;
 			editChangeDocTemplate.Enabled = true;
 			fileCloseLabel.Enabled = true;

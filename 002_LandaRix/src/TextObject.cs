@@ -19,6 +19,9 @@ namespace LandaRix
 		private static int PATH_START = 0;
 		private static int PATH_POINT = 1;
 		protected const String TEXT_CAT = "Text";
+		// The grid category may not share its name with the Text property: Mono's PropertyGrid
+		// then hides the whole category.
+		protected const String TEXT_GRID_CAT = "Text Settings";
 		protected const String ROTATION_CAT = "Rotation";
 		protected const String WARP_CAT = "Warp";
 		protected const String SHADOW_CAT = "Shadow";
@@ -124,7 +127,7 @@ namespace LandaRix
 		/// Text to wrap
 		/// </summary>
 		[PropertyOrder(10)]
-		[Category(TEXT_CAT)]
+		[Category(TEXT_GRID_CAT)]
 		[System.ComponentModel.Editor(typeof(PropertyTextEditor), typeof(UITypeEditor))]
 		public String Text
 		{
@@ -141,7 +144,7 @@ namespace LandaRix
 		} // Text
 
 		[PropertyOrder(12)]
-		[Category(TEXT_CAT)]
+		[Category(TEXT_GRID_CAT)]
 		public Font TextFont
 		{
 			get { return this.textFont; }
@@ -153,7 +156,7 @@ namespace LandaRix
 		} // TextFont
 
 		[PropertyOrder(14)]
-		[Category(TEXT_CAT)]
+		[Category(TEXT_GRID_CAT)]
 		[System.ComponentModel.Editor(typeof(PropertyTextAlignEditor), typeof(UITypeEditor))]
 		public eTextAlignment TextAlignment
 		{
@@ -166,7 +169,7 @@ namespace LandaRix
 		} // TextAlignment
 
 		[PropertyOrder(16)]
-		[Category(TEXT_CAT)]
+		[Category(TEXT_GRID_CAT)]
 		public Boolean AutoFontSize
 		{
 			get { return this.autoFontSize; }
@@ -194,7 +197,7 @@ namespace LandaRix
 		/// Keep Font Aspect Ratio while resizing
 		/// </summary>
 		[PropertyOrder(18)]
-		[Category(TEXT_CAT)]
+		[Category(TEXT_GRID_CAT)]
 		[Description("Whether or not to scale font porportionally")]
 		public Boolean KeepFontAspectRatio
 		{
@@ -203,7 +206,7 @@ namespace LandaRix
 		} // KeepFontAspectRatio
 
 		[PropertyOrder(20)]
-		[Category(TEXT_CAT)]
+		[Category(TEXT_GRID_CAT)]
 		[System.ComponentModel.Editor(typeof(PropertyColorEditor), typeof(UITypeEditor))]
 		public Color TextColor
 		{
@@ -212,7 +215,7 @@ namespace LandaRix
 		} // TextColor
 
 		[PropertyOrder(26)]
-		[Category(TEXT_CAT)]
+		[Category(TEXT_GRID_CAT)]
 		public Boolean TextColorEnabled
 		{
 			get { return this.textColorEnabled; }
@@ -534,11 +537,12 @@ namespace LandaRix
 				// the bottom.
 				format.LineAlignment = this.GetStringAlignment();
 
-				// only font height in pixels is allowed, not pixels - pixel to inch, else troubles here
-				// make it grow from point (0, 0)
+				// only font height in pixels is allowed, else troubles here: the path is built in
+				// pixels and then scaled to inches. Make it grow from point (0, 0)
 				gpath.AddString(this.Text, this.TextFont.FontFamily,
-					(int)this.TextFont.Style, UnitConverter.PixelToInch((int)this.TextFont.Size),
+					(int)this.TextFont.Style, (int)this.TextFont.Size,
 					new PointF(0, 0), format);
+				gpath.Transform(new Matrix(UnitConverter.PixelToInch(100) / 100, 0, 0, UnitConverter.PixelToInch(100) / 100, 0, 0));
 
 				this.SetOriginUpperLeft(gpath);
 				// The cache gets its own clone because every step below transforms gpath in place.
