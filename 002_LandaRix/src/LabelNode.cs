@@ -661,25 +661,25 @@ namespace LandaRix
                         // Left/Top keep the smallest edge and Right/Bottom the largest, so the
                         // whole selection aligns to its outermost shape. Example: lefts 2.0, 1.5
                         // and 3.0 align at 1.5.
-                        if (currPos != -1 && currPos > shapeObj.Rectf.Left)
+                        if (currPos != -1 && currPos < shapeObj.Rectf.Left)
                             continue;
                         currPos = shapeObj.Rectf.Left;
                     }
                     else if (alignAction == eAppAction.AlignRight)
                     {
-                        if (currPos != -1 && currPos < shapeObj.Rectf.Right)
+                        if (currPos != -1 && currPos > shapeObj.Rectf.Right)
                             continue;
                         currPos = shapeObj.Rectf.Right;
                     }
                     else if (alignAction == eAppAction.AlignTop)
                     {
-                        if (currPos != -1 && currPos > shapeObj.Rectf.Top)
+                        if (currPos != -1 && currPos < shapeObj.Rectf.Top)
                             continue;
                         currPos = shapeObj.Rectf.Top;
                     }
                     else if (alignAction == eAppAction.AlignBottom)
                     {
-                        if (currPos != -1 && currPos < shapeObj.Rectf.Bottom)
+                        if (currPos != -1 && currPos > shapeObj.Rectf.Bottom)
                             continue;
                         currPos = shapeObj.Rectf.Bottom;
                     }

@@ -230,12 +230,14 @@ public class MainWindowJobsTests : IDisposable
 
 		Click(menu, "editSelectAll");
 		Assert.Equal(2, manager.LabelDoc.ActiveShapeCount());
+		// Each side aligns to the outermost shape: a is left of and above b, b reaches further right.
+		float left = a.Rectf.Left, top = a.Rectf.Top, right = b.Rectf.Right - b.Rectf.Left + left;
 		Click(menu, "shapeAlignLeft");
-		Assert.Equal(a.Rectf.Left, b.Rectf.Left);
+		Assert.Equal(left, b.Rectf.Left);
 		Click(menu, "shapeAlignTop");
-		Assert.Equal(a.Rectf.Top, b.Rectf.Top);
+		Assert.Equal(top, b.Rectf.Top);
 		Click(menu, "shapeAlignRight");
-		Assert.Equal(a.Rectf.Right, b.Rectf.Right, 3);
+		Assert.Equal(right, a.Rectf.Right, 3);
 		Click(menu, "shapeAlignBottom");
 		Assert.Equal(a.Rectf.Bottom, b.Rectf.Bottom, 3);
 
