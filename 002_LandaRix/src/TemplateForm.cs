@@ -139,7 +139,7 @@ namespace LandaRix.ui
 			this.MinimizeBox = false;
 			this.MinimumSize = new Size(600, 500);
 			this.Name = "TemplateForm";
-			this.StartPosition = FormStartPosition.CenterParent;
+			this.StartPosition = FormStartPosition.CenterScreen;
 			this.editorPanel.ResumeLayout(false);
 			this.ResumeLayout(false);
 			this.PerformLayout();
