@@ -540,6 +540,7 @@ namespace LandaRix
             LabelDocument.FileOpen(filename);
             LabelDocument.IsNewDocument = false;
             SheetSize = LabelDocument.SheetSize;
+            SetPaperSize(paperSizeInch);
         }
 
         #endregion

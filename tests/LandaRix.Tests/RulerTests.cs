@@ -31,6 +31,16 @@ namespace LandaRix.Tests
 		}
 
 		[Fact]
+		public void DesignerRulersFollowTheLoadedSheet()
+		{
+			TemplateEditor editor = new TemplateEditor();
+			editor.LoadTemplate(TestHost.ShippedTemplate());
+			List<double> marks = Draw(TestHost.Field<HorizontalRuler>(editor, "horizRuler"), 1);
+			// A letter sheet is 8.5 inches wide, after the 0.5 inch corner.
+			Assert.Equal(9.0, marks[marks.Count - 1]);
+		}
+
+		[Fact]
 		public void PrintRulerSkipsMarksBeforeTheHardMargin()
 		{
 			HorizontalRuler ruler = new HorizontalRuler(new SizeF(1, 1));
