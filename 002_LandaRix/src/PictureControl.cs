@@ -116,8 +116,8 @@ namespace LandaRix
                 // Figure out how big the image is in inches. This way we can calculate the scale factor to make 
                 // it fit in the window.
                 SizeF bitmapInches = new SizeF(
-                        PictureImage.Width / PictureImage.HorizontalResolution,
-                        PictureImage.Height / PictureImage.VerticalResolution);
+                        PictureImage.Width / Math.Max(PictureImage.HorizontalResolution, 1f),
+                        PictureImage.Height / Math.Max(PictureImage.VerticalResolution, 1f));
 
                 // Calculate scale factors. The smallest one is what we'll use
                 float scale = (float)Math.Min(rect.Width / bitmapInches.Width,

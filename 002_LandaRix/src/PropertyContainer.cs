@@ -45,7 +45,7 @@ namespace LandaRix
 			propertyGrid.PropertySort = PropertySort.Categorized;
 			this.Dock = DockStyle.Right;
 			caption.PerformLayout();
-			propertyGrid.PerformLayout();
+			propertyGrid.ResumeLayout();
 			this.PerformLayout();
 		}
 

@@ -43,6 +43,9 @@ static class TestHost
 		}
 		AppEventDispatch.Instance.RemoveLabelObserver(form);
 		form.Dispose();
+		// Exit destroys the shared picture browser; the next start is a new process with a new one.
+		if (PictureForm.Instance.IsDisposed)
+			PictureForm.Instance = (PictureForm)Activator.CreateInstance(typeof(PictureForm), true);
 	}
 
 	/// <summary>The shipped template, put where TemplateReposity looks (as setup-host.sh does).</summary>
