@@ -64,16 +64,6 @@ public class FormsTests : IDocObserver, IFolderTreeObserver
 	}
 
 	[Fact]
-	public void PreviewFormPrintAnswersOk()
-	{
-		DataDocument doc = new DataDocument();
-		doc.FileNew(WriteTemplate());
-		PreviewForm form = new PreviewForm(null, doc);
-		form.Shown += delegate { ((ToolStrip)form.Controls["toolStrip"]).Items["toolStripButtonPrint"].PerformClick(); };
-		Assert.Equal(DialogResult.OK, form.ShowDialog());
-	}
-
-	[Fact]
 	public void LabelPickerClickMakesLabelCurrentAndDoubleClickSelects()
 	{
 		DataDocument doc = new DataDocument();

@@ -47,14 +47,28 @@ public class PrintTests : IDisposable
 	}
 
 	[Fact]
-	public void PrintFromTheMainWindowLeavesAPdfWithTheLabel()
+	public void PrintFromThePreviewLeavesAPdfWithTheLabel()
 	{
 		LabelManager manager = TestHost.NewDocument(form);
 		TestHost.AddRectangle(manager, new RectangleF(-1, -1, 2, 1));
+		TestHost.WhenShown<PreviewForm>(f => ((ToolStrip)f.Controls["toolStrip"]).Items["toolStripButtonPrint"].PerformClick());
 		PressPrint();
-		form.PrintLabel();
+		form.PrintPreview();
 		AssertPdfWithMarks();
 		Assert.Equal("PDF", Settings.Default.DefaultPrinter);
+	}
+
+	[Fact]
+	public void PrintSetupOpensItsDialog()
+	{
+		string shown = null;
+		TestHost.WhenShown<Form>(f =>
+		{
+			shown = f.Text;
+			f.Close();
+		}, f => !(f is AppLabelForm));
+		TestHost.Field<ToolStripMenuItem>(TestHost.Field<AppMenubar>(form, "appMenuStrip"), "filePrintSetup").PerformClick();
+		Assert.Equal("Page Setup", shown);
 	}
 
 	[Fact]

@@ -62,13 +62,18 @@ static class TestHost
 	/// <summary>Presses the button of the next modal form of type T once it is shown.</summary>
 	public static void WhenShown<T>(Action<T> act) where T : Form
 	{
+		WhenShown<T>(act, f => true);
+	}
+
+	public static void WhenShown<T>(Action<T> act, Func<T, bool> match) where T : Form
+	{
 		Timer timer = new Timer();
 		timer.Interval = 100;
 		timer.Tick += delegate
 		{
 			foreach (Form f in Application.OpenForms)
 			{
-				if (f is T && f.Visible)
+				if (f is T && f.Visible && match((T)f))
 				{
 					timer.Stop();
 					act((T)f);
