@@ -26,6 +26,31 @@ namespace LandaRix
             e.Graphics.FillRectangle(new SolidBrush(global::LandaRix.Properties.Settings.Default.LabelControlBgColor), this.ClientRectangle);
         }
 
+        // libgdiplus (Mono) ignores Graphics.PageScale; where it does, the scale goes on as a world
+        // transform too, so drawing follows the scale that the pixel/inch conversions use.
+        private static readonly bool pageScaleIgnored = PageScaleIgnored();
+
+        private static bool PageScaleIgnored()
+        {
+            using (Bitmap bitmap = new Bitmap(2, 1))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.PageUnit = GraphicsUnit.Pixel;
+                g.PageScale = 2;
+                g.FillRectangle(Brushes.Black, 0, 0, 1, 1);
+                return bitmap.GetPixel(1, 0).A == 0;
+            }
+        }
+
+        public static void SetPageScale(Graphics g, float scale)
+        {
+            g.PageScale = scale;
+            if (pageScaleIgnored)
+            {
+                g.ScaleTransform(scale, scale);
+            }
+        }
+
         protected DisplayOption graphicsOption = new DisplayOption();
         public DisplayOption GraphicsOption
         {
@@ -208,9 +233,9 @@ namespace LandaRix
             Matrix origin = new Matrix();
             // The transform works in world units, which PageScale multiplies, so dividing by it
             // keeps the origin at the physical centre. Width 960 at 96 dpi is 10 in, half is 5,
-            // and at scale 1.5 that is 3.33 units. This replaces any existing transform on g.
+            // and at scale 1.5 that is 3.33 units. It goes before the transform that SetPageScale may have set.
             origin.Translate((parentWidth / 2.0f) / g.PageScale, (parentHeight / 2.0f) / g.PageScale);
-            g.Transform = origin;
+            g.MultiplyTransform(origin);
         }
 
         public virtual PointF ToInch(Point pt)
@@ -324,7 +349,7 @@ namespace LandaRix
                 newPageScale = 1;   // Try to stay away from zero graphics scale.
             }
 
-            g.PageScale = newPageScale;
+            SetPageScale(g, newPageScale);
 
             return g.PageScale;
         }
@@ -339,7 +364,7 @@ namespace LandaRix
             }
 
             g.PageUnit = GraphicsUnit.Inch;
-            g.PageScale = this.GraphicsOption.ZoomValue / 100.0F;
+            SetPageScale(g, this.GraphicsOption.ZoomValue / 100.0F);
             return g.PageScale;
         }
         public BaseEditor HostControl

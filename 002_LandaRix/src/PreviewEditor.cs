@@ -138,11 +138,9 @@ namespace LandaRix
         {
             Matrix oldTransform = g.Transform;
             Matrix m = new Matrix();
-            // Shape coordinates are relative to the label centre. This replaces the transform
-            // instead of multiplying it, so the page scale from ScaleToPageSize is not kept while
-            // drawing.
+            // Shape coordinates are relative to the label centre.
             m.Translate(label.Left + label.Width / 2, label.Top + label.Height / 2);
-            g.Transform = m;
+            g.MultiplyTransform(m);
 
             //Draw the components
             label.Paint(g, eDrawMode.DrawOnPrinter);

@@ -200,7 +200,7 @@ namespace LandaRix
         protected override float ScaleDisplay(Graphics g)
         {
             g.PageUnit = GraphicsUnit.Inch;
-            g.PageScale = zoomPercent / 100;
+            SetPageScale(g, zoomPercent / 100);
             return g.PageScale; 
         }
 

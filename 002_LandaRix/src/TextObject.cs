@@ -1745,7 +1745,7 @@ namespace LandaRix
 			Matrix mx = new Matrix(1f / this.FuzzyLevel, 0.0f, 0.0f, 1f / this.FuzzyLevel, 0.0f, 0.0f);
 			newG.Transform = mx;
 			newG.PageUnit = g.PageUnit;  //Inch
-			newG.PageScale = g.PageScale;
+			BaseEditor.SetPageScale(newG, g.PageScale);
 
 			newG.FillPath(new SolidBrush(Color.FromArgb(this.ShadowOpacity, this.ShadowColor)), gpath);
 			newG.Dispose();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
@@ -199,8 +200,21 @@ public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
 			ws.ZoomOut();
 		Assert.Equal(50f, manager.GraphicsOption.ZoomValue);
 		Assert.False(ToolbarButton(toolbar, "toolStripButtonZoomOut"));
+		int half = LabelWidth(manager);
 		ws.Zoom100();
 		Assert.Equal(100f, manager.GraphicsOption.ZoomValue);
+		Assert.InRange(LabelWidth(manager) / (double)half, 1.9, 2.1);
+	}
+
+	/// <summary>Pixels of the round label across the middle row of the painted editor.</summary>
+	static int LabelWidth(LabelManager manager)
+	{
+		LabelEditor editor = Editor(manager);
+		using (Bitmap b = new Bitmap(editor.Width, editor.Height))
+		{
+			editor.DrawToBitmap(b, new Rectangle(0, 0, b.Width, b.Height));
+			return Enumerable.Range(0, b.Width).Count(x => b.GetPixel(x, b.Height / 2).GetBrightness() > 0.9f);
+		}
 	}
 
 	[Fact]
