@@ -35,10 +35,12 @@ namespace LandaRix
             using (Bitmap bitmap = new Bitmap(2, 1))
             using (Graphics g = Graphics.FromImage(bitmap))
             {
+                // A new bitmap's pixels are not cleared, so it is painted white first.
+                g.Clear(Color.White);
                 g.PageUnit = GraphicsUnit.Pixel;
                 g.PageScale = 2;
                 g.FillRectangle(Brushes.Black, 0, 0, 1, 1);
-                return bitmap.GetPixel(1, 0).A == 0;
+                return bitmap.GetPixel(1, 0).R == 255;
             }
         }
 
