@@ -59,21 +59,11 @@ public class AppLabelFormTests
 		using (RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\DirectPlay", true))
 			key.SetValue("ed", DateTime.Now.AddDays(-1).Ticks.ToString());
 		bool shown = false;
-		Timer timer = new Timer();
-		timer.Interval = 200;
-		timer.Tick += delegate
+		Timer timer = TestHost.WhenShown<RegistrationForm>(f =>
 		{
-			foreach (Form f in Application.OpenForms)
-			{
-				if (f is RegistrationForm)
-				{
-					shown = true;
-					((RegistrationForm)f).DialogResult = DialogResult.Cancel;
-					return;
-				}
-			}
-		};
-		timer.Start();
+			shown = true;
+			f.DialogResult = DialogResult.Cancel;
+		});
 		AppLabelForm form = Start();
 		timer.Stop();
 		Application.DoEvents();

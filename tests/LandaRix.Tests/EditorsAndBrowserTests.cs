@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -137,24 +139,9 @@ public class EditorsAndBrowserTests : IDisposable
 	/// <summary>Closes the next message box and gives its text.</summary>
 	static Func<string> WhenMessage()
 	{
-		string text = null;
-		Timer timer = new Timer();
-		timer.Interval = 100;
-		timer.Tick += delegate
-		{
-			foreach (Form f in Application.OpenForms)
-			{
-				if (f.Visible && f.GetType().Name == "MessageBoxForm")
-				{
-					timer.Stop();
-					text = (string)f.GetType().GetField("msgbox_text", Hidden).GetValue(f);
-					f.Close();
-					return;
-				}
-			}
-		};
-		timer.Start();
-		return () => { timer.Stop(); return text; };
+		List<string> texts = new List<string>();
+		Timer timer = TestHost.AnswerMessage(DialogResult.OK, texts);
+		return () => { timer.Stop(); return texts.FirstOrDefault(); };
 	}
 
 	LabelManager NewDocument(out PropertyGrid grid)
@@ -178,23 +165,12 @@ public class EditorsAndBrowserTests : IDisposable
 		int redrawn = 0;
 		editor.Invalidated += delegate { redrawn++; };
 
-		Timer timer = new Timer();
-		timer.Interval = 100;
-		timer.Tick += delegate
+		Timer timer = TestHost.WhenShown<Form>(f =>
 		{
-			foreach (Form f in Application.OpenForms)
-			{
-				if (f.Visible && f.GetType().Name == "DialogForm")
-				{
-					timer.Stop();
-					ColorDialog dialog = (ColorDialog)f.GetType().GetField("owner", Hidden).GetValue(f);
-					dialog.Color = Color.SeaGreen;
-					((Button)typeof(ColorDialog).GetField("okButton", Hidden).GetValue(dialog)).PerformClick();
-					return;
-				}
-			}
-		};
-		timer.Start();
+			ColorDialog dialog = TestHost.Field<ColorDialog>(f, "owner");
+			dialog.Color = Color.SeaGreen;
+			((Button)typeof(ColorDialog).GetField("okButton", Hidden).GetValue(dialog)).PerformClick();
+		}, f => f.GetType().Name == "DialogForm");
 		PressRowButton(grid, "LineColor");
 		timer.Stop();
 

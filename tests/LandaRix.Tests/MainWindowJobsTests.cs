@@ -66,23 +66,7 @@ public class MainWindowJobsTests : IDisposable
 	List<string> AnswerMessageBox(DialogResult answer)
 	{
 		List<string> texts = new List<string>();
-		Timer timer = new Timer();
-		timer.Interval = 100;
-		timer.Tick += delegate
-		{
-			foreach (Form f in Application.OpenForms)
-			{
-				if (f.GetType().Name == "MessageBoxForm" && f.Visible)
-				{
-					timer.Stop();
-					texts.Add((string)f.GetType().GetField("msgbox_text", Hidden).GetValue(f));
-					f.DialogResult = answer;
-					return;
-				}
-			}
-		};
-		timer.Start();
-		timers.Add(timer);
+		timers.Add(TestHost.AnswerMessage(answer, texts));
 		return texts;
 	}
 

@@ -28,22 +28,8 @@ public class PrintTests : IDisposable
 	/// <summary>Presses OK in the print dialog once it is shown.</summary>
 	static void PressPrint()
 	{
-		System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-		timer.Interval = 100;
-		timer.Tick += delegate
-		{
-			foreach (Form f in Application.OpenForms)
-			{
-				Button ok = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
-				if (f.Visible && f.Text == "Print" && ok != null)
-				{
-					timer.Stop();
-					ok.PerformClick();
-					return;
-				}
-			}
-		};
-		timer.Start();
+		TestHost.WhenShown<Form>(f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick(),
+			f => f.Text == "Print" && f.Controls.OfType<Button>().Any(b => b.Text == "OK"));
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
@@ -59,13 +60,14 @@ static class TestHost
 		return TemplateReposity.GetInstance.GetDefaultLabelTemplate();
 	}
 
-	/// <summary>Presses the button of the next modal form of type T once it is shown.</summary>
-	public static void WhenShown<T>(Action<T> act) where T : Form
+	/// <summary>Acts on the next visible form of type T once it is shown; the timer is returned so
+	/// a caller can stop it when no such form came.</summary>
+	public static Timer WhenShown<T>(Action<T> act) where T : Form
 	{
-		WhenShown<T>(act, f => true);
+		return WhenShown<T>(act, f => true);
 	}
 
-	public static void WhenShown<T>(Action<T> act, Func<T, bool> match) where T : Form
+	public static Timer WhenShown<T>(Action<T> act, Func<T, bool> match) where T : Form
 	{
 		Timer timer = new Timer();
 		timer.Interval = 100;
@@ -82,6 +84,17 @@ static class TestHost
 			}
 		};
 		timer.Start();
+		return timer;
+	}
+
+	/// <summary>Answers the next message box with the given button; its text lands in texts.</summary>
+	public static Timer AnswerMessage(DialogResult answer, List<string> texts)
+	{
+		return WhenShown<Form>(f =>
+		{
+			texts.Add(Field<string>(f, "msgbox_text"));
+			f.DialogResult = answer;
+		}, f => f.GetType().Name == "MessageBoxForm");
 	}
 
 	/// <summary>File > New: the template dialog opens, the shipped template is picked and Open pressed.</summary>
