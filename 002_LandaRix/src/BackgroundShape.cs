@@ -83,10 +83,6 @@ namespace LandaRix
                 pathHole.AddRectangle(spindleHole);
             }
 
-            // create a region for the hole
-            Region regionHole = new Region(pathHole);
-
-
             // create a region for the label boundary
             GraphicsPath pathBg = new GraphicsPath();
             if (this.hostLabel.LabelGeometry == eLabelGeometry.Round)
@@ -97,15 +93,13 @@ namespace LandaRix
             {
                 pathBg.AddRectangle(this.Rectf);
             }
+            // The spindle hole is cut out of the label clip so the background never paints inside
+            // it: the hole, reversed, is outside the path under either fill rule. (libgdiplus loses
+            // a clip that excludes one region from another.)
+            pathHole.Reverse();
+            pathBg.AddPath(pathHole, false);
             Region regionBg = new Region (pathBg);
             g.Clip = regionBg;
-
-            // now draw the background only in the area defined by the above region
-            Region r3 = g.Clip;
-            // The spindle hole is cut out of the label clip so the background never paints inside
-            // it.
-            r3.Exclude(regionHole);
-            g.Clip = r3;
 
             DrawBg(g, drawMode);
 
@@ -449,7 +443,7 @@ namespace LandaRix
         private void DrawBg(Graphics g, eDrawMode drawMode)
         {
             // The pen width is converted to inches to match the drawing units.
-            float penWidth = UnitConverter.PixelToInch(this.LineWidth);
+            float penWidth = UnitConverter.PixelToInch(this.LineWidth) * BaseEditor.PageToDeviceScale(g);
             Pen p = null;
 
             if (this.LineWidth > 0)
@@ -526,6 +520,7 @@ namespace LandaRix
                     // TileFlipXY mirrors the gradient beyond its two end points instead of
                     // clamping it.
                     gRadial.WrapMode = WrapMode.TileFlipXY;
+                    gRadial.ScaleTransform(BaseEditor.PageToDeviceScale(g), BaseEditor.PageToDeviceScale(g));
                     FillShape(g, gRadial, rect);
                 }
             }

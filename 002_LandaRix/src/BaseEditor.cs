@@ -53,6 +53,18 @@ namespace LandaRix
             }
         }
 
+        // The same library leaves pen widths and brush geometry out of the page unit (inches here)
+        // and takes them in its device units: a pixel on screen, a point on a printer page (whose
+        // graphics has no visible area there). This is a page unit in those units there, else 1.
+        public static float PageToDeviceScale(Graphics g)
+        {
+            if (!pageScaleIgnored)
+            {
+                return 1;
+            }
+            return g.IsVisibleClipEmpty ? 72 : g.DpiX;
+        }
+
         protected DisplayOption graphicsOption = new DisplayOption();
         public DisplayOption GraphicsOption
         {

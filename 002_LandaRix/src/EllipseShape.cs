@@ -49,7 +49,7 @@ namespace LandaRix
             System.Drawing.Pen borderPen = null;
             if (LineWidth > 0)
             {
-                borderPen = new Pen(OpacityColor(LineColor), width);
+                borderPen = new Pen(OpacityColor(LineColor), width * BaseEditor.PageToDeviceScale(g));
                 borderPen.DashStyle = LineStyle;
             }
 
@@ -59,12 +59,8 @@ namespace LandaRix
             // edge in by 0.01.
             drawRect.Inflate(-width / 2, -width / 2);
 
-            // Clipping to the intersection with the current clip keeps fill and gradient inside
-            // both this shape and the caller's clip.
-            Region save = g.Clip;
-            Region ret = new Region(drawRect);
-            ret.Intersect(save);
-            g.Clip = ret;
+            // Every fill below stays inside drawRect, so the caller's clip (the label's) is left
+            // as it is: libgdiplus loses a clip that combines a path with another region.
 
             if (FillBackground)
             {
@@ -134,15 +130,12 @@ namespace LandaRix
                     // TileFlipXY mirrors the gradient past its end points, so the area before p1
                     // repeats it instead of staying one flat colour.
                     br.WrapMode = WrapMode.TileFlipXY;
+                    br.ScaleTransform(BaseEditor.PageToDeviceScale(g), BaseEditor.PageToDeviceScale(g));
                     g.FillEllipse(br, drawRect);
 
                 }
             }
             drawRect = TempRect;
-
-            // The caller's clip must come back before the border is drawn, or half of the stroke
-            // would be clipped off.
-            g.Clip = save;
 
             if (LineWidth > 0)
             {

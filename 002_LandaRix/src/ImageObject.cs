@@ -127,7 +127,7 @@ namespace LandaRix
             destRect.Inflate(pixelPerInch / 2, pixelPerInch / 2);
             if (lineWidth > 0)
             {
-                Pen pen = new Pen(OpacityColor(LineColor), pixelPerInch);
+                Pen pen = new Pen(OpacityColor(LineColor), pixelPerInch * BaseEditor.PageToDeviceScale(g));
                 pen.DashStyle = LineStyle;
                 g.DrawRectangle(pen, destRect.Left, destRect.Top, destRect.Width, destRect.Height);
                 pen.Dispose();
@@ -429,6 +429,7 @@ namespace LandaRix
             // middle 90% in each direction.
             bevelBrush.FocusScales = new PointF((float)BevelSize / 100, (float)BevelSize / 100);
             bevelBrush.WrapMode = WrapMode.TileFlipXY;
+            bevelBrush.ScaleTransform(BaseEditor.PageToDeviceScale(g), BaseEditor.PageToDeviceScale(g));
             bevelBrush.SetBlendTriangularShape((float)BevelEffect / 100.0f);
             g.FillRectangle(bevelBrush, r);
             // With size 0 no inner area remains, so the caller skips the image and border.
@@ -456,12 +457,15 @@ namespace LandaRix
             ImageAttributes ia = new ImageAttributes();
             ia.SetColorMatrix(mx, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
 
-            // Three points give the upper-left, upper-right and lower-left corners, which
-            // DrawImage uses as a parallelogram; rotation itself comes from the Graphics
-            // transform.
-            PointF[] points = SetRotation(destRect);
-
-            g.DrawImage(imageManager.Image, points, imageManager.ImageRect, GraphicsUnit.Pixel, ia);
+            // The opacity goes onto a copy at the image's own size, which is drawn as
+            // DrawNormalImage draws: libgdiplus leaves the destination of a DrawImage with
+            // attributes out of the page unit. Rotation itself comes from the Graphics transform.
+            using (Bitmap faded = new Bitmap(imageManager.Image.Width, imageManager.Image.Height))
+            {
+                using (Graphics fadedGraphics = Graphics.FromImage(faded))
+                    fadedGraphics.DrawImage(imageManager.Image, new Rectangle(Point.Empty, faded.Size), 0, 0, faded.Width, faded.Height, GraphicsUnit.Pixel, ia);
+                g.DrawImage(faded, destRect);
+            }
         }
 
         private void DrawNormalImage(Graphics g, RectangleF destRect, eDrawMode drawMode)
@@ -471,18 +475,8 @@ namespace LandaRix
             else
                 imageManager.ImageToDisplay = false;
 
-            PointF[] points = SetRotation(destRect);
-            g.DrawImage(imageManager.Image, points);
-        }
-
-        private PointF[] SetRotation(RectangleF destRect)
-        {
-            PointF[] points = new PointF[3];
-            points[0] = new PointF(destRect.Left, destRect.Top);
-            points[1] = new PointF(destRect.Right, destRect.Top);
-            points[2] = new PointF(destRect.Left, destRect.Bottom);
-
-            return points;
+            // The rectangle form: libgdiplus leaves the points form out of the graphics transform.
+            g.DrawImage(imageManager.Image, destRect);
         }
 
         //clone the current shape to new shape

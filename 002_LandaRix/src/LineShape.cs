@@ -126,7 +126,7 @@ namespace LandaRix
 		public override void Paint(Graphics g, eDrawMode drawMode)
 		{
 			// LineWidth counts pixels; the pen takes inches to match the drawing units.
-			Pen pen = new Pen(OpacityColor(this.LineColor), UnitConverter.PixelToInch(this.LineWidth));
+			Pen pen = new Pen(OpacityColor(this.LineColor), UnitConverter.PixelToInch(this.LineWidth) * BaseEditor.PageToDeviceScale(g));
 			pen.DashStyle = this.LineStyle;
 			g.DrawLine(pen, startPointF.X, startPointF.Y, endPointF.X, endPointF.Y);
 			pen.Dispose();

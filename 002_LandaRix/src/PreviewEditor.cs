@@ -137,10 +137,9 @@ namespace LandaRix
         protected void DrawShapeObjects(Graphics g, LabelNode label)
         {
             Matrix oldTransform = g.Transform;
-            Matrix m = new Matrix();
-            // Shape coordinates are relative to the label centre.
-            m.Translate(label.Left + label.Width / 2, label.Top + label.Height / 2);
-            g.MultiplyTransform(m);
+            // Shape coordinates are relative to the label centre. The origin goes on with
+            // TranslateTransform: libgdiplus moves the clip when a matrix is multiplied in after a scale.
+            g.TranslateTransform(label.Left + label.Width / 2, label.Top + label.Height / 2);
 
             //Draw the components
             label.Paint(g, eDrawMode.DrawOnPrinter);

@@ -207,7 +207,7 @@ namespace LandaRix
             Pen pen = null;
             if (LineWidth > 0)
             {
-                pen = new Pen(OpacityColor(LineColor), nHalfLineWidth);
+                pen = new Pen(OpacityColor(LineColor), nHalfLineWidth * BaseEditor.PageToDeviceScale(g));
                 pen.DashStyle = LineStyle;
             }
 
@@ -216,14 +216,8 @@ namespace LandaRix
             // a 1.0 x 1.0 rect and a 0.02 pen, innerRect is 0.98 x 0.98 at offset 0.01.
             innerRect.Inflate(-nHalfLineWidth / 2, -nHalfLineWidth / 2);
 
-            //To Handle the clip
-            Region currentClip = g.Clip;
-            // The fill is clipped to innerRect combined with the caller's clip, so a label clip
-            // set by the preview still applies; the original clip is put back before the outline
-            // is drawn.
-            Region r = new Region(innerRect);
-            r.Intersect(currentClip);
-            g.Clip = r;
+            // Every fill below stays inside innerRect, so the caller's clip (the label's) is left
+            // as it is: libgdiplus loses a clip that combines a path with another region.
 
             //Paint the background
             if (FillBackground)
@@ -294,15 +288,13 @@ namespace LandaRix
                     // TileFlipXY mirrors the blend outside the start..end span, so the area before
                     // the start point shows the blend reversed rather than one flat colour.
                     GradBrush.WrapMode = WrapMode.TileFlipXY;
+                    GradBrush.ScaleTransform(BaseEditor.PageToDeviceScale(g), BaseEditor.PageToDeviceScale(g));
                     g.FillRectangle(GradBrush, innerRect);
                 }
             }
             // Restores the rectangle saved before the bevel shrink so the outline matches the fill
             // edge.
             innerRect = GradientRect;
-
-
-            g.Clip = currentClip;
 
             //Draws the outline
 
@@ -425,19 +417,19 @@ namespace LandaRix
             // keeps 90% flat and blends the outer 10% band.
             pathBrush.FocusScales = new PointF(bevelSizeScale, bevelSizeScale);
             pathBrush.WrapMode = WrapMode.TileFlipXY;
+            pathBrush.ScaleTransform(BaseEditor.PageToDeviceScale(g), BaseEditor.PageToDeviceScale(g));
             // The triangular blend peaks at BevelEffect percent along the centre-to-edge span,
             // which sets where the bevel looks sharpest.
             pathBrush.SetBlendTriangularShape(bevelEffectScale);
 
             if (ShapeType == eShapeType.Rectangle)
             {
-                // The fill covers the full Rectf, but the clip set in Paint limits it to the inner
-                // rectangle.
-                g.FillRectangle(pathBrush, Rectf);
+                // The fill covers the inner rectangle only, inside the outline.
+                g.FillRectangle(pathBrush, r);
             }
             else
             {
-                g.FillEllipse(pathBrush, Rectf);
+                g.FillEllipse(pathBrush, r);
             }
         }
 

@@ -218,6 +218,51 @@ public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
 	}
 
 	[Fact]
+	public void FillsLineWidthsAndImagesReachTheCanvasAndThePreview()
+	{
+		LabelManager manager = NewDocument();
+		LabelEditor editor = Editor(manager);
+		RectangleShape rect = (RectangleShape)AddRectangle(manager, RectangleF.Empty);
+		rect.Rectf = new RectangleF(-1.5f, -0.5f, 1, 1);
+		rect.FillBackground = true;
+		rect.BackgroundColor = Color.Red;
+		rect.LineWidth = 10;
+		string picture = Path.Combine(dir, "blue.png");
+		using (Bitmap b = new Bitmap(8, 8))
+		{
+			using (Graphics g = Graphics.FromImage(b))
+				g.Clear(Color.Blue);
+			b.Save(picture);
+		}
+		manager.LabelDoc.Current.AddShape(editor, new ImageObject(editor, PointF.Empty));
+		ImageObject image = (ImageObject)manager.LabelDoc.Current.Cast<ShapeObject>().Last();
+		image.Rectf = new RectangleF(0.5f, -0.5f, 1, 1);
+		image.ImageFilename = picture;
+
+		using (Bitmap b = new Bitmap(editor.Width, editor.Height))
+		{
+			editor.DrawToBitmap(b, new Rectangle(Point.Empty, b.Size));
+			Func<float, Color> at = x => b.GetPixel(editor.ToPixel(new PointF(x, 0)).X, editor.ToPixel(new PointF(x, 0)).Y);
+			Assert.Equal(Color.Red.ToArgb(), at(-1).ToArgb());
+			// The 10 px border is 0.1 in wide inside the edge, not one pixel at 0.05 in.
+			Assert.Equal(Color.Black.ToArgb(), at(-1.42f).ToArgb());
+			Assert.Equal(Color.Blue.ToArgb(), at(1).ToArgb());
+		}
+		using (PreviewForm preview = new PreviewForm(form, manager.LabelDoc))
+		{
+			preview.Show();
+			Control previewEditor = preview.Controls.OfType<Panel>().First().Controls[0];
+			using (Bitmap b = new Bitmap(previewEditor.Width, previewEditor.Height))
+			{
+				previewEditor.DrawToBitmap(b, new Rectangle(Point.Empty, b.Size));
+				var colours = new HashSet<int>(from x in Enumerable.Range(0, b.Width) from y in Enumerable.Range(0, b.Height) select b.GetPixel(x, y).ToArgb());
+				Assert.Contains(Color.Red.ToArgb(), colours);
+				Assert.Contains(Color.Blue.ToArgb(), colours);
+			}
+		}
+	}
+
+	[Fact]
 	public void ChangingTheTemplateKeepsTheShapesOfLabelsWithTheSameId()
 	{
 		LabelManager manager = NewDocument();
