@@ -584,20 +584,24 @@ namespace LandaRix
                 // selected tab's template file.
                 if (action == eAppAction.FileEditTemplate)
                 {
-					TemplateOpenDialog fileDlg = new TemplateOpenDialog();
-                    if (fileDlg.ShowDialog(this) != DialogResult.OK)
+                    using (TemplateOpenDialog fileDlg = new TemplateOpenDialog())
                     {
-                        return;
+                        if (fileDlg.ShowDialog(this) != DialogResult.OK)
+                        {
+                            return;
+                        }
+                        templateFile = fileDlg.SelectedTemplateFile;
                     }
-					templateFile = fileDlg.SelectedTemplateFile;
                 }
                 else
                 {
                     TemplateDocument templateDoc = workSpaceTabControl.SelectedTabDocument;
                     templateFile = templateDoc.TemplateFilename;
                 }
-                TemplateForm templateForm = new TemplateForm(templateFile);
-                templateForm.ShowDialog(this);
+                using (TemplateForm templateForm = new TemplateForm(templateFile))
+                {
+                    templateForm.ShowDialog(this);
+                }
 
             }
             catch (Exception ee)

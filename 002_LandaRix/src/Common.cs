@@ -407,10 +407,10 @@ namespace LandaRix
             Properties.Settings.Default.DefaultPrinter = printDlg.PrinterSettings.PrinterName;
             Properties.Settings.Default.Save();
 
-            pageWidth = printDoc.PrinterSettings.DefaultPageSettings.Bounds.Width / 100.0f;
-            pageHeight = printDoc.PrinterSettings.DefaultPageSettings.Bounds.Height / 100.0f;
-            hardMarginX = printDoc.PrinterSettings.DefaultPageSettings.HardMarginX / 100.0f;
-            hardMarginY = printDoc.PrinterSettings.DefaultPageSettings.HardMarginY / 100.0f;
+            pageWidth = printDoc.DefaultPageSettings.Bounds.Width / 100.0f;
+            pageHeight = printDoc.DefaultPageSettings.Bounds.Height / 100.0f;
+            hardMarginX = printDoc.DefaultPageSettings.HardMarginX / 100.0f;
+            hardMarginY = printDoc.DefaultPageSettings.HardMarginY / 100.0f;
             paperSize = new SizeF(pageWidth, pageHeight);
 
             // create ruler structures

@@ -24,8 +24,7 @@ namespace LandaRix
         }
 
         /// <summary>
-        /// Draw order is fill, bevel, gradient inside a clip, then the border outside the clip so
-        /// the stroke is not cut off.
+        /// Draw order is fill, bevel, gradient inside the border's inner rectangle, then the border.
         /// </summary>
         public override void Paint(Graphics g, eDrawMode drawMode)
         {

@@ -154,6 +154,8 @@ namespace LandaRix
             Properties.Settings.Default.DefaultPrinter = printDlg.PrinterSettings.PrinterName;
             Properties.Settings.Default.Save();
             numberOfCopies = printDoc.PrinterSettings.Copies;
+            // Each copy is a page printed here, so the printer itself prints the job once.
+            printDoc.PrinterSettings.Copies = 1;
             // Bounds and hard margins are in hundredths of an inch. For example, 850 becomes 8.5
             // to match GraphicsUnit.Inch.
             pageWidth = printDoc.PrinterSettings.DefaultPageSettings.Bounds.Width / 100.0f;

@@ -653,16 +653,17 @@ namespace LandaRix
             string templateFile = null;
             try
             {
-                TemplateOpenDialog dlg = new TemplateOpenDialog();
-
-                // The dialog is owned by the first open form, so at least one form must be open.
-                if (dlg.ShowDialog(Application.OpenForms[0]) != DialogResult.OK)
-                    return false;
+                using (TemplateOpenDialog dlg = new TemplateOpenDialog())
+                {
+                    // The dialog is owned by the first open form, so at least one form must be open.
+                    if (dlg.ShowDialog(Application.OpenForms[0]) != DialogResult.OK)
+                        return false;
+                    templateFile = dlg.SelectedTemplateFile;
+                }
 
                 // The file is loaded into a new document. If it fails to load, the current
                 // document stays in place.
                 EditTemplateDocument doc = new EditTemplateDocument();
-                templateFile = dlg.SelectedTemplateFile;
                 doc.FileOpen(templateFile);
 
                 LabelDocument = doc;

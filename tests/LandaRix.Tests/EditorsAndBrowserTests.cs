@@ -68,17 +68,6 @@ public class EditorsAndBrowserTests : IDisposable
 		Invoke(editor, typeof(Control), "OnMouseUp", e);
 	}
 
-	static T Find<T>(Control parent) where T : Control
-	{
-		foreach (Control c in parent.Controls)
-		{
-			T found = c as T ?? Find<T>(c);
-			if (found != null)
-				return found;
-		}
-		return null;
-	}
-
 	static Control GridView(PropertyGrid grid)
 	{
 		foreach (Control c in grid.Controls)
@@ -148,7 +137,7 @@ public class EditorsAndBrowserTests : IDisposable
 	{
 		form = TestHost.Start();
 		LabelManager manager = TestHost.NewDocument(form);
-		grid = Find<PropertyGrid>(TestHost.Field<AppProperty>(form, "propertyContainer"));
+		grid = TestHost.Find<PropertyGrid>(TestHost.Field<AppProperty>(form, "propertyContainer"));
 		return manager;
 	}
 
@@ -241,7 +230,7 @@ public class EditorsAndBrowserTests : IDisposable
 		TemplateForm designer = new TemplateForm(TestHost.ShippedTemplate());
 		designer.Show();
 		TemplateEditor editor = TestHost.Field<TemplateEditor>(designer, "templateEditor");
-		PropertyGrid grid = Find<PropertyGrid>(TestHost.Field<TemplateProperty>(designer, "templateProperty"));
+		PropertyGrid grid = TestHost.Find<PropertyGrid>(TestHost.Field<TemplateProperty>(designer, "templateProperty"));
 		Assert.IsType<PaperSizeProperty>(grid.SelectedObject);
 		string other = null;
 		foreach (string name in PaperSizeComboBox.paperSizes.Keys)
@@ -311,10 +300,10 @@ public class EditorsAndBrowserTests : IDisposable
 	{
 		form = TestHost.Start();
 		AppMenubar menu = TestHost.Field<AppMenubar>(form, "appMenuStrip");
-		bool about = false;
-		TestHost.WhenShown<AboutForm>(f => { about = true; f.Close(); });
+		string version = null;
+		TestHost.WhenShown<AboutForm>(f => { version = f.Controls["versionLabel"].Text; f.Close(); });
 		TestHost.Field<ToolStripMenuItem>(menu, "helpAbout").PerformClick();
-		Assert.True(about);
+		Assert.Matches(@"^Version \d+(\.\d+)+$", version);
 
 		string serial = null;
 		TestHost.WhenShown<RegistrationForm>(f =>

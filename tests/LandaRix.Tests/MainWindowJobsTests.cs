@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using LandaRix;
 using LandaRix.Properties;
+using LandaRix.ui;
 using Xunit;
 
 /// <summary>
@@ -330,5 +331,30 @@ public class MainWindowJobsTests : IDisposable
 		Drag(editor, p, new Point(p.X + 20, p.Y + 20));
 		Assert.Equal(new[] { Settings.Default.MsgExceedMaxShapes }, shown);
 		Assert.Equal(Settings.Default.ValueMaxNumberOfShapes, Shapes(manager).Count);
+	}
+
+	[Fact]
+	public void CustomizeTemplatesOpensThePickedTemplateInTheDesignerAndDisposesBothForms()
+	{
+		TestHost.ShippedTemplate();
+		TemplateOpenDialog picker = null;
+		TemplateForm designer = null;
+		int labels = 0;
+		timers.Add(TestHost.WhenShown<TemplateOpenDialog>(f =>
+		{
+			picker = f;
+			TestHost.Field<ComboBox>(f, "modelName").SelectedItem = "CompuLabel Std.plt";
+			f.GetType().GetMethod("openTemplate_Click", Hidden).Invoke(f, new object[] { null, EventArgs.Empty });
+		}));
+		timers.Add(TestHost.WhenShown<TemplateForm>(f =>
+		{
+			designer = f;
+			labels = TestHost.Field<TemplateEditor>(f, "templateEditor").EditDocument.Count;
+			f.Close();
+		}));
+		Click(menu, "fileEditTemplate");
+		Assert.Equal(3, labels);
+		Assert.True(picker.IsDisposed);
+		Assert.True(designer.IsDisposed);
 	}
 }

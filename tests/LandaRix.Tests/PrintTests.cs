@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using LandaRix;
@@ -23,24 +25,31 @@ public class PrintTests : IDisposable
 	public void Dispose()
 	{
 		TestHost.Stop(form);
+		// The next test looks for its own PDF: this job is written out first.
+		for (int i = 0; i < 100 && Run("lpstat", "-o").Length > 0; i++)
+			Thread.Sleep(200);
 	}
 
-	/// <summary>Presses OK in the print dialog once it is shown.</summary>
-	static void PressPrint()
+	/// <summary>Asks for the given copies in the print dialog once it is shown, and presses OK.</summary>
+	static void PressPrint(int copies)
 	{
-		TestHost.WhenShown<Form>(f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick(),
-			f => f.Text == "Print" && f.Controls.OfType<Button>().Any(b => b.Text == "OK"));
+		TestHost.WhenShown<Form>(f =>
+		{
+			TestHost.Find<NumericUpDown>(f).Value = copies;
+			f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+		}, f => f.Text == "Print" && f.Controls.OfType<Button>().Any(b => b.Text == "OK"));
 	}
 
 	[Fact]
-	public void PrintFromThePreviewLeavesAPdfWithTheLabel()
+	public void PrintFromThePreviewLeavesAPdfWithTheLabelOnePagePerCopy()
 	{
 		LabelManager manager = TestHost.NewDocument(form);
 		TestHost.AddRectangle(manager, new RectangleF(-1, -1, 2, 1));
 		TestHost.WhenShown<PreviewForm>(f => ((ToolStrip)f.Controls["toolStrip"]).Items["toolStripButtonPrint"].PerformClick());
-		PressPrint();
+		PressPrint(2);
 		form.PrintPreview();
-		AssertPdfWithMarks();
+		string pdf = AssertPdfWithMarks();
+		Assert.Contains("Pages:           2", Run("pdfinfo", pdf));
 		Assert.Equal("PDF", Settings.Default.DefaultPrinter);
 	}
 
@@ -58,19 +67,46 @@ public class PrintTests : IDisposable
 	}
 
 	[Fact]
-	public void PrintLayoutFromTheTemplateDesignerLeavesAPdfWithTheSheet()
+	public void PrintLayoutFromTheTemplateDesignerLeavesAPdfWithTheWholeSheet()
 	{
-		TemplateForm designer = new TemplateForm(TestHost.ShippedTemplate());
+		// An 11 x 17 in sheet, larger than the printer's default paper.
+		new PopulatePaperSize().AsynchRun();
+		EditTemplateDocument sheet = new EditTemplateDocument();
+		sheet.FileNew(null);
+		sheet.AddRoundLabel(1, 1, 3);
+		sheet.SheetSize = PaperSizeComboBox.Find("", 1100, 1700);
+		string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".plt");
+		sheet.FileSave(file);
+		TemplateForm designer = new TemplateForm(file);
 		TemplateToolStrip strip = (TemplateToolStrip)designer.Controls["templateToolStrip"];
 		designer.Show();
-		PressPrint();
+		PressPrint(1);
 		strip.FireMenuEvent(strip, eTemplateMenuAction.PrintTemplate);
 		designer.Dispose();
-		AssertPdfWithMarks();
+		string pdf = AssertPdfWithMarks();
+
+		// The light grey grid spans the sheet (15 in of its 17 in side), not the default paper.
+		string prefix = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+		Run("pdftoppm", "-r 10 -gray -aa no -aaVector no -singlefile \"" + pdf + "\" " + prefix);
+		byte[] pgm = File.ReadAllBytes(prefix + ".pgm");
+		string[] size = Encoding.ASCII.GetString(pgm, 0, 20).Split('\n')[1].Split(' ');
+		int width = int.Parse(size[0]), height = int.Parse(size[1]);
+		List<int> along = Enumerable.Range(0, width * height).Where(i => pgm[pgm.Length - width * height + i] == Color.LightGray.R)
+			.Select(i => width > height ? i % width : i / width).ToList();
+		Assert.Equal(170, Math.Max(width, height));
+		Assert.InRange(along.Max() - along.Min(), 140, 170);
+	}
+
+	static string Run(string command, string arguments)
+	{
+		Process run = Process.Start(new ProcessStartInfo(command, arguments) { UseShellExecute = false, RedirectStandardOutput = true });
+		string output = run.StandardOutput.ReadToEnd();
+		run.WaitForExit();
+		return output;
 	}
 
 	/// <summary>Waits for the job's PDF and checks that its page is not blank.</summary>
-	void AssertPdfWithMarks()
+	string AssertPdfWithMarks()
 	{
 		string pdf = null;
 		for (int i = 0; i < 100 && pdf == null; i++)
@@ -80,9 +116,8 @@ public class PrintTests : IDisposable
 		}
 		Assert.NotNull(pdf);
 		Thread.Sleep(500);
-		Process render = Process.Start(new ProcessStartInfo("pdftoppm", "-r 20 -gray \"" + pdf + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-		string page = render.StandardOutput.ReadToEnd();
-		render.WaitForExit();
+		string page = Run("pdftoppm", "-r 20 -gray -singlefile \"" + pdf + "\"");
 		Assert.Contains(page.Substring(page.IndexOf("255\n") + 4), c => c < 128);
+		return pdf;
 	}
 }

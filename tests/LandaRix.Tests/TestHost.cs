@@ -60,6 +60,18 @@ static class TestHost
 		return TemplateReposity.GetInstance.GetDefaultLabelTemplate();
 	}
 
+	/// <summary>The first control of type T inside parent, at any depth.</summary>
+	public static T Find<T>(Control parent) where T : Control
+	{
+		foreach (Control c in parent.Controls)
+		{
+			T found = c as T ?? Find<T>(c);
+			if (found != null)
+				return found;
+		}
+		return null;
+	}
+
 	/// <summary>Acts on the next visible form of type T once it is shown; the timer is returned so
 	/// a caller can stop it when no such form came.</summary>
 	public static Timer WhenShown<T>(Action<T> act) where T : Form
