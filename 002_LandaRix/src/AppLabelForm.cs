@@ -186,11 +186,10 @@ namespace LandaRix
             if (e.Data.GetDataPresent(DataFormats.FileDrop))
             {
                 string[] filenames = (string[])e.Data.GetData(DataFormats.FileDrop);
-                // Only the first dropped file is checked. Lowercasing it makes the extension test
-                // ignore case, provided FileExtension is stored in lowercase; the returned path is
-                // lowercased too.
-                filenames[0] = filenames[0].ToLower();
-                if (System.IO.Path.GetExtension(filenames[0]) == Settings.Default.FileExtension)
+                // Only the first dropped file is checked. Lowercasing its extension makes the test
+                // ignore case, provided FileExtension is stored in lowercase; the path is returned
+                // as dropped.
+                if (System.IO.Path.GetExtension(filenames[0]).ToLower() == Settings.Default.FileExtension)
                 {
                     e.Effect = DragDropEffects.Copy;
                     return filenames[0];
@@ -418,6 +417,7 @@ namespace LandaRix
                 GraphicsOption.ViewFitToWindow = e.itemChecked;
                 workSpaceTabControl.GraphicsOption = GraphicsOption;
                 appToolbarStrip.UpdateViewbarStatus(GraphicsOption);
+                appMenuStrip.UpdateDisplayOption(GraphicsOption);
                 return;
             }
             if (e.action == eAppAction.FileNew || e.action == eAppAction.FileOpen
@@ -681,9 +681,9 @@ namespace LandaRix
             LabelPickerForm pickerForm = new LabelPickerForm(this, (DataDocument)workSpaceTabControl.SelectedTabDocument);
             pickerForm.ShowDialog();
 
-            // The picker may have changed which labels print, so the workspace is redrawn after it
-            // closes.
-            workSpaceTabControl.UpdateDisplay();
+            // The picker may have made another label current, so that label is shown afresh as
+            // Next and Previous show one (properties, undo, toolbar).
+            workSpaceTabControl.TabPageActivated();
         }
 
 

@@ -157,9 +157,10 @@ namespace LandaRix
         public void SizeLabelUI()
         {
             // Fit to window is sized by docking in the GraphicsOption setter, so nothing is
-            // measured here.
+            // measured here; the page is still redrawn at its new scale.
             if (this.GraphicsOption.ViewFitToWindow)
             {
+                this.Invalidate();
                 return;
             }
 
@@ -197,6 +198,10 @@ namespace LandaRix
             {
                 this.Anchor = AnchorStyles.Left | AnchorStyles.Top;
                 this.Dock = DockStyle.None;      // set to appropriate stretch value
+                // Mono gives back the size from before docking without resizing the window, so a
+                // size set below that equals it would not reach the window: its own size is read
+                // back first.
+                this.UpdateBounds();
 
                 if (displayWidth < parentWidth)
                 {

@@ -146,5 +146,12 @@ namespace LandaRix
                 DrawTracker(g);
             }
         }
+
+        public override object Clone()
+        {
+            EllipseShape ellipse = new EllipseShape();
+            CloneTo(ellipse);
+            return ellipse;
+        }
     }
 }

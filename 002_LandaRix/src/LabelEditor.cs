@@ -83,16 +83,24 @@ namespace LandaRix
 		}
 		
 		/// <summary>
-		/// Every key goes to the document while one is loaded, and returning false leaves the key
-		/// as a non-input key.
+		/// While a document is loaded the arrow keys are input keys, so that they reach OnKeyDown,
+		/// and the other keys are not. WinForms may ask this twice for one key press.
 		/// </summary>
 		protected override bool IsInputKey(Keys keyData)
 		{
 			if (LabelDocument == null) return base.IsInputKey(keyData);
 
-			LabelDocument.Current.KeyAction(this, keyData);
+			return keyData == Keys.Up || keyData == Keys.Down || keyData == Keys.Left || keyData == Keys.Right;
+		}
 
-			return false;
+		/// <summary>
+		/// Every key press goes to the document once.
+		/// </summary>
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			if (LabelDocument != null)
+				LabelDocument.Current.KeyAction(this, e.KeyData);
 		}
 				
 		protected override void SetCursor(PointF ptf)

@@ -160,8 +160,7 @@ namespace LandaRix
 		}
 
 		/// <summary>
-		/// Called after a shape is nudged, a property is edited or the picker has closed (which may
-		/// have made another label current).
+		/// Called after a shape is nudged or a property is edited.
 		/// </summary>
 		public void UpdateDisplay()
 		{

@@ -24,6 +24,8 @@ namespace LandaRix
 		public LineShape()
 		{
 			ShapeType = eShapeType.Line;
+			// A line read from a file or cloned gets its handles and moves as a drawn line does.
+			focusTracker = new LineFocusTracker(this, null);
 		}
 
 		/// <summary>

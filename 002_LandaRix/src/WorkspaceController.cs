@@ -58,14 +58,12 @@ namespace LandaRix
         }
         public void RemoveCurrentTab()
         {
-            // If the removed tab was the last one, selection moves to the new last tab; with no
-            // tabs left that index is -1.
+            // The tab shown next (the following one, or the one before the last) is selected as a
+            // click selects it before the current tab goes; with no other tab that index is -1.
+            TabPage closing = SelectedTab;
             int index = this.SelectedIndex;
-            this.Controls.Remove(SelectedTab);
-            if (index >= this.Controls.Count)
-            {
-                this.SelectedIndex = index - 1;
-            }
+            this.SelectedIndex = index + 1 < this.Controls.Count ? index + 1 : index - 1;
+            this.Controls.Remove(closing);
         }
         public ILabelPage GetSelectedTab()
         {

@@ -133,7 +133,11 @@ public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
 		ShapeObject shape = AddRectangle(manager, new RectangleF(-1, -1, 1, 1));
 		float left = shape.Rectf.Left;
 		shape.Active = true;
-		typeof(LabelEditor).GetMethod("IsInputKey", Hidden).Invoke(Editor(manager), new object[] { Keys.Right });
+		// One key press as the message loop hands it on: preprocessed, then sent to the window.
+		LabelEditor editor = Editor(manager);
+		Message press = Message.Create(editor.Handle, 0x100, (IntPtr)Keys.Right, IntPtr.Zero);
+		if (editor.PreProcessControlMessage(ref press) != PreProcessControlState.MessageProcessed)
+			typeof(Control).GetMethod("WndProc", Hidden).Invoke(editor, new object[] { press });
 		Assert.Equal(left + 0.01f, shape.Rectf.Left, 3);
 		Assert.True(manager.LabelDoc.Modified);
 		Assert.Contains(eLabelAction.All, labelActions);

@@ -117,6 +117,7 @@ public class MainWindowJobsTests : IDisposable
 		Assert.Equal(DragDropEffects.Copy, drop.Effect);
 		typeof(AppLabelForm).GetMethod("AppLabelForm_DragDrop", Hidden).Invoke(form, new object[] { form, drop });
 		Assert.Equal(2, ws.TabCount);
+		Assert.Equal(dropped, Selected.LabelDoc.DocumentFilename);
 		Assert.Single(Shapes(Selected));
 
 		// The open put the file in File > Recent Files; choosing it opens it again.
@@ -154,6 +155,15 @@ public class MainWindowJobsTests : IDisposable
 		LabelManager reopened = new LabelManager();
 		Assert.True(reopened.FileOpen(second.LabelDoc.DocumentFilename));
 		Assert.Single(Shapes(reopened));
+
+		// Closing a tab that is not the last shows and activates the next one, as a click does.
+		LabelManager third = TestHost.NewDocument(form);
+		ws.SelectedTab = first;
+		first.LabelDoc.Modified = false;
+		Click(menu, "fileCloseLabel");
+		Assert.Same(third, ws.SelectedTab);
+		Assert.True(third.Visible);
+		Assert.Same(third.LabelDoc.Current.BgShape, TestHost.Field<AppProperty>(form, "propertyContainer").PropertyObject);
 
 		Click(menu, "fileExit");
 		Assert.True(form.IsDisposed);
@@ -195,6 +205,32 @@ public class MainWindowJobsTests : IDisposable
 		Assert.Equal(before.Top, rect.Rectf.Top, 3);
 		Assert.True(rect.Rectf.Width > before.Width && rect.Rectf.Height > before.Height);
 		Assert.True(manager.LabelDoc.Modified);
+	}
+
+	[Fact]
+	public void CloneToAllLabelsKeepsEllipsesAndTheClonedLineMovesByItsHandle()
+	{
+		LabelManager manager = TestHost.NewDocument(form);
+		LabelEditor editor = TestHost.Editor(manager);
+		ShapeToolbar shapes = TestHost.Field<ShapeToolbar>(form, "shapeToolbarStrip");
+		Click(shapes, "toolShapeEllipse");
+		Drag(editor, editor.ToPixel(-1.5f, -1), editor.ToPixel(-0.5f, -0.5f));
+		Click(shapes, "toolShapeLine");
+		Drag(editor, editor.ToPixel(0, 0.5f), editor.ToPixel(1, 1));
+		Click(shapes, "toolShapePointer");
+		Click(menu, "editCloneAll");
+		Click(toolbar, "toolStripButtonNext");
+		Assert.Equal(new[] { typeof(EllipseShape), typeof(LineShape) }, Shapes(manager).Select(s => s.GetType()));
+
+		// The cloned line is picked on its middle, and its end handle drags the end along.
+		LineShape line = (LineShape)Shapes(manager)[1];
+		Mouse(editor, "OnMouseDown", editor.ToPixel(0.5f, 0.75f));
+		Mouse(editor, "OnMouseUp", editor.ToPixel(0.5f, 0.75f));
+		Assert.True(line.Active);
+		PointF start = line.StartPoint;
+		Drag(editor, editor.ToPixel(line.EndPoint), editor.ToPixel(1.5f, 1));
+		Assert.Equal(1.5f, line.EndPoint.X, 1);
+		Assert.Equal(start, line.StartPoint);
 	}
 
 	[Fact]
@@ -268,6 +304,8 @@ public class MainWindowJobsTests : IDisposable
 		Click(toolbar, "tsLabelPicker");
 		Assert.Equal(3, manager.LabelDoc.LabelNumber);
 		Assert.Equal("Label 3 of 3", TestHost.Field<ToolStripItem>(toolbar, "toolStripLabelID").Text);
+		// The property panel edits the picked label, as after Next.
+		Assert.Same(manager.LabelDoc.Current.BgShape, TestHost.Field<AppProperty>(form, "propertyContainer").PropertyObject);
 	}
 
 	[Fact]
@@ -292,6 +330,26 @@ public class MainWindowJobsTests : IDisposable
 		Assert.False(TestHost.Field<ToolStripMenuItem>(menu, "viewFitToWindow").Checked);
 		Assert.True(TestHost.Field<ToolStripItem>(menu, "viewZoomIn").Enabled);
 		Assert.True(TestHost.Field<ToolStripItem>(toolbar, "toolStripButtonZoomIn").Enabled);
+
+		// In a window where the page fits at 100 %: Fit To Window redraws it at once, and Zoom 100 %
+		// after Fit To Window on and off at 200 % gives the editor the panel's size again.
+		form.Size = new Size(1250, 1000);
+		Application.DoEvents();
+		LabelEditor editor = TestHost.Editor(manager);
+		bool redrawn = false;
+		editor.Invalidated += delegate { redrawn = true; };
+		Click(menu, "viewFitToWindow");
+		Assert.True(redrawn);
+		Assert.False(TestHost.Field<ToolStripItem>(menu, "viewZoomIn").Enabled);
+		Click(menu, "viewFitToWindow");
+		for (int i = 0; i < 10; i++)
+			Click(menu, "viewZoomIn");
+		Click(menu, "viewFitToWindow");
+		Click(menu, "viewFitToWindow");
+		Assert.True(TestHost.Field<ToolStripItem>(menu, "viewNormal100").Enabled);
+		Click(menu, "viewNormal100");
+		Assert.Equal(DockStyle.Fill, editor.Dock);
+		Assert.Equal(editor.Parent.ClientSize, editor.Size);
 	}
 
 	[Fact]
