@@ -53,9 +53,10 @@ namespace LandaRix
             }
         }
 
-        // The same library leaves pen widths and brush geometry out of the page unit (inches here)
-        // and takes them in its device units: a pixel on screen, a point on a printer page (whose
-        // graphics has no visible area there). This is a page unit in those units there, else 1.
+        // The same library leaves pen widths, brush geometry and measured text out of the page unit
+        // (inches here) and takes them in its device units: a pixel on screen, a point on a printer
+        // page (whose graphics has no visible area there). This is a page unit in those units there,
+        // else 1.
         public static float PageToDeviceScale(Graphics g)
         {
             if (!pageScaleIgnored)

@@ -386,7 +386,7 @@ namespace LandaRix
         }
 
         /// <summary>
-        /// Page settings report hundredths of an inch, hence the division by 100: a Bounds width of
+        /// Page settings report hundredths of an inch, hence the division by 100: a paper width of
         /// 850 gives 8.5 inches, matching the inch page unit used when drawing.
         /// </summary>
         public override void AsynchRun()
@@ -407,8 +407,11 @@ namespace LandaRix
             Properties.Settings.Default.DefaultPrinter = printDlg.PrinterSettings.PrinterName;
             Properties.Settings.Default.Save();
 
-            pageWidth = printDoc.DefaultPageSettings.Bounds.Width / 100.0f;
-            pageHeight = printDoc.DefaultPageSettings.Bounds.Height / 100.0f;
+            // The whole paper, turned for landscape (Mono's Bounds leaves out the margins).
+            PaperSize paper = printDoc.DefaultPageSettings.PaperSize;
+            bool turned = printDoc.DefaultPageSettings.Landscape;
+            pageWidth = (turned ? paper.Height : paper.Width) / 100.0f;
+            pageHeight = (turned ? paper.Width : paper.Height) / 100.0f;
             hardMarginX = printDoc.DefaultPageSettings.HardMarginX / 100.0f;
             hardMarginY = printDoc.DefaultPageSettings.HardMarginY / 100.0f;
             paperSize = new SizeF(pageWidth, pageHeight);

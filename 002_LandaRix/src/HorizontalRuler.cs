@@ -37,6 +37,7 @@ namespace LandaRix
 			float xPos = 0;
 			Font font = new Font("Arial", 8, FontStyle.Regular);
 			SizeF size = g.MeasureString("9", font);
+size = new SizeF(size.Width / BaseEditor.PageToDeviceScale(g), size.Height / BaseEditor.PageToDeviceScale(g));
 			float drawPosition = RulerSize - .02f;
 
 			while (true)
@@ -59,7 +60,10 @@ namespace LandaRix
 					tickWidth = RulerSize * inchTick;
 					String number = String.Format("{0}", tickCount / 16);
 					// The digit sits beside its tick, its bottom at the ruler's inner edge.
-					g.DrawString(number, font, Brushes.Black, xPos + size.Width, drawPosition - size.Height, strFormat);
+					GraphicsState gr = g.Save();
+					g.TranslateTransform(xPos + size.Width, drawPosition - size.Height);
+					g.DrawString(number, font, Brushes.Black, 0, 0, strFormat);
+					g.Restore(gr);
 					if (addTickMarks == false)
 					{
 						AddTickMark(xPos);

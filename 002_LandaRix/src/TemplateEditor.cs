@@ -286,10 +286,22 @@ namespace LandaRix
         }
 
 
+        /// <summary>
+        /// The arrow keys are input keys, so that they reach OnKeyDown. WinForms may ask this
+        /// twice for one key press.
+        /// </summary>
         protected override bool IsInputKey( Keys keyData )
         {
-            // The arrow keys nudge the selection 0.01 inch. Returning false after a handled key
-            // keeps the base class from treating it as input again.
+            if (keyData == Keys.Down || keyData == Keys.Up || keyData == Keys.Left || keyData == Keys.Right)
+                return true;
+            return base.IsInputKey( keyData );
+        }
+
+        protected override void OnKeyDown( KeyEventArgs e )
+        {
+            base.OnKeyDown( e );
+            Keys keyData = e.KeyData;
+            // The arrow keys nudge the selection 0.01 inch, once a key press.
             if (( keyData & Keys.Control ) == Keys.Control &&
                 (( keyData & Keys.A ) == Keys.A ))
                 SelectAll();
@@ -304,11 +316,10 @@ namespace LandaRix
             else if (keyData == Keys.Delete)
                 DeleteSelLabels();
             else
-                return base.IsInputKey( keyData );
+                return;
 
             FireTemplateEditorChanged(this);
             this.Invalidate();
-            return false;
         }
 
         /// <summary>

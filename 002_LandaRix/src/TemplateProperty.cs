@@ -56,6 +56,8 @@ namespace LandaRix
 			if (editor != null)
 			{
 				PropertyObject = editor.GetActiveProperty();
+				// Mono's grid does not redraw the values of the object it already shows.
+				propertyGrid.Refresh();
 			}
 		}
 	}

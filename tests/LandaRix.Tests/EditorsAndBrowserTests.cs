@@ -337,6 +337,24 @@ public class EditorsAndBrowserTests : IDisposable
 	}
 
 	[Fact]
+	public void AnArrowKeyInTheDesignerMovesTheSelectedLabelOneStep()
+	{
+		TemplateForm designer = new TemplateForm(TestHost.ShippedTemplate());
+		designer.Show();
+		TemplateEditor editor = TestHost.Field<TemplateEditor>(designer, "templateEditor");
+		LabelNode label = editor.EditDocument.Cast<LabelNode>().First();
+		label.Selected = true;
+		float left = label.Left;
+		// One key press as the message loop hands it on: preprocessed, then sent to the window.
+		Message press = Message.Create(editor.Handle, 0x100, (IntPtr)Keys.Right, IntPtr.Zero);
+		if (editor.PreProcessControlMessage(ref press) != PreProcessControlState.MessageProcessed)
+			typeof(Control).GetMethod("WndProc", Hidden).Invoke(editor, new object[] { press });
+		Assert.Equal(left + 0.01f, label.Left, 3);
+		editor.EditDocument.Modified = false;
+		designer.Dispose();
+	}
+
+	[Fact]
 	public void GroupSpacingPastThePaperEdgeIsReportedAndTooWideSpacingRefused()
 	{
 		TemplateForm designer = new TemplateForm(TestHost.ShippedTemplate());

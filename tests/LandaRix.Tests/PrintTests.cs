@@ -85,7 +85,8 @@ public class PrintTests : IDisposable
 		designer.Dispose();
 		string pdf = AssertPdfWithMarks();
 
-		// The light grey grid spans the sheet (15 in of its 17 in side), not the default paper.
+		// The light grey grid spans the whole sheet past the ruler (16.5 in of its 17 in side), not
+		// the default paper or the sheet less its margins.
 		string prefix = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
 		Run("pdftoppm", "-r 10 -gray -aa no -aaVector no -singlefile \"" + pdf + "\" " + prefix);
 		byte[] pgm = File.ReadAllBytes(prefix + ".pgm");
@@ -94,7 +95,7 @@ public class PrintTests : IDisposable
 		List<int> along = Enumerable.Range(0, width * height).Where(i => pgm[pgm.Length - width * height + i] == Color.LightGray.R)
 			.Select(i => width > height ? i % width : i / width).ToList();
 		Assert.Equal(170, Math.Max(width, height));
-		Assert.InRange(along.Max() - along.Min(), 140, 170);
+		Assert.InRange(along.Max() - along.Min(), 160, 170);
 	}
 
 	static string Run(string command, string arguments)
