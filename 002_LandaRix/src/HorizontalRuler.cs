@@ -37,7 +37,7 @@ namespace LandaRix
 			float xPos = 0;
 			Font font = new Font("Arial", 8, FontStyle.Regular);
 			SizeF size = g.MeasureString("9", font);
-size = new SizeF(size.Width / BaseEditor.PageToDeviceScale(g), size.Height / BaseEditor.PageToDeviceScale(g));
+			size = new SizeF(size.Width / BaseEditor.PageToDeviceScale(g), size.Height / BaseEditor.PageToDeviceScale(g));
 			float drawPosition = RulerSize - .02f;
 
 			while (true)
