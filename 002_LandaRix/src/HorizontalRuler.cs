@@ -36,8 +36,7 @@ namespace LandaRix
 			float tickWidth = 0;
 			float xPos = 0;
 			Font font = new Font("Arial", 8, FontStyle.Regular);
-			SizeF size = g.MeasureString("9", font);
-			size = new SizeF(size.Width / BaseEditor.PageToDeviceScale(g), size.Height / BaseEditor.PageToDeviceScale(g));
+			SizeF size = MeasureDigit(g, font);
 			float drawPosition = RulerSize - .02f;
 
 			while (true)

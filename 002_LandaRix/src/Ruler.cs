@@ -71,6 +71,16 @@ namespace LandaRix
 			tickMarks.Add((double)position);
 		}
 
+		/// <summary>
+		/// The size of a digit in the page unit; libgdiplus measures it in its device units.
+		/// </summary>
+		protected static SizeF MeasureDigit(Graphics g, Font font)
+		{
+			SizeF size = g.MeasureString("9", font);
+			float deviceScale = BaseEditor.PageToDeviceScale(g);
+			return new SizeF(size.Width / deviceScale, size.Height / deviceScale);
+		}
+
 		public virtual void DrawRuler(Graphics g)
 		{
 		}
