@@ -445,6 +445,7 @@ namespace LandaRix
                 node = (LabelNode)labelNodes[i];
                 node.Id = i+1;
             }
+            Modified = true;
         }
 
         /// <summary>

@@ -355,6 +355,21 @@ public class EditorsAndBrowserTests : IDisposable
 	}
 
 	[Fact]
+	public void DeletingASelectedLabelInTheDesignerLeavesTheTemplateModified()
+	{
+		TemplateForm designer = new TemplateForm(TestHost.ShippedTemplate());
+		designer.Show();
+		TemplateEditor editor = TestHost.Field<TemplateEditor>(designer, "templateEditor");
+		int count = editor.EditDocument.Count;
+		editor.EditDocument.Cast<LabelNode>().First().Selected = true;
+		editor.DeleteSelLabels();
+		Assert.Equal(count - 1, editor.EditDocument.Count);
+		Assert.True(editor.EditDocument.Modified);
+		editor.EditDocument.Modified = false;
+		designer.Dispose();
+	}
+
+	[Fact]
 	public void GroupSpacingPastThePaperEdgeIsReportedAndTooWideSpacingRefused()
 	{
 		TemplateForm designer = new TemplateForm(TestHost.ShippedTemplate());
