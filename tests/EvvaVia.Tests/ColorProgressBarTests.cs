@@ -36,17 +36,19 @@ public class ColorProgressBarTests
 	}
 
 	[Fact]
-	public void StepsPassABoundOnceThenStopAtIt()
+	public void StepsStopAtTheBounds()
 	{
 		var bar = new ColorProgressBar();
 		bar.Value = 95;
 		bar.PerformStep();
-		Assert.Equal(105, bar.Value);
-		bar.Increment(5);
+		Assert.Equal(100, bar.Value);
+		bar.Value = 95;
+		bar.Increment(10);
 		Assert.Equal(100, bar.Value);
 		bar.Value = 5;
 		bar.Decrement(10);
-		Assert.Equal(-5, bar.Value);
+		Assert.Equal(0, bar.Value);
+		bar.Value = 5;
 		bar.PerformStepBack();
 		Assert.Equal(0, bar.Value);
 	}
@@ -68,6 +70,34 @@ public class ColorProgressBarTests
 		var bm = new Bitmap(bar.Width, bar.Height);
 		bar.DrawToBitmap(bm, bar.ClientRectangle);
 		return bm.GetPixel(3, 1);
+	}
+
+	static string Drawn(ColorProgressBar bar)
+	{
+		var bm = new Bitmap(bar.Width, bar.Height);
+		bar.DrawToBitmap(bm, bar.ClientRectangle);
+		var s = new System.Text.StringBuilder();
+		for (int x = 0; x < bm.Width; x++)
+			for (int y = 0; y < bm.Height; y++)
+				s.Append(bm.GetPixel(x, y).ToArgb()).Append(',');
+		return s.ToString();
+	}
+
+	[Fact]
+	public void BarAndPercentCountFromMinimum()
+	{
+		// Range 50 to 100 at 75 and range -50 to 50 at 0 are both half way, as 50 is in 0 to 100.
+		var plain = new ColorProgressBar();
+		plain.Value = 50;
+		var raised = new ColorProgressBar();
+		raised.Minimum = 50;
+		raised.Value = 75;
+		Assert.Equal(Drawn(plain), Drawn(raised));
+		var lowered = new ColorProgressBar();
+		lowered.Minimum = -50;
+		lowered.Maximum = 50;
+		lowered.Value = 0;
+		Assert.Equal(Drawn(plain), Drawn(lowered));
 	}
 
 	[Fact]

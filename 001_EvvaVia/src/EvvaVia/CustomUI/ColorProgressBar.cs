@@ -124,7 +124,7 @@ namespace EvvaVia.CustomUI
             set
             {
 				// Only this setter rejects out-of-range values; Minimum, Maximum and the step
-				// methods clamp or move _Value without checks.
+				// methods clamp _Value into the range instead.
 				if(value < _Minimum)
 					throw new ArgumentException("'" + value + "' is not a valid value for 'Value'.\n'Value' must be between 'Minimum' and 'Maximum'.");
 				if(value > _Maximum)
@@ -210,9 +210,9 @@ namespace EvvaVia.CustomUI
         /// </summary>
         public void PerformStep()
         {
-            // The check runs before adding, so one step can pass Maximum: with Value 95, Step 10,
-            // Maximum 100, Value becomes 105.
-            if (_Value < _Maximum)
+            // A step that would pass Maximum stops at it: with Value 95, Step 10, Maximum 100,
+            // Value becomes 100.
+            if (_Value + _Step < _Maximum)
                 _Value += _Step;
             else
                 _Value = _Maximum;
@@ -222,9 +222,8 @@ namespace EvvaVia.CustomUI
 
 		public void PerformStepBack()
 		{
-			// As with PerformStep, one step back can go below Minimum, since the check runs before
-			// subtracting.
-			if (_Value > _Minimum)
+			// As with PerformStep, a step back that would go below Minimum stops at it.
+			if (_Value - _Step > _Minimum)
 				_Value -= _Step;
 			else
 				_Value = _Minimum;
@@ -237,8 +236,8 @@ namespace EvvaVia.CustomUI
         /// </summary>
         public void Increment(int value)
         {
-            // Can pass Maximum by up to the amount given, as with PerformStep.
-            if (_Value < _Maximum)
+            // Stops at Maximum, as with PerformStep.
+            if (_Value + value < _Maximum)
                 _Value += value;
             else
                 _Value = _Maximum;
@@ -251,8 +250,8 @@ namespace EvvaVia.CustomUI
         /// </summary>
         public void Decrement(int value)
         {
-            // Can go below Minimum by up to the amount given.
-            if (_Value > _Minimum)
+            // Stops at Minimum.
+            if (_Value - value > _Minimum)
                 _Value -= value;
             else
                 _Value = _Minimum;
@@ -266,7 +265,7 @@ namespace EvvaVia.CustomUI
             PaintBg(e.Graphics);
 
             // An empty range would divide by zero below, so only text and border are drawn.
-            if (_Maximum == _Minimum || _Value == 0)
+            if (_Maximum == _Minimum || _Value == _Minimum)
             {
                 PaintText(e.Graphics);
                 PaintBorder(e.Graphics);
@@ -274,7 +273,7 @@ namespace EvvaVia.CustomUI
             }
 
             //calculate the Value
-            int pb_X = ((Width * _Value)/(_Maximum-_Minimum));
+            int pb_X = ((Width * (_Value-_Minimum))/(_Maximum-_Minimum));
 
 
 			// A bar rounded down to zero pixels, or text-only mode, skips bar drawing.
@@ -322,7 +321,8 @@ namespace EvvaVia.CustomUI
 			}
 			else
 			{
-				e.Graphics.FillRectangle(new SolidBrush(this.BarColor), r1);
+				using (SolidBrush b = new SolidBrush(this.BarColor))
+					e.Graphics.FillRectangle(b, r1);
 			}
 
 
@@ -341,7 +341,8 @@ namespace EvvaVia.CustomUI
 					//draw the lines
 					for(int n=1; n<= noOfStrips; n++)
 					{
-						e.Graphics.DrawLine(new Pen(lightLightBarColor,1), sgmtWidthS*n, 0, sgmtWidthS*n, Height);
+						using (Pen p = new Pen(lightLightBarColor,1))
+							e.Graphics.DrawLine(p, sgmtWidthS*n, 0, sgmtWidthS*n, Height);
 					}
 					break;
 
@@ -364,9 +365,9 @@ namespace EvvaVia.CustomUI
 				text = Text;
 			else if (ShowPercent)
 			{
-				// Percent uses Value over the span, without subtracting Minimum, like the bar
-				// width. Example: Value 50, range 0 to 200 gives 25 %.
-				int pcnt = (Maximum == Minimum) ? 0 : 100*Value/(Maximum - Minimum);
+				// Percent counts Value from Minimum over the span, like the bar width. Example:
+				// Value 75, range 50 to 100 gives 50 %.
+				int pcnt = (Maximum == Minimum) ? 0 : 100*(Value - Minimum)/(Maximum - Minimum);
 				text = "" + pcnt + " %";
 			}
 			else
@@ -379,8 +380,9 @@ namespace EvvaVia.CustomUI
 			sf.Alignment = StringAlignment.Center;
 			sf.LineAlignment = StringAlignment.Center;
 
-			g.DrawString (text, this.Font, new SolidBrush (this.ForeColor), 
-				ClientRectangle, sf);
+			using (SolidBrush b = new SolidBrush (this.ForeColor))
+				g.DrawString (text, this.Font, b, 
+					ClientRectangle, sf);
         }
 
 
