@@ -90,10 +90,12 @@ namespace EvvaVia.CustomUI
 				// The brush covers the full client rectangle, so the tiled centre gradient repeats
 				// to fill the far half.
 				g.FillRectangle (b, 0, 0, ClientRectangle.Width, ClientRectangle.Height);
+				b.Dispose ();
 			}
 			else
 			{
-				g.FillRectangle (new SolidBrush (this.BackColor), 0, 0, ClientRectangle.Width, ClientRectangle.Height);
+				using (SolidBrush b = new SolidBrush (this.BackColor))
+					g.FillRectangle (b, 0, 0, ClientRectangle.Width, ClientRectangle.Height);
 			}
 		}
 

@@ -128,6 +128,15 @@ namespace EvvaVia.CustomUI
 				this.mHoverBitmap.MakeTransparent(); 
 			}
 
+			// The resized copies made above are no longer needed; the caller's icons are kept.
+			if (iconSize != 0)
+			{
+				if (iconNormal != null)
+					iconNormal.Dispose();
+				if (iconHover != null)
+					iconHover.Dispose();
+			}
+
 			this.MeasureSizes(0, 0);
 		}
 
@@ -472,7 +481,9 @@ namespace EvvaVia.CustomUI
 			if(disabled)
 				ControlPaint.DrawStringDisabled(g, str, Font, ForeColor, mTextRect, sf);
 			else
-				g.DrawString(str, Font, new SolidBrush(ForeColor), mTextRect, sf);
+				using (SolidBrush brush = new SolidBrush(ForeColor))
+					g.DrawString(str, Font, brush, mTextRect, sf);
+			sf.Dispose();
 		}
 
 
