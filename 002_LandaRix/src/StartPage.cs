@@ -43,6 +43,7 @@ namespace LandaRix
             Image img = Properties.Resources.Logo;
             // The logo is stretched to the client area. No gradient is painted here.
             g.DrawImage(img, ClientRectangle);
+            img.Dispose();
         }
 
         /// <summary>
@@ -73,6 +74,7 @@ namespace LandaRix
                         new PointF(Width / 2, 0), bgColor, gradientColor);
             }
             g.FillRectangle(brush, x, y, w, h);
+            brush.Dispose();
         }
 
         #region ILabelPage Members
