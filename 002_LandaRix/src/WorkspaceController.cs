@@ -415,6 +415,10 @@ namespace LandaRix
         //--------- Right mouse in tab -------------------
         protected void TabMouseClick(object sender, MouseEventArgs e)
         {
+            // A right-click selects the tab under the mouse first, so the menu acts on that tab.
+            for (int i = 0; i < TabCount; i++)
+                if (e.Button == MouseButtons.Right && GetTabRect(i).Contains(e.Location))
+                    SelectedIndex = i;
             // The menu is not shown for the start page. A right-click with no selected tab throws
             // a NullReferenceException.
             if (e.Button != MouseButtons.Right || SelectedTab.Name == "StartPage")
