@@ -33,6 +33,7 @@ namespace LandaRix
 		/// </summary>
 		protected override void OnLostFocus(EventArgs e)
 		{
+			base.OnLostFocus(e);
 			FireEventObserver(new FileFilterEventArgs(this.Text, eFilterFormat.TextboxItem));		
 		}
 
