@@ -121,12 +121,16 @@ namespace LandaRix
 					new Point(0, Height / 2), new Point(Width, Height / 2),
 					SystemColors.ActiveCaption, SystemColors.GradientActiveCaption);
 				graphics.FillRectangle(gradientBrush, 0, 0, ClientSize.Width, ClientSize.Height);
+				gradientBrush.Dispose();
 				SizeF textSize = graphics.MeasureString(Text, font);
 				// Centres the text vertically inside the caption.
 				float top = (ClientSize.Height - textSize.Height) / 2f;
-				graphics.DrawString(Text, font, new SolidBrush(SystemColors.ActiveCaptionText), 5f, top);
+				using (SolidBrush textBrush = new SolidBrush(SystemColors.ActiveCaptionText))
+					graphics.DrawString(Text, font, textBrush, 5f, top);
+				font.Dispose();
 				// One-pixel rule along the bottom edge separates the caption from the grid.
-				graphics.DrawLine(new Pen(SystemColors.ControlDark, 1f), 0, ClientSize.Height - 1, ClientSize.Width, ClientSize.Height - 1);
+				using (Pen pen = new Pen(SystemColors.ControlDark, 1f))
+					graphics.DrawLine(pen, 0, ClientSize.Height - 1, ClientSize.Width, ClientSize.Height - 1);
 			}
 		}
 	}

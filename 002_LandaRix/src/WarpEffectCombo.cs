@@ -83,6 +83,7 @@ namespace LandaRix
             sf.LineAlignment = StringAlignment.Center;
             e.Graphics.DrawString(warpNames[e.Index], SystemFonts.MessageBoxFont, 
                 SystemBrushes.MenuText, r, sf);
+            sf.Dispose();
         
         }
     }
