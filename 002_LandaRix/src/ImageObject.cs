@@ -486,6 +486,7 @@ namespace LandaRix
             // Throws InvalidCastException if the target is not an ImageObject.
             ImageObject imshape = (ImageObject)shape;
             
+            imshape.LineColor = this.LineColor;
             imshape.LineWidth = this.LineWidth;
             imshape.LineStyle = this.LineStyle;
             imshape.RotateAngle = this.RotateAngle;
@@ -545,6 +546,7 @@ namespace LandaRix
             MoveObject(pixelValue, pixelValue);
 
             ImageObject co = (ImageObject)obj;
+            this.LineColor = co.LineColor;
             this.LineWidth = co.LineWidth;
             this.LineStyle = co.LineStyle;
             this.RotateAngle = co.RotateAngle;

@@ -166,6 +166,23 @@ public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
 		Assert.Equal(2, CountShapes(manager));
 	}
 
+	[Fact]
+	public void AnImageBorderColourReachesItsPastedCopyAndTheOtherLabels()
+	{
+		LabelManager manager = NewDocument();
+		LabelEditor editor = Editor(manager);
+		manager.LabelDoc.Current.AddShape(editor, new ImageObject(editor, PointF.Empty));
+		((ImageObject)manager.LabelDoc.Current.Cast<ShapeObject>().Last()).LineColor = Color.Red;
+		ws.SelectAll();
+		ws.Copy();
+		ws.Paste();
+		Assert.Equal(Color.Red, ((ImageObject)manager.LabelDoc.Current.Cast<ShapeObject>().Last()).LineColor);
+
+		ws.CloneToAllLabels();
+		ws.NextLabel();
+		Assert.Equal(Color.Red, ((ImageObject)manager.LabelDoc.Current.Cast<ShapeObject>().First()).LineColor);
+	}
+
 	static int CountShapes(LabelManager manager)
 	{
 		int n = 0;
