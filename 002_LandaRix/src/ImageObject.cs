@@ -432,6 +432,8 @@ namespace LandaRix
             bevelBrush.ScaleTransform(BaseEditor.PageToDeviceScale(g), BaseEditor.PageToDeviceScale(g));
             bevelBrush.SetBlendTriangularShape((float)BevelEffect / 100.0f);
             g.FillRectangle(bevelBrush, r);
+            bevelBrush.Dispose();
+            path.Dispose();
             // With size 0 no inner area remains, so the caller skips the image and border.
             if (BevelSize == 0)
                 return System.Drawing.RectangleF.Empty;
@@ -466,6 +468,7 @@ namespace LandaRix
                     fadedGraphics.DrawImage(imageManager.Image, new Rectangle(Point.Empty, faded.Size), 0, 0, faded.Width, faded.Height, GraphicsUnit.Pixel, ia);
                 g.DrawImage(faded, destRect);
             }
+            ia.Dispose();
         }
 
         private void DrawNormalImage(Graphics g, RectangleF destRect, eDrawMode drawMode)

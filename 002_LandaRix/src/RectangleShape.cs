@@ -222,7 +222,8 @@ namespace LandaRix
             //Paint the background
             if (FillBackground)
             {
-                g.FillRectangle(new SolidBrush(OpacityColor(BackgroundColor)), innerRect);
+                using (SolidBrush brush = new SolidBrush(OpacityColor(BackgroundColor)))
+                    g.FillRectangle(brush, innerRect);
             }
 
             if (BevelEnabled)
@@ -290,6 +291,7 @@ namespace LandaRix
                     GradBrush.WrapMode = WrapMode.TileFlipXY;
                     GradBrush.ScaleTransform(BaseEditor.PageToDeviceScale(g), BaseEditor.PageToDeviceScale(g));
                     g.FillRectangle(GradBrush, innerRect);
+                    GradBrush.Dispose();
                 }
             }
             // Restores the rectangle saved before the bevel shrink so the outline matches the fill
@@ -303,6 +305,7 @@ namespace LandaRix
                 // The pen is only created when LineWidth > 0, so this guard must stay the same as
                 // the one at creation.
                 g.DrawRectangle(pen, innerRect.Left, innerRect.Top, innerRect.Width, innerRect.Height);
+                pen.Dispose();
             }
 
             //Draws tracker only in design mode
