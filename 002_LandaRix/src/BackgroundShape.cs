@@ -511,8 +511,8 @@ namespace LandaRix
                         rect.Bottom);
                 }
 
-                // An empty start point means neither gradient style matched, so nothing is drawn.
-                if (!rect.IsEmpty && !gFirst.IsEmpty)
+                // Both points stay empty when neither gradient style matched, so nothing is drawn.
+                if (!rect.IsEmpty && gFirst != gSecond)
                 {
                     gRadial = new LinearGradientBrush(gFirst, gSecond,
                         OpacityColor(this.GradientColor),
@@ -539,10 +539,10 @@ namespace LandaRix
             {
                 // A one-pixel outline and the centre hole are drawn on screen only, as editing
                 // guides.
-                p = new Pen(OpacityColor(this.LineColor), UnitConverter.PixelToInch(1));
+                Pen screenPen = new Pen(OpacityColor(this.LineColor), UnitConverter.PixelToInch(1));
                 if (LineWidth == 0)
                 {
-                    DrawShape(g, p, rect);
+                    DrawShape(g, screenPen, rect);
                 }
 
                 // the center hole is always a circle
@@ -550,7 +550,8 @@ namespace LandaRix
                     -this.hostLabel.CenterHoleDiameter/2,
                     this.hostLabel.CenterHoleDiameter,
                     this.hostLabel.CenterHoleDiameter);
-                DrawShape(g, p, rect);
+                DrawShape(g, screenPen, rect);
+                screenPen.Dispose();
             }
 
             // the border is drawn again with the line style defined. This
@@ -559,11 +560,9 @@ namespace LandaRix
 
             if (this.LineWidth > 0)
             {
-                // When LineWidth is above 0, p holds either the pen from the top of this method or
-                // the screen pen, and it is disposed before the styled border is drawn.
-                p.Dispose();
-                p = new Pen(this.LineColor, penWidth);
+                // The styled pen from the top of this method draws the border.
                 DrawShape(g, p, rect);
+                p.Dispose();
             }
         }
 

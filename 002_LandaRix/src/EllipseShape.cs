@@ -117,9 +117,9 @@ namespace LandaRix
                         drawRect.Bottom);
 
                 }
-                // Skipped when p1 is still (0,0), which covers styles other than the two above and
-                // any start point landing exactly on the origin.
-                if (!drawRect.IsEmpty && !p1.IsEmpty)
+                // Skipped when p1 and p2 are both still (0,0), which covers styles other than the
+                // two above.
+                if (!drawRect.IsEmpty && p1 != p2)
                 {
 
                     br = new LinearGradientBrush(

@@ -1871,9 +1871,9 @@ namespace LandaRix
 				gradientPi = new PointF(bounds.Left + bounds.Width / 2f, bounds.Bottom);
 			}
 
-			// PointF.IsEmpty is true at (0,0). Points stay there when the style is neither
-			// Vertical nor Horizontal, so no brush is made and nothing is filled.
-			if (!bounds.IsEmpty && !gradientPo.IsEmpty && !gradientPi.IsEmpty)
+			// Both points stay at (0,0) when the style is neither Vertical nor Horizontal, so no
+			// brush is made and nothing is filled.
+			if (!bounds.IsEmpty && gradientPo != gradientPi)
 			{
 				brush = new LinearGradientBrush(gradientPo, gradientPi,
 						Color.FromArgb(this.GradientOpacity, this.GradientColor),

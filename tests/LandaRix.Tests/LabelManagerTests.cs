@@ -302,4 +302,57 @@ public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
 		Assert.Null(manager.LabelDoc.DocumentFilename);
 		Assert.True(manager.LabelDoc.Modified);
 	}
+
+	/// <summary>The editor's pixel at label point (x, y).</summary>
+	static Color PixelAt(LabelEditor editor, Bitmap b, float x, float y)
+	{
+		Point p = editor.ToPixel(new PointF(x, y));
+		return b.GetPixel(p.X, p.Y);
+	}
+
+	[Fact]
+	public void CentredGradientsAndTheLabelsStyledBorderShow()
+	{
+		LabelManager manager = NewDocument();
+		LabelEditor editor = Editor(manager);
+		BackgroundShape bg = manager.LabelDoc.Current.BgShape;
+		float half = manager.LabelDoc.Current.Width / 2;
+		bg.GradientEnabled = true;
+		bg.GradientStyleValue = 50;
+		bg.GradientColor = Color.Blue;
+		bg.BackgroundColor = Color.White;
+		bg.LineWidth = 10;
+		bg.LineColor = Color.Red;
+		bg.Opacity = 128;
+		manager.LabelDoc.Current.AddShape(editor, new EllipseShape(editor, PointF.Empty));
+		EllipseShape ellipse = (EllipseShape)manager.LabelDoc.Current.Cast<ShapeObject>().Last();
+		ellipse.Rectf = new RectangleF(-half, -0.25f, 2 * half, 0.5f);
+		ellipse.GradientEnabled = true;
+		ellipse.GradientStyleValue = 50;
+		ellipse.GradientColor = Color.Lime;
+		ellipse.BackgroundColor = Color.White;
+		manager.LabelDoc.Current.AddShape(editor, new TextObject(editor, PointF.Empty));
+		TextObject text = (TextObject)manager.LabelDoc.Current.Cast<ShapeObject>().Last();
+		text.Text = "HH";
+		text.KeepFontAspectRatio = false;
+		text.Rectf = new RectangleF(-1, -1, 2, 2);
+		text.GradientEnabled = true;
+		text.GradientEffect = 50;
+		text.GradientColor = Color.Red;
+		text.TextColor = Color.White;
+		using (Bitmap b = new Bitmap(editor.Width, editor.Height))
+		{
+			editor.DrawToBitmap(b, new Rectangle(Point.Empty, b.Size));
+			// The gradients are centred on the label: their colour in the middle, white at the edge.
+			Color label = PixelAt(editor, b, 0, half * 0.6f);
+			Assert.True(label.B - label.R > 40, label.ToString());
+			Color shape = PixelAt(editor, b, half * 0.7f, 0);
+			Assert.True(shape.G - shape.R > 40, shape.ToString());
+			Point from = editor.ToPixel(new PointF(-1, -1)), to = editor.ToPixel(new PointF(1, 1));
+			Assert.Contains(Enumerable.Range(from.X, to.X - from.X).Select(x => b.GetPixel(x, (from.Y + to.Y) / 2)), c => c.R - c.G > 40 && c.R - c.B > 40);
+			// The border is red at half opacity, not solid red.
+			Color border = PixelAt(editor, b, 0, 0.03f - half);
+			Assert.True(border.R - border.G > 40 && border.G > 40, border.ToString());
+		}
+	}
 }
