@@ -1732,7 +1732,7 @@ namespace LandaRix
 			int height = (int)(bounds.Height * g.DpiY * g.PageScale);
 
 			//Make Smoother
-			Bitmap shadowImage = new Bitmap(width / this.FuzzyLevel, 1 + height / this.FuzzyLevel);
+			Bitmap shadowImage = new Bitmap(1 + width / this.FuzzyLevel, 1 + height / this.FuzzyLevel);
 
 			Graphics newG = Graphics.FromImage(shadowImage);
 
@@ -2167,8 +2167,9 @@ namespace LandaRix
 			// write skips the range checks.
 			eto.shadowOffset = this.shadowOffset;
 			eto.ShadowOpacity = this.ShadowOpacity;
-			// FuzzyLevel, BevelEnabled and TextColorEnabled are not copied, so the clone keeps its
-			// defaults for those.
+			eto.FuzzyLevel = this.FuzzyLevel;
+			eto.TextColorEnabled = this.TextColorEnabled;
+			// BevelEnabled is not copied, so the clone keeps its default for it.
 			eto.imageManager.SetImageFilePath(this.imageManager.ImageFilePath);
 			eto.TextureEnabled = this.TextureEnabled;
 
@@ -2226,6 +2227,8 @@ namespace LandaRix
 			this.ShadowColor = eto.ShadowColor;
 			this.shadowOffset = eto.shadowOffset;
 			this.ShadowOpacity = eto.ShadowOpacity;
+			this.FuzzyLevel = eto.FuzzyLevel;
+			this.TextColorEnabled = eto.TextColorEnabled;
 			this.TextureEnabled = eto.TextureEnabled;
 			this.imageManager.ImageFilePath = eto.imageManager.ImageFilePath;
 		} // CopyFrom

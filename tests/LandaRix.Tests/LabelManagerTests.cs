@@ -355,4 +355,30 @@ public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
 			Assert.True(border.R - border.G > 40 && border.G > 40, border.ToString());
 		}
 	}
+
+	[Fact]
+	public void ATextShadowPaintsOnNarrowTextAndCopiesKeepFillAndBlur()
+	{
+		LabelManager manager = NewDocument();
+		LabelEditor editor = Editor(manager);
+		manager.LabelDoc.Current.AddShape(editor, new TextObject(editor, PointF.Empty));
+		TextObject text = (TextObject)manager.LabelDoc.Current.Cast<ShapeObject>().Last();
+		text.Text = ".";
+		text.Rectf = new RectangleF(0, 0, 0.05f, 0.05f);
+		text.ShadowEnabled = true;
+		text.FuzzyLevel = 20;
+		text.TextColorEnabled = false;
+		using (Bitmap b = new Bitmap(editor.Width, editor.Height))
+			editor.DrawToBitmap(b, new Rectangle(Point.Empty, b.Size));
+
+		ws.SelectAll();
+		ws.Copy();
+		ws.Paste();
+		ws.CloneToAllLabels();
+		ws.NextLabel();
+		var copies = manager.LabelDoc.Current.Cast<ShapeObject>().OfType<TextObject>().ToList();
+		Assert.Equal(2, copies.Count);
+		Assert.All(copies, t => Assert.False(t.TextColorEnabled));
+		Assert.All(copies, t => Assert.Equal(20, t.FuzzyLevel));
+	}
 }
