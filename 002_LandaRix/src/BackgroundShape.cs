@@ -105,6 +105,10 @@ namespace LandaRix
 
             // Must run after DrawBg, or later shapes are clipped to the background outline.
             g.Clip = regOrg; // restore the clip region
+            regOrg.Dispose();
+            regionBg.Dispose();
+            pathBg.Dispose();
+            pathHole.Dispose();
         }
 
         #region Read and Write XML Data
@@ -456,7 +460,9 @@ namespace LandaRix
             // A solid fill takes precedence: the image is drawn only when the fill is off.
             if (this.FillBackground)
             {
-                FillShape(g, new SolidBrush(OpacityColor(BackgroundColor)), rect);
+                SolidBrush fill = new SolidBrush(OpacityColor(BackgroundColor));
+                FillShape(g, fill, rect);
+                fill.Dispose();
             }
 
             // otherwise draw the background image if one is loaded and enabled
@@ -522,6 +528,7 @@ namespace LandaRix
                     gRadial.WrapMode = WrapMode.TileFlipXY;
                     gRadial.ScaleTransform(BaseEditor.PageToDeviceScale(g), BaseEditor.PageToDeviceScale(g));
                     FillShape(g, gRadial, rect);
+                    gRadial.Dispose();
                 }
             }
 

@@ -63,8 +63,9 @@ namespace LandaRix
 
             if (FillBackground)
             {
-                g.FillEllipse(new SolidBrush(this.OpacityColor(BackgroundColor)),
-                    drawRect);
+                SolidBrush fill = new SolidBrush(this.OpacityColor(BackgroundColor));
+                g.FillEllipse(fill, drawRect);
+                fill.Dispose();
             }
 
             if (BevelEnabled)
@@ -131,6 +132,7 @@ namespace LandaRix
                     br.WrapMode = WrapMode.TileFlipXY;
                     br.ScaleTransform(BaseEditor.PageToDeviceScale(g), BaseEditor.PageToDeviceScale(g));
                     g.FillEllipse(br, drawRect);
+                    br.Dispose();
 
                 }
             }

@@ -1776,7 +1776,7 @@ namespace LandaRix
 			}
 
 			GraphicsPath gpath = (GraphicsPath)gp.Clone();
-			TextureBrush texture = new TextureBrush(this.imageManager.Image);
+			TextureBrush texture;
 
 			if (this.Opacity < 255)
 			{
@@ -1801,6 +1801,7 @@ namespace LandaRix
 				RectangleF rectf = new RectangleF(0, 0, imageManager.Image.Width, imageManager.Image.Height);
 
 				texture = new TextureBrush(this.imageManager.Image, rectf, attributes);
+				attributes.Dispose();
 			}
 			else
 			{
@@ -1836,6 +1837,7 @@ namespace LandaRix
 			texture.WrapMode = WrapMode.Tile;
 
 			g.FillPath(texture, gpath);
+			texture.Dispose();
 
 			// The earlier translation is undone so that later drawing on g is not shifted.
 			g.TranslateTransform(-leftOffset, -topOffset, MatrixOrder.Append);
@@ -1887,6 +1889,7 @@ namespace LandaRix
 				brush.SetBlendTriangularShape(1f - ((float)this.GradientLevel / 10f));
 
 				g.FillPath(brush, graphPath);
+				brush.Dispose();
 			}
 
 		} // DrawGradient
