@@ -280,10 +280,9 @@ namespace LandaRix
                     EndPoint = new PointF(innerRect.Left + (innerRect.Width) / 2, innerRect.Bottom);
                 }
 
-                // PointF.IsEmpty is true only at (0,0), so a start or end point landing exactly on
-                // the origin also skips the gradient, as do styles other than Vertical and
-                // Horizontal, which leave both points empty.
-                if (!innerRect.IsEmpty && !StartPoint.IsEmpty && !EndPoint.IsEmpty)
+                // Styles other than Vertical and Horizontal leave both points empty, which skips
+                // the gradient.
+                if (!innerRect.IsEmpty && StartPoint != EndPoint)
                 {
                     GradBrush = new LinearGradientBrush(StartPoint, EndPoint, OpacityColor(GradientColor), OpacityColor(BackgroundColor));
                     // TileFlipXY mirrors the blend outside the start..end span, so the area before

@@ -331,6 +331,15 @@ public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
 		ellipse.GradientStyleValue = 50;
 		ellipse.GradientColor = Color.Lime;
 		ellipse.BackgroundColor = Color.White;
+		manager.LabelDoc.Current.AddShape(editor, new RectangleShape(editor, PointF.Empty));
+		RectangleShape rectangle = (RectangleShape)manager.LabelDoc.Current.Cast<ShapeObject>().Last();
+		rectangle.Rectf = new RectangleF(-half, -0.05f, 2 * half, 0.1f);
+		rectangle.GradientEnabled = true;
+		rectangle.GradientStyle = eGradientStyle.Horizontal;
+		rectangle.GradientStyleValue = 50;
+		rectangle.GradientColor = Color.Fuchsia;
+		rectangle.BackgroundColor = Color.White;
+		rectangle.Active = false;
 		manager.LabelDoc.Current.AddShape(editor, new TextObject(editor, PointF.Empty));
 		TextObject text = (TextObject)manager.LabelDoc.Current.Cast<ShapeObject>().Last();
 		text.Text = "HH";
@@ -346,8 +355,10 @@ public class LabelManagerTests : ILabelObserver, IDocObserver, IDisposable
 			// The gradients are centred on the label: their colour in the middle, white at the edge.
 			Color label = PixelAt(editor, b, 0, half * 0.6f);
 			Assert.True(label.B - label.R > 40, label.ToString());
-			Color shape = PixelAt(editor, b, half * 0.7f, 0);
+			Color shape = PixelAt(editor, b, half * 0.7f, 0.12f);
 			Assert.True(shape.G - shape.R > 40, shape.ToString());
+			shape = PixelAt(editor, b, half * 0.8f, 0);
+			Assert.True(shape.R - shape.G > 40 && shape.B - shape.G > 40, shape.ToString());
 			Point from = editor.ToPixel(new PointF(-1, -1)), to = editor.ToPixel(new PointF(1, 1));
 			Assert.Contains(Enumerable.Range(from.X, to.X - from.X).Select(x => b.GetPixel(x, (from.Y + to.Y) / 2)), c => c.R - c.G > 40 && c.R - c.B > 40);
 			// The border is red at half opacity, not solid red.
