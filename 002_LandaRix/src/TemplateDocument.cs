@@ -264,11 +264,11 @@ namespace LandaRix
         public void MoveNext()
         {
             // Moving past the last label wraps to the first, e.g. with 3 labels position 2 becomes
-            // 0. On an empty list the position also becomes 0, which Current treats as no label.
+            // 0. On an empty list the position becomes -1, the "no current" value.
             ++position;
             if (position >= labelNodes.Count)
             {
-                position = 0;
+                position = labelNodes.Count > 0 ? 0 : -1;
             }
             FireTemplateEvent(eDocAction.LabelUpdated);
         }
@@ -290,8 +290,7 @@ namespace LandaRix
         {
             get
             {
-                // Returns null rather than throwing when there is no current label or the position
-                // is out of range after a removal.
+                // Returns null rather than throwing when there is no current label.
                 if (position < 0 || position >= labelNodes.Count)
                 {
                     return null;
@@ -301,8 +300,8 @@ namespace LandaRix
             set
             {
                 // The label is looked up by its Id, not by its place in the list. A label whose Id
-                // falls outside 0..Count-1 is ignored.
-                if (value.Id < 0 || value.Id >= labelNodes.Count)
+                // falls outside 1..Count is ignored.
+                if (value.Id < 1 || value.Id > labelNodes.Count)
                     return;
                 MoveTo(value.Id);
             }
@@ -312,8 +311,7 @@ namespace LandaRix
         {
             get
             {
-                // Only checks for -1. A position left past the end after a removal still counts as
-                // current, while Current returns null for it.
+                // Only checks for -1; a removal or Clear never leaves the position past the end.
                 return position >= 0;
             }
         }
@@ -347,8 +345,7 @@ namespace LandaRix
         public void Clear()
         {
             labelNodes.Clear();
-            // Clear does not move the position, so Current returns null until Reset or MoveTo is
-            // called.
+            SetNoCurrent();
             Modified = true;
         }
 
@@ -438,6 +435,8 @@ namespace LandaRix
                     i++;
                 }
             }
+            if (position >= labelNodes.Count)
+                position = labelNodes.Count - 1;
 
             //Re-generate every label's id after removal
             for (i = 0; i < labelNodes.Count; ++i)
@@ -470,9 +469,11 @@ namespace LandaRix
             {
                 throw new InvalidOperationException();
             }
-            // The position is not changed, so it now points at the label that followed, or past
-            // the end if the last label was removed.
+            // The position now points at the label that followed; after the last label it moves
+            // back to the new last one, or to -1 when the list is empty.
             labelNodes.RemoveAt(position);
+            if (position >= labelNodes.Count)
+                position = labelNodes.Count - 1;
             Modified = true;
         }
 

@@ -473,7 +473,11 @@ namespace LandaRix
             // A system template is never saved in place; it is always saved through the save-as
             // dialog as a user template.
             if (LabelDocument.TemplateType == eTemplateType.SystemTemplate)
+            {
+                // FileSaveUserTemplate clears Modified itself, and only when it saved.
                 FileSaveUserTemplate(null);
+                return;
+            }
             else if (LabelDocument.IsNewDocument)
             {
                 // should pop up a dialog and let user choose where to store the 

@@ -64,6 +64,44 @@ public class FormsTests : IDocObserver, IFolderTreeObserver
 	}
 
 	[Fact]
+	public void CancellingSaveAsOfAChangedSystemTemplateKeepsItModified()
+	{
+		TemplateForm form = new TemplateForm(TestHost.ShippedTemplate());
+		TemplateToolStrip strip = (TemplateToolStrip)form.Controls["templateToolStrip"];
+		TemplateEditor editor = TestHost.Field<TemplateEditor>(form, "templateEditor");
+		form.Show();
+		strip.FireMenuEvent(strip, eTemplateMenuAction.NewRectLabel);
+		System.Windows.Forms.Timer timer = TestHost.WhenShown<Form>(f => f.DialogResult = DialogResult.Cancel,
+			f => f.Text == LandaRix.Properties.Settings.Default.SaveTemplateTitle);
+		strip.FireMenuEvent(strip, eTemplateMenuAction.Save);
+		timer.Stop();
+		Assert.True(editor.EditDocument.Modified);
+		editor.EditDocument.Modified = false;
+		form.Dispose();
+	}
+
+	[Fact]
+	public void CurrentLabelStaysOnTheListAfterSelectRemoveDeleteAndClear()
+	{
+		string file = WriteTemplate();
+		TemplateDocument doc = new TemplateDocument();
+		doc.FileOpen(file);
+		// Ids run from 1, so the last label's Id is the count.
+		doc.Current = doc.GetLabelNode(1);
+		Assert.Equal(2, doc.LabelNumber);
+		doc.RemoveCurrent();
+		Assert.Same(doc.GetLabelNode(0), doc.Current);
+		doc.GetLabelNode(0).Selected = true;
+		doc.RemoveSelectedLabels();
+		Assert.False(doc.HasCurrent);
+
+		doc.FileOpen(file);
+		doc.Clear();
+		Assert.False(doc.HasCurrent);
+		Assert.Equal(0, doc.LabelNumber);
+	}
+
+	[Fact]
 	public void LabelPickerClickMakesLabelCurrentAndDoubleClickSelects()
 	{
 		DataDocument doc = new DataDocument();
