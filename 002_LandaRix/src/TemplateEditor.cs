@@ -303,7 +303,7 @@ namespace LandaRix
             Keys keyData = e.KeyData;
             // The arrow keys nudge the selection 0.01 inch, once a key press.
             if (( keyData & Keys.Control ) == Keys.Control &&
-                (( keyData & Keys.A ) == Keys.A ))
+                (( keyData & Keys.KeyCode ) == Keys.A ))
                 SelectAll();
             else if (keyData == Keys.Down)      // Move Down
                 MoveLabels(0, 0.01f, 0, 0);
@@ -433,7 +433,7 @@ namespace LandaRix
 
                 // We need to set the Editor's paper size, which is in inch, when
                 // the ReadDocument.SheetSize is changed.
-                paperSizeInch = new SizeF( sheetSize.Width / 100.0f, sheetSize.Height / 100.0f );
+                SetPaperSize(new SizeF( sheetSize.Width / 100.0f, sheetSize.Height / 100.0f ));
             }
         }
 
@@ -555,7 +555,6 @@ namespace LandaRix
             LabelDocument.FileOpen(filename);
             LabelDocument.IsNewDocument = false;
             SheetSize = LabelDocument.SheetSize;
-            SetPaperSize(paperSizeInch);
         }
 
         #endregion
@@ -1289,12 +1288,10 @@ namespace LandaRix
         public void OnPaperSizeChanged(object sender)
         {
             PaperSizeProperty prop = (PaperSizeProperty)sender;
-            // Setting SheetSize updates paperSizeInch first. SetPaperSize then rebuilds the rulers
-            // from that value, so these two steps must stay in this order.
+            // Setting SheetSize updates paperSizeInch and rebuilds the rulers from it.
             SheetSize = prop.LabelSheetSize;
             LabelDocument.SheetSize = sheetSize;
 
-            SetPaperSize(paperSizeInch);
             LabelDocument.Modified = true;
 
             // We need to make sure the old labels are still inside the paper.

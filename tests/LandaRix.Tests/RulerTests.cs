@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
 using LandaRix;
+using LandaRix.ui;
 using Xunit;
 
 namespace LandaRix.Tests
@@ -38,6 +42,27 @@ namespace LandaRix.Tests
 			List<double> marks = Draw(TestHost.Field<HorizontalRuler>(editor, "horizRuler"), 1);
 			// A letter sheet is 8.5 inches wide, after the 0.5 inch corner.
 			Assert.Equal(9.0, marks[marks.Count - 1]);
+		}
+
+		[Fact]
+		public void DesignerRulersAndGroupFollowANewSheet()
+		{
+			EditTemplateDocument doc = new EditTemplateDocument();
+			doc.FileNew(null);
+			doc.SheetSize = new PaperSize("Small", 400, 500);
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".plt");
+			doc.FileSave(file);
+			TemplateForm designer = new TemplateForm(file);
+			TemplateToolStrip strip = (TemplateToolStrip)designer.Controls["templateToolStrip"];
+			TemplateEditor editor = TestHost.Field<TemplateEditor>(designer, "templateEditor");
+			designer.Show();
+			// A new template is a letter sheet, 8.5 x 11 inches after the 0.5 inch corner.
+			strip.FireMenuEvent(strip, eTemplateMenuAction.NewTemplate);
+			List<double> across = Draw(editor.HRuler, 1), down = Draw(editor.VRuler, 1);
+			Assert.Equal(9.0, across[across.Count - 1]);
+			Assert.Equal(11.5, down[down.Count - 1]);
+			Assert.Equal(new SizeF(8.5f, 11), TestHost.Field<GroupLabelProperty>(editor, "groupProperty").PaperSize);
+			designer.Dispose();
 		}
 
 		[Fact]
