@@ -302,6 +302,8 @@ namespace LandaRix
                 }
             }
 
+            myPen.Dispose();
+            childRegion.Dispose();
             g.Restore(gs);
             e.HasMorePages = false;
         }
@@ -339,6 +341,7 @@ namespace LandaRix
                 if (pointStart.Y > vertRuler.RulerSize)
                     g.DrawLine(myGridPen, pointStart, pointEnd);
             }
+            myGridPen.Dispose();
         }
 
         public override void StopTask()

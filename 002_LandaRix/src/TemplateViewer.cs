@@ -115,10 +115,12 @@ namespace LandaRix
 			RectangleF r = new RectangleF(label.Left, label.Top, label.Width, label.Height);
 			if (label.LabelGeometry == eLabelGeometry.Round)
 			{
-				g.FillEllipse(new SolidBrush(backColor),
-					r);
-				g.DrawEllipse(new Pen(borderColor, UnitConverter.PixelToInch(1)),
-					r);
+				using (SolidBrush brush = new SolidBrush(backColor))
+					g.FillEllipse(brush,
+						r);
+				using (Pen pen = new Pen(borderColor, UnitConverter.PixelToInch(1)))
+					g.DrawEllipse(pen,
+						r);
 
 				// The holes are centered on each label's own middle, as the preview has no shared
 				// center origin.
@@ -127,18 +129,20 @@ namespace LandaRix
 					label.Top + label.Height / 2 - label.SpindleHoleDiameter / 2,
 					label.SpindleHoleDiameter,
 					label.SpindleHoleDiameter);
-				g.FillEllipse(
-					new SolidBrush(centerColor),
-					r);
+				using (SolidBrush brush = new SolidBrush(centerColor))
+					g.FillEllipse(
+						brush,
+						r);
 
 				r = new RectangleF(
 					label.Left + label.Width / 2 - label.CenterHoleDiameter / 2,
 					label.Top + label.Height / 2 - label.CenterHoleDiameter / 2,
 					label.CenterHoleDiameter,
 					label.CenterHoleDiameter);
-				g.DrawEllipse(
-					new Pen(borderColor, UnitConverter.PixelToInch(1)),
-					r);
+				using (Pen pen = new Pen(borderColor, UnitConverter.PixelToInch(1)))
+					g.DrawEllipse(
+						pen,
+						r);
 
 				if (drawOuterBorder)
 				{
@@ -146,13 +150,16 @@ namespace LandaRix
 					r2.Inflate(DisplayMargin, DisplayMargin);
 					// The outer ring uses the back color, widened by DisplayMargin, outside the
 					// label edge.
-					g.DrawEllipse(new Pen(backColor, UnitConverter.PixelToInch(1)),	r2);
+					using (Pen pen = new Pen(backColor, UnitConverter.PixelToInch(1)))
+						g.DrawEllipse(pen,	r2);
 				}
 			}
 			else
 			{
-				g.FillRectangle(new SolidBrush(backColor), r);
-				g.DrawRectangle(new Pen(borderColor, UnitConverter.PixelToInch(1)), r.Left, r.Top, r.Width, r.Height);
+				using (SolidBrush brush = new SolidBrush(backColor))
+					g.FillRectangle(brush, r);
+				using (Pen pen = new Pen(borderColor, UnitConverter.PixelToInch(1)))
+					g.DrawRectangle(pen, r.Left, r.Top, r.Width, r.Height);
 			}
 		}
 
