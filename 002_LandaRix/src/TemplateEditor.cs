@@ -1288,10 +1288,12 @@ namespace LandaRix
         public void OnPaperSizeChanged(object sender)
         {
             PaperSizeProperty prop = (PaperSizeProperty)sender;
-            // Setting SheetSize updates paperSizeInch and rebuilds the rulers from it.
+            // Setting SheetSize updates paperSizeInch first. SetPaperSize then rebuilds the rulers
+            // from that value, so these two steps must stay in this order.
             SheetSize = prop.LabelSheetSize;
             LabelDocument.SheetSize = sheetSize;
 
+            SetPaperSize(paperSizeInch);
             LabelDocument.Modified = true;
 
             // We need to make sure the old labels are still inside the paper.
