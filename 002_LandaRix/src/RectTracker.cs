@@ -133,9 +133,9 @@ namespace LandaRix
             lastPoint = ptf;
             startPoint = ptf;
 
-            // Unlike SetCursor this loop ignores AllowSizing, so a press on a handle still starts
-            // Size mode when sizing is switched off.
-            for (int i = 0; i < HandleCount; i++)
+            // As in SetCursor, handles count only while sizing is allowed; otherwise a press there
+            // falls through to Move.
+            for (int i = 0; i < HandleCount && AllowSizing; i++)
             {
                 if (GetHandleRectangle(i).Contains(ptf))
                 {
@@ -206,7 +206,7 @@ namespace LandaRix
         }
         public void SetCursorOnHandle(Point clientPt)
         {
-            if (selectMode != eSelectMode.None)
+            if (selectMode != eSelectMode.Size)
             {
                 return;
             }
@@ -266,6 +266,7 @@ namespace LandaRix
 
             r = new System.Drawing.RectangleF(ptfFocus.Right - trackerHost.HostControl.PixelToInch(HANDLE_SIZE), ptfFocus.Top, trackerHost.HostControl.PixelToInch(HANDLE_SIZE), ptfFocus.Height);
             g.FillRectangle(pen, r);
+            pen.Dispose();
 
             return;
         }
@@ -444,7 +445,7 @@ namespace LandaRix
             // When a drag flips the rectangle, the held handle is remapped to its mirror. Example:
             // dragging handle 0 past both the right and bottom edges gives key "0xy", which maps
             // to handle 4.
-            if (selectHandle != -1 && selectMode == eSelectMode.None)
+            if (selectHandle != -1 && selectMode == eSelectMode.Size)
             {
                 if (key1.Length > 0 || key2.Length > 0)
                 {
@@ -492,6 +493,7 @@ namespace LandaRix
 
             r = new System.Drawing.RectangleF(boundRectf.Right - UnitConverter.PixelToInch(size), boundRectf.Top, UnitConverter.PixelToInch(size), boundRectf.Height);
             g.FillRectangle(pen, r);
+            pen.Dispose();
         }
         public void InitHandleMapper()
         {

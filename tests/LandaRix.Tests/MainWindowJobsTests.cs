@@ -208,6 +208,47 @@ public class MainWindowJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void AHandleDraggedPastTheOppositeEdgeTakesItsMirrorAndFixedSizeTextHasNoHandles()
+	{
+		LabelManager manager = TestHost.NewDocument(form);
+		LabelEditor editor = TestHost.Editor(manager);
+		ShapeObject rect = TestHost.AddRectangle(manager, new RectangleF(0, 0, 1, 0.5f));
+		RectangleF placed = rect.Rectf;
+		float y = placed.Top + placed.Height / 2;
+		Mouse(editor, "OnMouseDown", editor.ToPixel(placed.Left + 0.5f, y));
+		Mouse(editor, "OnMouseUp", editor.ToPixel(placed.Left + 0.5f, y));
+
+		// The right handle is dragged past the left edge: it becomes the left handle, and the
+		// cursor is put on it; dragging on moves the left edge, the right one stays.
+		Point right = editor.ToPixel(placed.Right, y);
+		right.Offset(RectTracker.HANDLE_SIZE / 2, 0);
+		Mouse(editor, "OnMouseDown", right);
+		Mouse(editor, "OnMouseMove", editor.ToPixel(placed.Left - 0.5f, y));
+		RectTracker tracker = rect.FocusTracker;
+		Assert.Equal((int)eSelectHandle.MidLeft, tracker.SelectHandle);
+		Assert.True(tracker.GetHandleRectangle(tracker.SelectHandle).Contains(editor.ToInch(editor.PointToClient(Cursor.Position))));
+		Mouse(editor, "OnMouseMove", editor.ToPixel(placed.Left - 1, y));
+		Mouse(editor, "OnMouseUp", editor.ToPixel(placed.Left - 1, y));
+		Assert.Equal(placed.Left, rect.Rectf.Right, 3);
+		Assert.True(rect.Rectf.Width > 0.9f);
+
+		// Text whose font sets its size draws no handles: a press where one would be moves it.
+		ShapeToolbar shapes = TestHost.Field<ShapeToolbar>(form, "shapeToolbarStrip");
+		Click(shapes, "toolShapeText");
+		Drag(editor, editor.ToPixel(-1.5f, -1), editor.ToPixel(-0.5f, -0.5f));
+		Click(shapes, "toolShapePointer");
+		TextObject text = (TextObject)Shapes(manager)[1];
+		text.AutoFontSize = false;
+		RectangleF before = text.Rectf;
+		Point corner = editor.ToPixel(before.Right, before.Bottom);
+		corner.Offset(RectTracker.HANDLE_SIZE / 2, RectTracker.HANDLE_SIZE / 2);
+		Drag(editor, corner, new Point(corner.X + 20, corner.Y + 10));
+		Assert.Equal(before.Width, text.Rectf.Width, 3);
+		Assert.Equal(before.Height, text.Rectf.Height, 3);
+		Assert.True(text.Rectf.Left > before.Left);
+	}
+
+	[Fact]
 	public void CloneToAllLabelsKeepsEllipsesAndTheClonedLineMovesByItsHandle()
 	{
 		LabelManager manager = TestHost.NewDocument(form);
