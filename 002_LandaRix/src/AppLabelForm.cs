@@ -626,7 +626,8 @@ namespace LandaRix
 		public void PageSetup()
 		{
 			PageSetupDialog pageSetupDialog = new PageSetupDialog();
-			PrintDocument printDocument = new PrintDocument();
+			// The program's print document keeps the settings; printing starts from its page settings.
+			PrintDocument printDocument = UnitConverter.printDoc;
 			pageSetupDialog.Document = printDocument;
 			pageSetupDialog.ShowDialog();
 		}

@@ -127,7 +127,9 @@ namespace LandaRix
                 printDlg.PrinterSettings.PrinterName = Properties.Settings.Default.DefaultPrinter;
             }
             DataDocument doc = (DataDocument)labelTab.GetLabelDoc();
-            PageSettings ps = new PageSettings(printDoc.PrinterSettings);
+            // The page settings of File > Print Setup, on this job's printer.
+            PageSettings ps = (PageSettings)UnitConverter.printDoc.DefaultPageSettings.Clone();
+            ps.PrinterSettings = printDoc.PrinterSettings;
             // Paper is matched by the sheet's name and size; if none is found, the printer default
             // is kept.
             PaperSize size = PaperSizeComboBox.Find(doc.SheetSize.PaperName, doc.SheetSize.Width, doc.SheetSize.Height);

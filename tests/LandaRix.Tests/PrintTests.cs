@@ -67,6 +67,25 @@ public class PrintTests : IDisposable
 	}
 
 	[Fact]
+	public void PrintFollowsTheOrientationChosenInPrintSetup()
+	{
+		LabelManager manager = TestHost.NewDocument(form);
+		TestHost.AddRectangle(manager, new RectangleF(-1, -1, 2, 1));
+		TestHost.WhenShown<Form>(f =>
+		{
+			((RadioButton)f.Controls.Find("radio_landscape", true)[0]).Checked = true;
+			((Button)f.Controls["button_ok"]).PerformClick();
+		}, f => f.Text == "Page Setup");
+		TestHost.Field<ToolStripMenuItem>(TestHost.Field<AppMenubar>(form, "appMenuStrip"), "filePrintSetup").PerformClick();
+		PressPrint(1);
+		form.PrintLabel();
+		// The setting lasts for the program's run; the other tests print upright.
+		UnitConverter.printDoc.DefaultPageSettings.Landscape = false;
+		string[] size = Run("pdfinfo", AssertPdfWithMarks()).Split('\n').First(l => l.StartsWith("Page size:")).Split(' ').Where(w => w.Length > 0).ToArray();
+		Assert.True(double.Parse(size[2]) > double.Parse(size[4]));
+	}
+
+	[Fact]
 	public void PrintLayoutFromTheTemplateDesignerLeavesAPdfWithTheWholeSheet()
 	{
 		// An 11 x 17 in sheet, larger than the printer's default paper.
