@@ -55,7 +55,8 @@ namespace LandaRix
                 {
                     continue;
                 }
-                rect = new RectangleF(label.Left, label.Top, label.Width, label.Height);
+                // Less the hard margin, as DrawShapeObjects moves the drawing.
+                rect = new RectangleF(label.Left - hardMarginX, label.Top - hardMarginY, label.Width, label.Height);
                 // The clip is grown by LabelPrintMargin on every side so content at the label edge
                 // is not cut off.
                 rect.Inflate(Properties.Settings.Default.LabelPrintMargin, Properties.Settings.Default.LabelPrintMargin);
@@ -69,10 +70,13 @@ namespace LandaRix
                     path.AddRectangle(rect);
                 }
 
-                g.Clip = new Region(path);
+                Region labelClip = new Region(path);
+                g.Clip = labelClip;
                 DrawShapeObjects(g, label);
                 // The full-page clip is restored so the next label starts unclipped.
                 g.Clip = clipRegion;
+                labelClip.Dispose();
+                path.Dispose();
 
                 // Cancellation is checked only after a label is drawn, and it stops the whole job.
                 if (userCancel)
