@@ -487,6 +487,12 @@ namespace LandaRix
             {
                 // The sender is the recent-file menu item, whose Name holds the path to open.
                 ToolStripMenuItem item = (ToolStripMenuItem)sender;
+                if (workSpaceTabControl.TabCount >= Settings.Default.ValueMaxOpenFiles)
+                {
+                    MessageBox.Show(Settings.Default.MsgMaxOpenFiles,
+                                Settings.Default.AppTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 LabelManager label = new LabelManager();
                 if (label.FileOpen(item.Name))
                 {
