@@ -37,9 +37,12 @@ namespace LandaRix
             pageSetup.Document = printDoc;
 
             // These printer bounds are replaced straight away by the sheet size below, so the
-            // sheet size alone sets the preview page.
-            pageWidth = pageSetup.PrinterSettings.DefaultPageSettings.Bounds.Width / 100.0f;
-            pageHeight = pageSetup.PrinterSettings.DefaultPageSettings.Bounds.Height / 100.0f;
+            // sheet size alone sets the preview page; without a printer they are not read.
+            if (pageSetup.PrinterSettings.IsValid)
+            {
+                pageWidth = pageSetup.PrinterSettings.DefaultPageSettings.Bounds.Width / 100.0f;
+                pageHeight = pageSetup.PrinterSettings.DefaultPageSettings.Bounds.Height / 100.0f;
+            }
 
             // SheetSize is taken as hundredths of an inch and turned into inches, the same unit as
             // label positions. For example, 850 gives 8.5.
