@@ -23,7 +23,10 @@ namespace LandaRix
 		}
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            e.Graphics.FillRectangle(new SolidBrush(global::LandaRix.Properties.Settings.Default.LabelControlBgColor), this.ClientRectangle);
+            using (SolidBrush bgBrush = new SolidBrush(global::LandaRix.Properties.Settings.Default.LabelControlBgColor))
+            {
+                e.Graphics.FillRectangle(bgBrush, this.ClientRectangle);
+            }
         }
 
         // libgdiplus (Mono) ignores Graphics.PageScale; where it does, the scale goes on as a world

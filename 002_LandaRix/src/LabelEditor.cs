@@ -148,6 +148,8 @@ namespace LandaRix
 			// Later drawing is clipped to the margin-widened shape so content cannot paint past
 			// the label area.
 			g.Clip = reg;
+			reg.Dispose();
+			path.Dispose();
 			r.Inflate(-DisplayMargin, -DisplayMargin);
 			g.DrawRectangle(new Pen(Color.Black, 1/g.DpiX), 
 				r.Left,r.Top,r.Width,r.Height);
@@ -169,6 +171,8 @@ namespace LandaRix
 			Region reg = new Region(path);
 			Region oldReg = g.Clip;
 			g.Clip = reg;
+			reg.Dispose();
+			path.Dispose();
 			r.Inflate(-DisplayMargin, -DisplayMargin);
 			g.DrawEllipse(new Pen(Color.Black, 1/g.DpiX), r);
 			

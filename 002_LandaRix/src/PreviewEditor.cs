@@ -207,7 +207,10 @@ namespace LandaRix
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             Graphics g = e.Graphics;
-            g.FillRectangle(new SolidBrush(Settings.Default.LabelControlBgColor), ClientRectangle);
+            using (SolidBrush bgBrush = new SolidBrush(Settings.Default.LabelControlBgColor))
+            {
+                g.FillRectangle(bgBrush, ClientRectangle);
+            }
         }
 
         #region RectangleTracker Functions
