@@ -166,8 +166,8 @@ namespace LandaRix
             // to match GraphicsUnit.Inch.
             pageWidth = printDoc.PrinterSettings.DefaultPageSettings.Bounds.Width / 100.0f;
             pageHeight = printDoc.PrinterSettings.DefaultPageSettings.Bounds.Height / 100.0f;
-            hardMarginX = printDoc.PrinterSettings.DefaultPageSettings.HardMarginX / 100.0f;
-            hardMarginY = printDoc.PrinterSettings.DefaultPageSettings.HardMarginY / 100.0f;
+            hardMarginX = printDoc.DefaultPageSettings.HardMarginX / 100.0f;
+            hardMarginY = printDoc.DefaultPageSettings.HardMarginY / 100.0f;
             // StandardPrintController shows no status dialog of its own; progress goes through
             // FireAsynchTask instead.
             printDoc.PrintController = new StandardPrintController();
