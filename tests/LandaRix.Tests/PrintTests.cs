@@ -19,8 +19,10 @@ using Xunit;
 public class PrintTests : IDisposable
 {
 	readonly AppLabelForm form = TestHost.Start();
-	readonly string pdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
+	static readonly string pdfDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
 	readonly DateTime begun = DateTime.Now.AddSeconds(-1);
+	// The files of jobs done before this test, which can fall in the second before it began.
+	readonly string[] earlier = Directory.Exists(pdfDir) ? Directory.GetFiles(pdfDir, "*.pdf") : new string[0];
 
 	public void Dispose()
 	{
@@ -132,7 +134,7 @@ public class PrintTests : IDisposable
 		for (int i = 0; i < 100 && pdf == null; i++)
 		{
 			Thread.Sleep(200);
-			pdf = Directory.Exists(pdfDir) ? Directory.GetFiles(pdfDir, "*.pdf").FirstOrDefault(p => File.GetLastWriteTime(p) >= begun) : null;
+			pdf = Directory.Exists(pdfDir) ? Directory.GetFiles(pdfDir, "*.pdf").FirstOrDefault(p => File.GetLastWriteTime(p) >= begun && !earlier.Contains(p)) : null;
 		}
 		Assert.NotNull(pdf);
 		Thread.Sleep(500);
