@@ -202,7 +202,7 @@ namespace LandaRix
                 // The gap is rounded to UnitConverter.PRECISION_POINT so that float noise does not
                 // show in the grid.
                 float rOffset = (float)Math.Round((this.paperSize.Width - (this.leftOffset + this.GroupWidth)), UnitConverter.PRECISION_POINT);
-                if (rOffset <= 0.0F)
+                if (rOffset < 0.0F)
                 {
                     rOffset = this.leftOffset + this.GroupWidth;
                 }
@@ -218,7 +218,7 @@ namespace LandaRix
             get 
             {
                 float bOffset = (float)Math.Round((this.paperSize.Height - (this.topOffset + this.GroupHeight)), UnitConverter.PRECISION_POINT);
-                if (bOffset <= 0.0F)
+                if (bOffset < 0.0F)
                 {
                     bOffset = this.topOffset + this.GroupHeight;
                 }

@@ -391,6 +391,24 @@ public class EditorsAndBrowserTests : IDisposable
 	}
 
 	[Fact]
+	public void GroupMovedToThePaperEdgeHasNoGapRightAndBelow()
+	{
+		TemplateForm designer = new TemplateForm(TestHost.ShippedTemplate());
+		designer.Show();
+		TemplateToolStrip strip = (TemplateToolStrip)designer.Controls["templateToolStrip"];
+		TemplateEditor editor = TestHost.Field<TemplateEditor>(designer, "templateEditor");
+		strip.FireMenuEvent(strip, eTemplateMenuAction.SelectAll);
+		GroupLabelProperty group = (GroupLabelProperty)editor.GetActiveProperty();
+
+		group.LeftOffset = group.PaperSize.Width - group.GroupWidth;
+		group.TopOffset = group.PaperSize.Height - group.GroupHeight;
+		Assert.Equal(0f, group.RightOffset);
+		Assert.Equal(0f, group.BottomOffset);
+		editor.EditDocument.Modified = false;
+		designer.Dispose();
+	}
+
+	[Fact]
 	public void ParseInchTakesWholeDecimalFractionAndMixedInchesAndRefusesOtherText()
 	{
 		Assert.Equal(2f, NumberUtility.ParseInch("2"));
