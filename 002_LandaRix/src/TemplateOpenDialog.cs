@@ -153,7 +153,7 @@ namespace LandaRix
 
         private void PopulateTemplateFiles()
         {
-            string[] labels = TemplateReposity.GetInstance.GetTemplateFiles();
+            string[] labels = Directory.GetFiles(this.templateDirectory.Text);
             modelName.Items.Clear();
             if (labels != null && labels.Length > 0)
             {

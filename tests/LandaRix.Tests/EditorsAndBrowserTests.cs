@@ -409,6 +409,31 @@ public class EditorsAndBrowserTests : IDisposable
 	}
 
 	[Fact]
+	public void TemplateDialogListsAndPreviewsTheTemplatesOfAChangedDirectory()
+	{
+		TestHost.ShippedTemplate();
+		string other = Path.Combine(dir, "templates");
+		Directory.CreateDirectory(other);
+		File.Copy(TemplateReposity.GetInstance.GetDefaultLabelTemplate(), Path.Combine(other, "Other.plt"), true);
+		TemplateOpenDialog dialog = new TemplateOpenDialog();
+		dialog.Show();
+
+		TestHost.WhenShown<Form>(f =>
+		{
+			object files = TestHost.Field<FileDialog>(f, "owner");
+			((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Hidden).GetValue(files)).Text = Path.Combine(other, "Other.plt");
+			((Button)typeof(FileDialog).GetField("openSaveButton", Hidden).GetValue(files)).PerformClick();
+		}, f => f.GetType().Name == "DialogForm");
+		Func<string> message = WhenMessage();
+		Invoke(dialog, typeof(TemplateOpenDialog), "changeDirectory_Click", null);
+
+		Assert.Null(message());
+		Assert.Equal(new object[] { "Other.plt" }, TestHost.Field<ComboBox>(dialog, "modelName").Items.Cast<object>());
+		Assert.Equal(Path.Combine(other, "Other.plt"), TestHost.Field<TemplateViewer>(dialog, "labelViewer").TemplateFile.Replace('\\', '/'));
+		dialog.Dispose();
+	}
+
+	[Fact]
 	public void ParseInchTakesWholeDecimalFractionAndMixedInchesAndRefusesOtherText()
 	{
 		Assert.Equal(2f, NumberUtility.ParseInch("2"));
