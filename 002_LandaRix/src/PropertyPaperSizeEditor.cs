@@ -98,9 +98,9 @@ namespace LandaRix
                         Items.Add(key);
                     }
                 }
-                // When Find matched only by width and height under another name, this name is not
-                // in Items and the selection does not change.
-                SelectedItem = value.PaperName;
+                // When Find matched only by width and height under another name, that size is
+                // selected.
+                SelectedItem = (printPaperSize ?? value).PaperName;
                 
             }
         }
@@ -158,13 +158,14 @@ namespace LandaRix
         {
             try
             {
-                // A new list is built and then filled in place, so readers can see it partly
+                // A new list is filled first and then shared, so readers never see it partly
                 // filled.
-                PaperSizeComboBox.paperSizes = new SortedList();
+                SortedList sizes = new SortedList();
                 for (int i = 0; i < UnitConverter.printDoc.PrinterSettings.PaperSizes.Count; i++)
                 {
-                    PaperSizeComboBox.paperSizes.Add(UnitConverter.printDoc.PrinterSettings.PaperSizes[i].PaperName, UnitConverter.printDoc.PrinterSettings.PaperSizes[i]);
+                    sizes.Add(UnitConverter.printDoc.PrinterSettings.PaperSizes[i].PaperName, UnitConverter.printDoc.PrinterSettings.PaperSizes[i]);
                 }
+                PaperSizeComboBox.paperSizes = sizes;
             }
             catch (Exception)
             {
