@@ -83,7 +83,9 @@ namespace LandaRix
 
 		protected override void OnItemSelectionChanged(ListViewItemSelectionChangedEventArgs e)
 		{
-			FireFileSelect(e);
+			base.OnItemSelectionChanged(e);
+			if (e.IsSelected)
+				FireFileSelect(e);
 		}
 		
 		private void FileListView_ColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)

@@ -40,6 +40,9 @@ namespace LandaRix
 
         private void ReloadImage()
         {
+            // The previous image is disposed first, which closes its file.
+            if (pictureImage != null)
+                pictureImage.Dispose();
             // A missing path or file clears the image and shows the default message rather than
             // throwing.
             if (FilePath == null || !File.Exists(FilePath))
@@ -51,8 +54,7 @@ namespace LandaRix
             {
                 try
                 {
-                    // Image.FromFile keeps the file open while the image lives, and the previous
-                    // image is not disposed here.
+                    // Image.FromFile keeps the file open while the image lives.
                     pictureImage = Image.FromFile(FilePath);
                 }
                 catch (Exception)

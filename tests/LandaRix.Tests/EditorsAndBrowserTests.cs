@@ -278,6 +278,18 @@ public class EditorsAndBrowserTests : IDisposable
 		Invoke(files, typeof(ListView), "OnColumnClick", new ColumnClickEventArgs(2));
 		Assert.Equal("b.bmp", files.Items[2].Text);
 
+		// A picked file is previewed; a deselection reaches the list's subscribers and leaves the
+		// preview, and the next pick frees the previous picture.
+		int changes = 0;
+		files.ItemSelectionChanged += delegate { changes++; };
+		files.FindItemWithText("a.png").Selected = true;
+		Image first = preview.PictureImage;
+		files.FindItemWithText("a.png").Selected = false;
+		Assert.Equal(2, changes);
+		Assert.Same(first, preview.PictureImage);
+		files.FindItemWithText("c.jpg").Selected = true;
+		Assert.Throws<ArgumentException>(() => first.Width);
+
 		types.SelectedItem = "Bitmap (*.bmp)";
 		Assert.Equal("b.bmp", listed());
 		types.SelectedItem = "All Files (*.*)";
