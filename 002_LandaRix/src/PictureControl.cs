@@ -83,7 +83,7 @@ namespace LandaRix
         {
             // clear the window by fill it with light-gray 
             Graphics g = e.Graphics;
-            g.FillRectangle(new SolidBrush(Color.LightGray), ClientRectangle);
+            g.FillRectangle(Brushes.LightGray, ClientRectangle);
 
             // Draw the border as etched (window border, not image)
             ControlPaint.DrawBorder3D(g, ClientRectangle, Border3DStyle.Etched);
@@ -94,7 +94,9 @@ namespace LandaRix
                 StringFormat fmt = new StringFormat(StringFormatFlags.NoWrap);
                 fmt.Alignment = StringAlignment.Center;  // Center the string horizontally
                 fmt.LineAlignment = StringAlignment.Center;  // Center vertically
-                g.DrawString(textMsg, new Font("Arial", 14), new SolidBrush(Color.Black), ClientRectangle, fmt);
+                using (Font font = new Font("Arial", 14))
+                    g.DrawString(textMsg, font, Brushes.Black, ClientRectangle, fmt);
+                fmt.Dispose();
                 return;
             }
 
