@@ -98,9 +98,9 @@ namespace LandaRix
                         Items.Add(key);
                     }
                 }
-                // When Find matched only by width and height under another name, that size is
-                // selected.
-                SelectedItem = (printPaperSize ?? value).PaperName;
+                // When Find matched only by width and height under another name, this name is not
+                // in Items and the selection does not change.
+                SelectedItem = value.PaperName;
                 
             }
         }

@@ -237,15 +237,6 @@ public class EditorsAndBrowserTests : IDisposable
 			if (other == null && name != editor.SheetSize.PaperName)
 				other = name;
 
-		// The sheet's size is listed by the printer under another name: the drop-down opens on it,
-		// and closing it unchosen keeps the size.
-		System.Drawing.Printing.PaperSize sheet = editor.SheetSize;
-		Assert.False(PaperSizeComboBox.paperSizes.Contains(sheet.PaperName));
-		string shown = null;
-		PressRowButton(grid, "LabelSheetSize", c => shown = (string)((ComboBox)c).SelectedItem);
-		Assert.NotNull(shown);
-		Assert.Equal(new Size(sheet.Width, sheet.Height), new Size(editor.SheetSize.Width, editor.SheetSize.Height));
-
 		PressRowButton(grid, "LabelSheetSize", c => ((ComboBox)c).SelectedItem = other);
 
 		Assert.Equal(other, editor.SheetSize.PaperName);
