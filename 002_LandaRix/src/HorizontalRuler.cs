@@ -93,6 +93,8 @@ namespace LandaRix
 			// Tick marks are recorded once, not on every repaint.
 			addTickMarks = true;
 			pen.Dispose();
+			font.Dispose();
+			strFormat.Dispose();
 			g.Restore(state);
 		}
 	}

@@ -433,6 +433,8 @@ namespace LandaRix
             {
                 g.FillEllipse(pathBrush, r);
             }
+            pathBrush.Dispose();
+            path.Dispose();
         }
 
         #region Properties
