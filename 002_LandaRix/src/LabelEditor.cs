@@ -134,12 +134,12 @@ namespace LandaRix
 			float w = LabelDocument.Current.Width;
 			RectangleF r = new RectangleF(-w/2, -h/2, w, h);
 			r.Inflate(DisplayMargin, DisplayMargin);
-			g.FillRectangle(new SolidBrush(Color.White), r);
+			g.FillRectangle(Brushes.White, r);
 			// Dividing by DPI and page scale keeps the outline about one device pixel wide at any
 			// zoom.
-			g.DrawRectangle(new Pen(Color.DarkGray, 
-				1/(Math.Max(g.DpiX,g.DpiY)) /g.PageScale), 
-				r.Left,r.Top,r.Width,r.Height);
+			using (Pen pen = new Pen(Color.DarkGray, 
+				1/(Math.Max(g.DpiX,g.DpiY)) /g.PageScale))
+				g.DrawRectangle(pen, r.Left,r.Top,r.Width,r.Height);
 
 			GraphicsPath path = new GraphicsPath();
 			path.AddRectangle(r);
@@ -149,10 +149,11 @@ namespace LandaRix
 			// the label area.
 			g.Clip = reg;
 			reg.Dispose();
+			oldReg.Dispose();
 			path.Dispose();
 			r.Inflate(-DisplayMargin, -DisplayMargin);
-			g.DrawRectangle(new Pen(Color.Black, 1/g.DpiX), 
-				r.Left,r.Top,r.Width,r.Height);
+			using (Pen pen = new Pen(Color.Black, 1/g.DpiX))
+				g.DrawRectangle(pen, r.Left,r.Top,r.Width,r.Height);
 		}
 		
 		protected void DrawRoundLabel(Graphics g)
@@ -161,10 +162,10 @@ namespace LandaRix
 			float w = LabelDocument.Current.Width;
 			RectangleF r = new RectangleF(-w/2, -h/2, w, h);
 			r.Inflate(DisplayMargin, DisplayMargin);
-			g.FillEllipse(new SolidBrush(Color.White), r);
-			g.DrawEllipse(new Pen(Color.Black, 
-				1/(Math.Max(g.DpiX,g.DpiY)) /g.PageScale), 
-				r); 
+			g.FillEllipse(Brushes.White, r);
+			using (Pen pen = new Pen(Color.Black, 
+				1/(Math.Max(g.DpiX,g.DpiY)) /g.PageScale))
+				g.DrawEllipse(pen, r);
 				
 			GraphicsPath path = new GraphicsPath();
 			path.AddEllipse(r);
@@ -172,9 +173,11 @@ namespace LandaRix
 			Region oldReg = g.Clip;
 			g.Clip = reg;
 			reg.Dispose();
+			oldReg.Dispose();
 			path.Dispose();
 			r.Inflate(-DisplayMargin, -DisplayMargin);
-			g.DrawEllipse(new Pen(Color.Black, 1/g.DpiX), r);
+			using (Pen pen = new Pen(Color.Black, 1/g.DpiX))
+				g.DrawEllipse(pen, r);
 			
 			// The spindle hole is filled with the control background so it reads as a cut through
 			// the disc.
@@ -183,9 +186,8 @@ namespace LandaRix
 				-LabelDocument.Current.SpindleHoleDiameter / 2,
 				LabelDocument.Current.SpindleHoleDiameter,
 				LabelDocument.Current.SpindleHoleDiameter);
-			g.FillEllipse(
-				new SolidBrush(Properties.Settings.Default.LabelControlBgColor),
-				r);
+			using (SolidBrush brush = new SolidBrush(Properties.Settings.Default.LabelControlBgColor))
+				g.FillEllipse(brush, r);
 
 			// The center hole is drawn as an outline only and is also centered on the origin.
 			r = new RectangleF(
@@ -193,9 +195,8 @@ namespace LandaRix
 				-LabelDocument.Current.CenterHoleDiameter / 2,
 				LabelDocument.Current.CenterHoleDiameter,
 				LabelDocument.Current.CenterHoleDiameter);
-			g.DrawEllipse(
-				new Pen(Color.Black, 1/g.DpiX),
-				r);
+			using (Pen pen = new Pen(Color.Black, 1/g.DpiX))
+				g.DrawEllipse(pen, r);
 		
 		}
 		
