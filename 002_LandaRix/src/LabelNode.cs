@@ -198,8 +198,7 @@ namespace LandaRix
         public void KeyAction(BaseEditor display, Keys key)
         {
             bool repaint = false;
-            // Used for both axes despite the name.
-            float xOffset = 0.01f;
+            float offset = 0.01f;
             for (int i = 0; i < shapeList.Count; i++)
             {
                 ShapeObject shapeObj = (ShapeObject)shapeList[i];
@@ -207,22 +206,22 @@ namespace LandaRix
                 {
                     if (key == Keys.Down)
                     {
-                        shapeObj.MoveObject(0, xOffset);
+                        shapeObj.MoveObject(0, offset);
                         repaint = true;
                     }
                     else if (key == Keys.Up)
                     {
-                        shapeObj.MoveObject(0, -xOffset);
+                        shapeObj.MoveObject(0, -offset);
                         repaint = true;
                     }
                     else if (key == Keys.Left)
                     {
-                        shapeObj.MoveObject(-xOffset, 0);
+                        shapeObj.MoveObject(-offset, 0);
                         repaint = true;
                     }
                     else if (key == Keys.Right)
                     {
-                        shapeObj.MoveObject(xOffset, 0);
+                        shapeObj.MoveObject(offset, 0);
                         repaint = true;
                     }
                 }
@@ -260,8 +259,7 @@ namespace LandaRix
         public void CleanUp()
         {
             // Uses the typed BgShape accessor; bgShape is assumed never null here.
-            BackgroundShape baseShape = this.BgShape;
-            baseShape.CleanUp();
+            this.BgShape.CleanUp();
             
             int i = 0;
 
@@ -880,7 +878,7 @@ namespace LandaRix
                 // Non-positive sums fall back to Left, so Right is never reported below 0 unless
                 // Left is.
                 if (d > 0.0f)
-                    return (float)d;
+                    return d;
                 return Left;
             }
         }
@@ -892,7 +890,7 @@ namespace LandaRix
             {
                 float d = (float)Math.Round(Top + Height, UnitConverter.PRECISION_POINT);
                 if (d > 0.0f)
-                    return (float)d;
+                    return d;
                 return Top;
             }
         }
@@ -909,7 +907,7 @@ namespace LandaRix
                     (Left + Width), UnitConverter.PRECISION_POINT);
 
                 if (d > 0.0f)
-                    return (float)d;
+                    return d;
                 return Left + Width;
             }
         }
@@ -926,7 +924,7 @@ namespace LandaRix
                     (Top + Height), UnitConverter.PRECISION_POINT);
 
                 if (d > 0)
-                    return (float)d;
+                    return d;
                 return Top + Height;
             }
         }

@@ -674,11 +674,6 @@ namespace LandaRix
 		{
 			System.Console.WriteLine("------start DrawDots-----");
 
-			RectangleF bounds = path.GetBounds();
-			float leftEdge = bounds.Top;
-
-			float hh = path.GetBounds().Height / 2;
-
 			// foreach whole path 
 			foreach (PointF pt in path.PathPoints)
 			{
@@ -826,7 +821,7 @@ namespace LandaRix
 
 			// Files without either opacity element get both values from Opacity, so such a file
 			// paints as it did before the two opacities were stored.
-			if (opacityVersion != (float)1.7)
+			if (opacityVersion != 1.7f)
 			{
 				this.GradientOpacity = this.Opacity;
 				this.ShadowOpacity = this.Opacity;
@@ -1009,7 +1004,7 @@ namespace LandaRix
 			float pi = (float)Math.PI;
 			RectangleF bounds = graphPath.GetBounds();
 			float angle = ((float)WarpEffect / 100) * pi;
-			angle = (float)Math.Abs(angle);
+			angle = Math.Abs(angle);
 			// The arc covers at least 30 degrees. WarpEffect 20 gives 0.2π ≈ 0.628 rad, which is
 			// used as is. WarpEffect 10 gives 0.314 rad, which is raised to 0.5236.
 			if (angle < 0.5235988f)
@@ -1033,25 +1028,22 @@ namespace LandaRix
 			mx.Scale(scaleFactor, scaleFactor);//Scale to 30 degrees of arc
 			graphPath.Transform(mx);
 
-			float temp;
 			float angleOfX;
 
 			PointF[] pathPoints = graphPath.PathPoints;
 			bounds = graphPath.GetBounds();
-			float bottomEdge = bounds.Top + bounds.Height / 2f;
+			float middleY = bounds.Top + bounds.Height / 2f;
 
 			for (int i = 0; i < pathPoints.Length; i++)
 			{
 				// The first pass bends only points below the vertical middle. The second pass,
 				// after re-centring, bends only the upper half.
-				if (pathPoints[i].Y <= bottomEdge)
+				if (pathPoints[i].Y <= middleY)
 				{
 					continue;
 				}
 
 				angleOfX = pathPoints[i].X + pi / 2; // this determines degree of curve or arc
-				temp = pathPoints[i].X;
-				pathPoints[i].X = temp;
 				// The multiplier is sin(x + π/2) = cos(x). Points at the horizontal centre keep
 				// their Y, and points toward the ends are pulled toward Y = 0. At x = 0.314, cos
 				// is about 0.95.
@@ -1070,18 +1062,16 @@ namespace LandaRix
 
 			pathPoints = graphPath.PathPoints;
 			bounds = graphPath.GetBounds();
-			bottomEdge = bounds.Top + bounds.Height / 2f;
+			middleY = bounds.Top + bounds.Height / 2f;
 
 			for (int i = 0; i < pathPoints.Length; i++)
 			{
-				if (pathPoints[i].Y > bottomEdge)
+				if (pathPoints[i].Y > middleY)
 				{
 					continue;
 				}
 
 				angleOfX = pathPoints[i].X + pi / 2; // this determines degree of curve or arc
-				temp = pathPoints[i].X;
-				pathPoints[i].X = temp;
 				pathPoints[i].Y *= (float)Math.Sin(angleOfX);
 			}
 
@@ -1179,7 +1169,7 @@ namespace LandaRix
 
 			float pi = (float)Math.PI;
 			float angle = ((float)WarpEffect / 100) * pi;
-			angle = (float)Math.Abs(angle);
+			angle = Math.Abs(angle);
 
 			if (angle < 0.5235988f)
 			{
@@ -1197,7 +1187,6 @@ namespace LandaRix
 			mx.Scale(scaleFactor, scaleFactor);//Scale to 30 degrees of arc
 			graphPath.Transform(mx);
 
-			float temp;
 			float angleOfX;
 			float amp;
 
@@ -1218,8 +1207,6 @@ namespace LandaRix
 			for (int i = 0; i < path2.Length; i++)
 			{
 				angleOfX = path2[i].X + pi / 2; // this determines degree of curve or arc
-				temp = path2[i].X;
-				path2[i].X = temp;
 				// Y is scaled by amp × cos(X). The middle of the text gets the full amplitude, and
 				// the ends get less.
 				path2[i].Y = (path2[i].Y * amp) * (float)Math.Sin(angleOfX);
@@ -1270,13 +1257,13 @@ namespace LandaRix
 
 			if (WarpEffect < 0)
 			{
-				height = bounds.Height - (float)Math.Abs(height);
+				height = bounds.Height - Math.Abs(height);
 			}
 
 
 			Matrix mx = new Matrix();
 
-			mx.Translate(-bounds.Width / 2f, -(float)Math.Abs(height));
+			mx.Translate(-bounds.Width / 2f, -Math.Abs(height));
 			graphPath.Transform(mx);
 
 			mx = new Matrix();
@@ -1285,7 +1272,6 @@ namespace LandaRix
 
 			PointF[] path2 = graphPath.PathPoints;
 
-			float temp;
 			float angleOfX;
 
 			// TextDistortion 0 still gives a factor of one half from the Y / 2 term, so the curve
@@ -1296,9 +1282,6 @@ namespace LandaRix
 			for (int i = 0; i < path2.Length; i++)
 			{
 				angleOfX = path2[i].X + pi / 2; // this determines degree of curve or arc
-
-				temp = path2[i].X;
-				path2[i].X = temp;
 
 				// Positive WarpEffect - text on the bottom of path is raised 
 				if (WarpEffect > 0 && path2[i].Y <= 0)
@@ -1352,21 +1335,21 @@ namespace LandaRix
 
 			float scaleFactor = pi / bounds.Width;
 
-			float angle;
+			float radiusFactor;
 			// A higher TextDistortion gives a smaller radius and a tighter circle. At 0 the factor
 			// is 10, and at 200 it is 0.
 			if (textDistortion == 0)
 			{
-				angle = 10;
+				radiusFactor = 10;
 			}
 			else
 			{
-				angle = (10f - textDistortion / 20f);
+				radiusFactor = (10f - textDistortion / 20f);
 			}
 
 			// This is the distance from the circle's centre to the path. With height 1 and
 			// TextDistortion 0 it is 1 + 10 + 0.2 = 11.2.
-			float height = bounds.Height + angle * bounds.Height;
+			float height = bounds.Height + radiusFactor * bounds.Height;
 
 			height += bounds.Height / 5;
 
@@ -1404,10 +1387,10 @@ namespace LandaRix
 				// becomes the angle. WarpEffect 100 doubles the sweep.
 				angleOfX = path2[i].X * (WarpEffect / 50f) + pi / 2; // this determines degree of curve or arc
 
-				ycoord = path2[i].Y * (float)Math.Cos(angleOfX);
-				xcoord = path2[i].Y * (float)Math.Sin(angleOfX);
+				xcoord = path2[i].Y * (float)Math.Cos(angleOfX);
+				ycoord = path2[i].Y * (float)Math.Sin(angleOfX);
 
-				path2[i] = new PointF(ycoord, xcoord);
+				path2[i] = new PointF(xcoord, ycoord);
 			}
 
 			graphPath = new GraphicsPath(path2, graphPath.PathTypes);
@@ -1457,7 +1440,6 @@ namespace LandaRix
 
 			PointF[] path2 = graphPath.PathPoints;
 
-			float temp;
 			float angleOfX;
 			float xcoord;
 			float ycoord;
@@ -1467,7 +1449,6 @@ namespace LandaRix
 			for (int i = 0; i < path2.Length; i++)
 			{
 				angleOfX = path2[i].Y * amp + pi / 2; // this determines degree of curve or arc
-				temp = path2[i].X;
 				xcoord = path2[i].X * (float)Math.Sin(angleOfX);
 				ycoord = path2[i].X * (float)Math.Cos(angleOfX);
 				path2[i].X = xcoord;
@@ -1519,14 +1500,12 @@ namespace LandaRix
 
 			PointF[] path2 = graphPath.PathPoints;
 
-			float temp;
 			float angleOfX;
 			float xcoord;
 			float ycoord;
 			for (int i = 0; i < path2.Length; i++)
 			{
 				angleOfX = path2[i].Y * (System.Math.Abs(WarpEffect) / -100f) + pi / 2; // this determines degree of curve or arc
-				temp = path2[i].X;
 				xcoord = path2[i].X * (float)Math.Sin(angleOfX);
 				ycoord = path2[i].X * (float)Math.Cos(angleOfX);
 				path2[i].X = xcoord;
@@ -1636,7 +1615,7 @@ namespace LandaRix
 				{
 					// Rectf 2 by 1 with text 4 by 1 gives min(0.5, 1) = 0.5 on both axes, so the
 					// text fits without distortion.
-					sx = (float)Math.Min(this.Rectf.Width / textBounds.Width,
+					sx = Math.Min(this.Rectf.Width / textBounds.Width,
 						this.Rectf.Height / textBounds.Height);
 
 					sy = sx;
@@ -1862,7 +1841,7 @@ namespace LandaRix
 			{
 				// GradientEffect moves the start point in from the left or top edge by that
 				// percentage of the size. At 0 the blend covers the whole width or height.
-				gradientPo = new PointF(bounds.Left + bounds.Width * ((float)this.GradientEffect / 100f),
+				gradientPo = new PointF(bounds.Left + bounds.Width * (this.GradientEffect / 100f),
 						bounds.Top + bounds.Height / 2f);
 				gradientPi = new PointF(bounds.Right, bounds.Top + bounds.Height / 2f);
 			}
@@ -1886,7 +1865,7 @@ namespace LandaRix
 				brush.WrapMode = WrapMode.TileFlipXY;
 				// GradientLevel 0 puts the blend peak at the far point (focus 1). GradientLevel 10
 				// puts it at the start point (focus 0).
-				brush.SetBlendTriangularShape(1f - ((float)this.GradientLevel / 10f));
+				brush.SetBlendTriangularShape(1f - (this.GradientLevel / 10f));
 
 				g.FillPath(brush, graphPath);
 				brush.Dispose();
