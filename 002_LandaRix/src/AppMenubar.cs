@@ -947,8 +947,6 @@ namespace LandaRix
 		/// </summary>
 		private void RecentMenuClick(object sender, System.EventArgs e)
 		{	
-			ToolStripMenuItem t = ((ToolStripMenuItem)sender);
-
 			FireMenubarEvent(sender ,  new AppActionEventArgs(eAppAction.OpenExistingFile));
 		}
 
@@ -1244,7 +1242,7 @@ namespace LandaRix
             // Name is the duplicate key and the value saved to disk.
             item.Name = fp.FullPathName;
             item.Text = fp.Filename;
-            this.recentFilesMenuItem.DropDownItems.Add( (ToolStripItem)item);
+            this.recentFilesMenuItem.DropDownItems.Add(item);
 
             item.Click += new EventHandler(this.RecentMenuClick);
         }

@@ -462,16 +462,16 @@ namespace LandaRix
                 {
                     if (a is ToolStripButton)
                     {
-                        ToolStripButton move = (ToolStripButton) a;
+                        ToolStripButton button = (ToolStripButton) a;
                         if (this.showMenuText.Checked == true)
                         {
-                            move.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
+                            button.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
                         }
                         else
                         {
-                            move.DisplayStyle = ToolStripItemDisplayStyle.Image;
+                            button.DisplayStyle = ToolStripItemDisplayStyle.Image;
                         }
-                        move.ImageScaling = ToolStripItemImageScaling.None;
+                        button.ImageScaling = ToolStripItemImageScaling.None;
                     }
                 }
             }
@@ -481,9 +481,9 @@ namespace LandaRix
                 {
                     if (a is ToolStripButton)
                     {
-                        ToolStripButton move = (ToolStripButton) a;
-                        move.DisplayStyle = ToolStripItemDisplayStyle.Image;
-                        move.ImageScaling = ToolStripItemImageScaling.SizeToFit;
+                        ToolStripButton button = (ToolStripButton) a;
+                        button.DisplayStyle = ToolStripItemDisplayStyle.Image;
+                        button.ImageScaling = ToolStripItemImageScaling.SizeToFit;
                     }
                 }
                 // ImageScalingSize is set only in small mode. Switching back to large mode leaves
@@ -621,20 +621,20 @@ namespace LandaRix
         /// </summary>
         protected void ToolbarPopupHandler(Object sender, EventArgs e)
         {
-            ToolStripMenuItem move;
-            move = (ToolStripMenuItem)sender;
-            if (move == this.smallIconItem)
+            ToolStripMenuItem item;
+            item = (ToolStripMenuItem)sender;
+            if (item == this.smallIconItem)
             {
                 this.smallIconItem.Checked = true;
                 this.largeIconItem.Checked = false;
                 this.showMenuText.Checked = false;
             }
-            else if (move == this.largeIconItem)
+            else if (item == this.largeIconItem)
             {
                 this.largeIconItem.Checked = true;
                 this.smallIconItem.Checked = false;
             }
-            else if (move == this.showMenuText)
+            else if (item == this.showMenuText)
             {
                 this.showMenuText.Checked = !this.showMenuText.Checked;
             }
@@ -779,12 +779,12 @@ namespace LandaRix
         {
             if (sender is WorkspaceController)  // make sure we are here because of it
             {
-                WorkspaceController document = (WorkspaceController)sender;
-                ILabelPage page = document.GetSelectedTab();
+                WorkspaceController wsController = (WorkspaceController)sender;
+                ILabelPage page = wsController.GetSelectedTab();
                 this.UpdateToolbarStatus((TemplateDocument)page.GetLabelDoc());
                 if (page.GetLabelDoc() == null)
                 {
-                    this.UpdateViewbarStatus((TemplateDocument)null, (DisplayOption)null);
+                    this.UpdateViewbarStatus(null, null);
                 }
                 else
                 {
@@ -794,7 +794,7 @@ namespace LandaRix
             else
             {
                 this.UpdateToolbarStatus(null);
-                this.UpdateViewbarStatus((TemplateDocument)null, (DisplayOption)null);
+                this.UpdateViewbarStatus(null, null);
             }
         }
         #endregion

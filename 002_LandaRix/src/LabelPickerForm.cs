@@ -104,7 +104,6 @@ namespace LandaRix
 		///</summary>
 		private void InitializeComponent(TemplateDocument doc)
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PreviewForm));
 			this.statusStrip = new System.Windows.Forms.StatusStrip();
 			tsStatusLabel = new ToolStripStatusLabel();
 			toolStrip = new System.Windows.Forms.ToolStrip();

@@ -44,7 +44,6 @@ namespace LandaRix
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AppLabelForm));
             this.toolShapePointer = new System.Windows.Forms.ToolStripButton();
             this.toolShapeText = new System.Windows.Forms.ToolStripButton();
             this.toolShapeImage = new System.Windows.Forms.ToolStripButton();
@@ -68,7 +67,7 @@ namespace LandaRix
             // toolShapePointer
             // 
             this.toolShapePointer.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolShapePointer.Image = ((System.Drawing.Image)(Properties.Resources.Pointer));
+            this.toolShapePointer.Image = Properties.Resources.Pointer;
             this.toolShapePointer.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolShapePointer.ImageTransparentColor = System.Drawing.Color.Teal;
             this.toolShapePointer.Name = "toolShapePointer";
@@ -81,7 +80,7 @@ namespace LandaRix
             // toolShapeText
             // 
             this.toolShapeText.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolShapeText.Image = ((System.Drawing.Image)(Properties.Resources.Text));
+            this.toolShapeText.Image = Properties.Resources.Text;
             this.toolShapeText.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolShapeText.ImageTransparentColor = System.Drawing.Color.Teal;
             this.toolShapeText.Name = "toolShapeText";
@@ -93,7 +92,7 @@ namespace LandaRix
             // toolShapeImage
             // 
             this.toolShapeImage.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolShapeImage.Image = ((System.Drawing.Image)(Properties.Resources.Image));
+            this.toolShapeImage.Image = Properties.Resources.Image;
             this.toolShapeImage.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolShapeImage.ImageTransparentColor = System.Drawing.Color.Teal;
             this.toolShapeImage.Name = "toolShapeImage";
@@ -105,7 +104,7 @@ namespace LandaRix
             // toolShapeLine
             // 
             this.toolShapeLine.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolShapeLine.Image = ((System.Drawing.Image)(Properties.Resources.Line));
+            this.toolShapeLine.Image = Properties.Resources.Line;
             this.toolShapeLine.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolShapeLine.ImageTransparentColor = System.Drawing.Color.Teal;
             this.toolShapeLine.Name = "toolShapeLine";
@@ -117,7 +116,7 @@ namespace LandaRix
             // toolShapeRect
             // 
             this.toolShapeRect.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolShapeRect.Image = ((System.Drawing.Image)(Properties.Resources.Rectangle));
+            this.toolShapeRect.Image = Properties.Resources.Rectangle;
             this.toolShapeRect.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolShapeRect.ImageTransparentColor = System.Drawing.Color.Teal;
             this.toolShapeRect.Name = "toolShapeRect";
@@ -129,7 +128,7 @@ namespace LandaRix
             // toolShapeEllipse
             // 
             this.toolShapeEllipse.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolShapeEllipse.Image = ((System.Drawing.Image)(Properties.Resources.Ellipse));
+            this.toolShapeEllipse.Image = Properties.Resources.Ellipse;
             this.toolShapeEllipse.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolShapeEllipse.ImageTransparentColor = System.Drawing.Color.Teal;
             this.toolShapeEllipse.Name = "toolShapeEllipse";
