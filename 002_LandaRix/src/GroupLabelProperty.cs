@@ -234,12 +234,12 @@ namespace LandaRix
             get { return NumberUtility.FloatToString(labelWidth); }
             set 
             {
-                float value2 = NumberUtility.StringToFloat(value);
+                float inches = NumberUtility.StringToFloat(value);
                 // The accepted range is 0.25 inclusive to 7 exclusive, so "7" is ignored.
                 // Out-of-range input is dropped silently with no event.
-                if ( value2 >= 0.25F && value2 < 7.0F)
+                if ( inches >= 0.25F && inches < 7.0F)
                 {
-                    labelWidth = value2;
+                    labelWidth = inches;
                     FireGroupPropertyEvent();
                 }
             }
@@ -252,10 +252,10 @@ namespace LandaRix
             get { return NumberUtility.FloatToString(labelHeight); }
             set 
             {
-                float value2 = NumberUtility.StringToFloat(value);
-                if (value2 >= 0.25F && value2 < 7.0F)
+                float inches = NumberUtility.StringToFloat(value);
+                if (inches >= 0.25F && inches < 7.0F)
                 {
-                    labelHeight = value2;
+                    labelHeight = inches;
                     FireGroupPropertyEvent();
                 }
             }
@@ -286,12 +286,12 @@ namespace LandaRix
             get { return NumberUtility.FloatToString(spaceAcross); }
             set 
             { 
-                float value2 = NumberUtility.StringToFloat(value);
+                float inches = NumberUtility.StringToFloat(value);
                 // Spacing must be below the paper width, so while the paper width is still zero
                 // every value is rejected.
-                if (value2 >= 0.0F && value2 < this.PaperSize.Width)
+                if (inches >= 0.0F && inches < this.PaperSize.Width)
                 {
-                    spaceAcross = value2;
+                    spaceAcross = inches;
                     FireGroupPropertyEvent();
                 } 
                 
@@ -305,10 +305,10 @@ namespace LandaRix
             get { return NumberUtility.FloatToString(spaceDown); }
             set 
             { 
-                float value2 = NumberUtility.StringToFloat(value);
-                if (value2 >= 0.0F && value2 < this.PaperSize.Height)
+                float inches = NumberUtility.StringToFloat(value);
+                if (inches >= 0.0F && inches < this.PaperSize.Height)
                 {
-                    spaceDown = value2;
+                    spaceDown = inches;
                     FireGroupPropertyEvent();
                 }
             }

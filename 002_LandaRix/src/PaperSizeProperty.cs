@@ -18,7 +18,7 @@ namespace LandaRix
         #region Event Defined
         public delegate void PaperSizeChangedHandler(object sender);
        
-        event PaperSizeChangedHandler ae;
+        event PaperSizeChangedHandler paperSizeChangedHandler;
 
         public PaperSizeProperty()
         {
@@ -31,27 +31,27 @@ namespace LandaRix
         {
             // Locking on this serialises subscribe and unsubscribe; AddObserver and RemoveObserver
             // below change the same delegate without that lock.
-            add { lock (this) { ae += value; } }
-            remove { lock (this) { ae -= value; } }
+            add { lock (this) { paperSizeChangedHandler += value; } }
+            remove { lock (this) { paperSizeChangedHandler -= value; } }
         }
 
         public void AddObserver(IPaperSizeObserver observer)
         {
-            ae += new PaperSizeChangedHandler(observer.OnPaperSizeChanged);
+            paperSizeChangedHandler += new PaperSizeChangedHandler(observer.OnPaperSizeChanged);
         }
 
         public void RemoveObserver(IPaperSizeObserver observer)
         {
             // Removal works because delegates to the same method on the same target compare equal.
-            ae -= new PaperSizeChangedHandler(observer.OnPaperSizeChanged);
+            paperSizeChangedHandler -= new PaperSizeChangedHandler(observer.OnPaperSizeChanged);
         }
 
         public void FirePaperSizeChangedEvent()
         {
             // Nothing is raised while SuspendEvent is true, and a suppressed change is not
             // replayed later.
-            if (!SuspendEvent && ae != null)
-                ae(this);
+            if (!SuspendEvent && paperSizeChangedHandler != null)
+                paperSizeChangedHandler(this);
         }
 
         #endregion 
@@ -82,7 +82,7 @@ namespace LandaRix
         }
 
         [ReadOnly(true)]
-        [Category("Label Information")]
+        [Category(INFO_CAT)]
         [PropertyOrder(10)]
         public int LabelCount
         {

@@ -1004,8 +1004,8 @@ namespace LandaRix
             labelNode.Top = top;
             // The size is rounded to the converter's precision so repeated drags do not pile up
             // tiny float errors.
-            labelNode.Width = (float)Math.Round((double)(right - left), UnitConverter.PRECISION_POINT);
-            labelNode.Height = (float)Math.Round((double)(bottom - top), UnitConverter.PRECISION_POINT);
+            labelNode.Width = (float)Math.Round(right - left, UnitConverter.PRECISION_POINT);
+            labelNode.Height = (float)Math.Round(bottom - top, UnitConverter.PRECISION_POINT);
 
             LabelDocument.Modified = true;
             
@@ -1059,7 +1059,7 @@ namespace LandaRix
         /// <param name="g"></param>
         private void DrawGrid(Graphics g)
         {
-            Pen bluePen = new Pen(Color.LightGray, UnitConverter.PixelToInch(1));
+            Pen gridPen = new Pen(Color.LightGray, UnitConverter.PixelToInch(1));
             PointF ptStart = new PointF(0, 0), ptEnd = new PointF(0, 0);
 
             // Grid lines start 3 pixels past the ruler band and end at the sheet edge. The
@@ -1072,7 +1072,7 @@ namespace LandaRix
             {
                 ptStart.X = (float)pointPosition;
                 ptEnd.X = ptStart.X;
-                g.DrawLine(bluePen, ptStart, ptEnd);
+                g.DrawLine(gridPen, ptStart, ptEnd);
             }
 
             ptStart.X = horizRuler.RulerSize + UnitConverter.PixelToInch(3);
@@ -1083,7 +1083,7 @@ namespace LandaRix
             {
                 ptStart.Y = (float)pointPosition;
                 ptEnd.Y = ptStart.Y;
-                g.DrawLine(bluePen, ptStart, ptEnd);
+                g.DrawLine(gridPen, ptStart, ptEnd);
             }
         }
 

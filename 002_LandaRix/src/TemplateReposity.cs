@@ -30,8 +30,7 @@ namespace LandaRix
 
         public String[] GetTemplateFiles()
         {
-            String[] files = System.IO.Directory.GetFiles(GetTemplateDirectory());
-            return files;
+            return System.IO.Directory.GetFiles(GetTemplateDirectory());
         }
         public String GetDefaultLabelTemplate()
         {

@@ -35,7 +35,7 @@ namespace LandaRix
 		/// <summary>
 		/// Multicast delegate holding every observer; null while none is registered.
 		/// </summary>
-		private TemplateToolbarEventHandler am;
+		private TemplateToolbarEventHandler menuEventHandler;
 		private delegate void TemplateToolbarEventHandler(object sender, TemplateMenuEventArgs e);
 
 		public TemplateToolStrip()
@@ -60,14 +60,14 @@ namespace LandaRix
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				am += value;
+				menuEventHandler += value;
 
 			}
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				am -= value;
+				menuEventHandler -= value;
 			}
 		}
 
@@ -75,19 +75,19 @@ namespace LandaRix
 		{
 			// Removal below builds an equal delegate from the same listener, so an observer added
 			// twice has to be removed twice.
-			am += new TemplateToolbarEventHandler(listener.OnMenuAction);
+			menuEventHandler += new TemplateToolbarEventHandler(listener.OnMenuAction);
 		}
 
 		public void RemoveObserver(ITemplateMenuObserver listener)
 		{
-			am -= new TemplateToolbarEventHandler(listener.OnMenuAction);
+			menuEventHandler -= new TemplateToolbarEventHandler(listener.OnMenuAction);
 		}
 
 		public void FireMenuEvent(object sender, eTemplateMenuAction action)
 		{
 			// With no observers the action is silently dropped.
-			if (am != null)
-				am(sender, new TemplateMenuEventArgs(action));
+			if (menuEventHandler != null)
+				menuEventHandler(sender, new TemplateMenuEventArgs(action));
 		}
 
 

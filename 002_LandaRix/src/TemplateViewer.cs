@@ -68,8 +68,8 @@ namespace LandaRix
 			dlg.Document = printDoc;
 			// These printer page bounds, in hundredths of an inch, are overwritten straight away
 			// by the sheet size below.
-			pageWidth = (float)dlg.PrinterSettings.DefaultPageSettings.Bounds.Width / 100.0f;
-			pageHeight = (float)dlg.PrinterSettings.DefaultPageSettings.Bounds.Height / 100.0f;
+			pageWidth = dlg.PrinterSettings.DefaultPageSettings.Bounds.Width / 100.0f;
+			pageHeight = dlg.PrinterSettings.DefaultPageSettings.Bounds.Height / 100.0f;
 
 			// The sheet size is in hundredths of an inch, so 850 by 1100 gives an 8.5 by 11 inch
 			// page.
@@ -188,17 +188,15 @@ namespace LandaRix
 
 			Graphics g = this.CreateGraphics();
 			float scale = ScaleToPageSize(g, pageWidth, pageHeight);
-			// The width and height names are swapped here and again when assigned, so Width comes
-			// from pageWidth and DpiX as intended.
-			float width = pageHeight * g.DpiY * scale;
-			float height = pageWidth * g.DpiX * scale;
+			float height = pageHeight * g.DpiY * scale;
+			float width = pageWidth * g.DpiX * scale;
 			g.Dispose();
             
 			Dock = DockStyle.None;
 			Anchor = AnchorStyles.None;
 
-			Width = (int)height;
-			Height = (int)(width);
+			Width = (int)width;
+			Height = (int)(height);
 
 			Point pt = System.Drawing.Point.Empty;
 

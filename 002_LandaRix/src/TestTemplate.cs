@@ -32,7 +32,7 @@ namespace LandaRix
 			// Add one node 
 			LabelNode row1 = (LabelNode) tempDoc.Current.Clone();
 			// The added label is a clone of the current one, made 8 wide and round.
-			row1.Width = (float)8;
+			row1.Width = 8;
 			row1.LabelGeometry = eLabelGeometry.Round;
 			tempDoc.Add(row1);
 			Console.WriteLine("Saving to templatename.xml_user");
