@@ -230,7 +230,7 @@ namespace LandaRix
 
         #region properties
         [PropertyOrder(10)]
-        [Category("Background")]
+        [Category(BACKGROUND_CAT)]
         [Editor(typeof(ImageFileEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public string ImageFilename
         {
@@ -245,7 +245,7 @@ namespace LandaRix
         }
 
         [PropertyOrder(12)]
-        [Category("Background")]
+        [Category(BACKGROUND_CAT)]
         [Description("Whether or not to display the background image")]
         public bool DisplayImage
         {
@@ -254,7 +254,7 @@ namespace LandaRix
         }
 
         [PropertyOrder(14)]
-        [Category("Background")]
+        [Category(BACKGROUND_CAT)]
         [Description("Whether or not to fill the background")]
         public override bool FillBackground
         {
@@ -263,7 +263,7 @@ namespace LandaRix
         }
 
         [PropertyOrder(16)]
-        [Category("Background")]
+        [Category(BACKGROUND_CAT)]
         public override Color BackgroundColor
         {
             get { return base.BackgroundColor; }
@@ -328,7 +328,7 @@ namespace LandaRix
         }
 
         [PropertyOrder(10)]
-        [Category("Global Opacity")]
+        [Category(OPACITY_CAT)]
         [Description("Transparency level - Value range from 0 to 255")]
         [TrackerBarParam(0, 255, 5, false)]
         [Editor(typeof(PropertyTrackBarEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -499,7 +499,7 @@ namespace LandaRix
                 }
 
                 PointF gFirst = PointF.Empty, gSecond = PointF.Empty;
-                LinearGradientBrush gRadial = null;
+                LinearGradientBrush gradientBrush = null;
                 if (!rect.IsEmpty &&
                     this.GradientStyle == eGradientStyle.Vertical)
                 {
@@ -520,15 +520,15 @@ namespace LandaRix
                 // Both points stay empty when neither gradient style matched, so nothing is drawn.
                 if (!rect.IsEmpty && gFirst != gSecond)
                 {
-                    gRadial = new LinearGradientBrush(gFirst, gSecond,
+                    gradientBrush = new LinearGradientBrush(gFirst, gSecond,
                         OpacityColor(this.GradientColor),
                         OpacityColor(this.BackgroundColor));
                     // TileFlipXY mirrors the gradient beyond its two end points instead of
                     // clamping it.
-                    gRadial.WrapMode = WrapMode.TileFlipXY;
-                    gRadial.ScaleTransform(BaseEditor.PageToDeviceScale(g), BaseEditor.PageToDeviceScale(g));
-                    FillShape(g, gRadial, rect);
-                    gRadial.Dispose();
+                    gradientBrush.WrapMode = WrapMode.TileFlipXY;
+                    gradientBrush.ScaleTransform(BaseEditor.PageToDeviceScale(g), BaseEditor.PageToDeviceScale(g));
+                    FillShape(g, gradientBrush, rect);
+                    gradientBrush.Dispose();
                 }
             }
 

@@ -71,7 +71,7 @@ namespace LandaRix
 
             // The line width is converted once here and used both to shrink the image area and as
             // the pen width, so the border sits inside the shape rectangle.
-            float pixelPerInch = UnitConverter.PixelToInch(this.LineWidth);
+            float lineWidthInch = UnitConverter.PixelToInch(this.LineWidth);
            
             RectangleF destRect = Rectf;
             Matrix old = null;
@@ -104,7 +104,7 @@ namespace LandaRix
             }
             // Shrinking by the full line width and later growing by half leaves the border stroke
             // centred on a line half a width inside the image edge.
-            destRect.Inflate(-pixelPerInch, -pixelPerInch);
+            destRect.Inflate(-lineWidthInch, -lineWidthInch);
 
             if (imageManager.Image != null) 
             {
@@ -124,10 +124,10 @@ namespace LandaRix
                  g.DrawString("No Image", SystemFonts.MessageBoxFont, new SolidBrush(Color.Black), destRect, sf);
             }
 
-            destRect.Inflate(pixelPerInch / 2, pixelPerInch / 2);
+            destRect.Inflate(lineWidthInch / 2, lineWidthInch / 2);
             if (lineWidth > 0)
             {
-                Pen pen = new Pen(OpacityColor(LineColor), pixelPerInch * BaseEditor.PageToDeviceScale(g));
+                Pen pen = new Pen(OpacityColor(LineColor), lineWidthInch * BaseEditor.PageToDeviceScale(g));
                 pen.DashStyle = LineStyle;
                 g.DrawRectangle(pen, destRect.Left, destRect.Top, destRect.Width, destRect.Height);
                 pen.Dispose();
@@ -229,7 +229,7 @@ namespace LandaRix
 
         [PropertyOrder(10)]
         [Editor(typeof(ImageFileEditor), typeof(System.Drawing.Design.UITypeEditor))]
-        [Category("Background")]
+        [Category(BACKGROUND_CAT)]
         public string ImageFilename
         {
             get { return imageManager.ImageFilePath; }
@@ -245,7 +245,7 @@ namespace LandaRix
         [PropertyOrder(12)]
         [TrackerBarParam(0, 360, 15)]
         [Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
-        [Category("Background")]
+        [Category(BACKGROUND_CAT)]
         public int RotateAngle
         {
             get { return rotateAngle; }
@@ -260,7 +260,7 @@ namespace LandaRix
         [PropertyOrder(10)]
         [TrackerBarParam(0, 255, 5)]
         [Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
-        [Category("Global Opacity")]
+        [Category(OPACITY_CAT)]
         [Description("Transparency level - Value range from 0 to 255")]
         public override int Opacity
         {
@@ -276,7 +276,7 @@ namespace LandaRix
 
         [PropertyOrder(10)]
         [ReadOnly(true)]
-        [Category("Image Information")]
+        [Category(IMAGEINFO_CAT)]
         public SizeF ResolutionPerInch
         {
             get 
@@ -289,7 +289,7 @@ namespace LandaRix
 
         [PropertyOrder(12)]
         [ReadOnly(true)]
-        [Category("Image Information")]
+        [Category(IMAGEINFO_CAT)]
         public Size ImageSize
         {
             get 
@@ -302,7 +302,7 @@ namespace LandaRix
 
         [PropertyOrder(14)]
         [ReadOnly(true)]
-        [Category("Image Information")]
+        [Category(IMAGEINFO_CAT)]
         public string ColorFormat
         {
             get 
@@ -316,7 +316,7 @@ namespace LandaRix
 
         [PropertyOrder(11)]
         [Editor(typeof(PropertyColorEditor), typeof(UITypeEditor))]
-        [Category("Line")]
+        [Category(LINE_CAT)]
         public Color LineColor
         {
             get { return lineColor; }
@@ -326,7 +326,7 @@ namespace LandaRix
         [PropertyOrder(12)]
         [TrackerBarParam(0, 20, 2)]
         [Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
-        [Category("Line")]
+        [Category(LINE_CAT)]
         public int LineWidth
         {
             get { return lineWidth; }
@@ -339,7 +339,7 @@ namespace LandaRix
             }
         }
 
-        [Category("Line")]
+        [Category(LINE_CAT)]
         [PropertyOrder(13)]
         [Editor(typeof(PropertyLineStyleEditor), typeof(UITypeEditor))]
         public DashStyle LineStyle
@@ -350,7 +350,7 @@ namespace LandaRix
 
         #region Bevel
         [PropertyOrder(30)]
-        [Category("Border Bevel")]
+        [Category(BEVEL_CAT)]
         public bool BevelEnabled
         {
             get { return bevelEnabled; }
@@ -360,7 +360,7 @@ namespace LandaRix
         [PropertyOrder(40)]
         [TrackerBarParam(0, 100, 5)]
         [Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
-        [Category("Border Bevel")]
+        [Category(BEVEL_CAT)]
         public int BevelSize
         {
             get { return bevelSize; }
@@ -374,7 +374,7 @@ namespace LandaRix
         [PropertyOrder(45)]
         [TrackerBarParam(0, 100, 5)]
         [Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
-        [Category("Border Bevel")]
+        [Category(BEVEL_CAT)]
         public int BevelEffect
         {
             get { return bevelEffect; }
@@ -387,7 +387,7 @@ namespace LandaRix
 
         [PropertyOrder(50)]
         [Editor(typeof(PropertyColorEditor), typeof(UITypeEditor))]
-        [Category("Border Bevel")]
+        [Category(BEVEL_CAT)]
         public Color BevelInnerColor
         {
             get { return bevelInnerColor; }
@@ -396,7 +396,7 @@ namespace LandaRix
 
         [PropertyOrder(55)]
         [Editor(typeof(PropertyColorEditor), typeof(UITypeEditor))]
-        [Category("Border Bevel")]
+        [Category(BEVEL_CAT)]
         public Color BevelOuterColor
         {
             get { return bevelOuterColor; }
@@ -430,7 +430,7 @@ namespace LandaRix
             bevelBrush.FocusScales = new PointF((float)BevelSize / 100, (float)BevelSize / 100);
             bevelBrush.WrapMode = WrapMode.TileFlipXY;
             bevelBrush.ScaleTransform(BaseEditor.PageToDeviceScale(g), BaseEditor.PageToDeviceScale(g));
-            bevelBrush.SetBlendTriangularShape((float)BevelEffect / 100.0f);
+            bevelBrush.SetBlendTriangularShape(BevelEffect / 100.0f);
             g.FillRectangle(bevelBrush, r);
             bevelBrush.Dispose();
             path.Dispose();
@@ -453,7 +453,7 @@ namespace LandaRix
                 imageManager.ImageToDisplay = false;
 
             // Opacity maps 0..255 to an alpha scale 0..1; 128 gives about 0.502.
-            bitmapMatrix[3][3] = (float)Opacity / 255.0f;
+            bitmapMatrix[3][3] = Opacity / 255.0f;
             ColorMatrix mx = new ColorMatrix(bitmapMatrix);
 
             ImageAttributes ia = new ImageAttributes();
@@ -545,8 +545,8 @@ namespace LandaRix
 
             // Pasted copies are offset by 15 pixels in each direction so they do not sit exactly
             // on top of the source.
-            float pixelValue = UnitConverter.PixelToInch(15);
-            MoveObject(pixelValue, pixelValue);
+            float offset = UnitConverter.PixelToInch(15);
+            MoveObject(offset, offset);
 
             ImageObject co = (ImageObject)obj;
             this.LineColor = co.LineColor;

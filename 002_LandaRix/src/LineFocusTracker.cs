@@ -130,10 +130,10 @@ namespace LandaRix
 		//* normalize (rearrange) a rectangle in termss of left, top, right and bottom
 		public static RectangleF NormalizeRect(PointF p1, PointF p2)
 		{
-			float top = (float)Math.Min(p1.Y, p2.Y);
-			float left = (float)Math.Min(p1.X, p2.X);
-			float right = (float)Math.Max(p1.X, p2.X);
-			float bottom = (float)Math.Max(p1.Y, p2.Y);
+			float top = Math.Min(p1.Y, p2.Y);
+			float left = Math.Min(p1.X, p2.X);
+			float right = Math.Max(p1.X, p2.X);
+			float bottom = Math.Max(p1.Y, p2.Y);
 			return new RectangleF(left, top, right - left, bottom - top);
 		}
 	}

@@ -68,14 +68,14 @@ namespace LandaRix
 				else if (node.ChildNodes[i].Name == "StartPoint")
 				{
 					// Parsed with the current culture, matching the "F2" formatting in WriteData.
-					float X = (float)Single.Parse(node.ChildNodes[i].Attributes.GetNamedItem("X").Value);
-					float Y = (float)Single.Parse(node.ChildNodes[i].Attributes.GetNamedItem("Y").Value);
+					float X = Single.Parse(node.ChildNodes[i].Attributes.GetNamedItem("X").Value);
+					float Y = Single.Parse(node.ChildNodes[i].Attributes.GetNamedItem("Y").Value);
 					this.startPointF = new PointF(X, Y);
 				}
 				else if (node.ChildNodes[i].Name == "EndPoint")
 				{
-					float X = (float)Single.Parse(node.ChildNodes[i].Attributes.GetNamedItem("X").Value);
-					float Y = (float)Single.Parse(node.ChildNodes[i].Attributes.GetNamedItem("Y").Value);
+					float X = Single.Parse(node.ChildNodes[i].Attributes.GetNamedItem("X").Value);
+					float Y = Single.Parse(node.ChildNodes[i].Attributes.GetNamedItem("Y").Value);
 					this.endPointF = new PointF(X, Y);
 				}
 			}
@@ -292,7 +292,7 @@ namespace LandaRix
 
 		[Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
 		[TrackerBarParam(0, 20, 5, false)]
-		[Category("Line")]
+		[Category(LINE_CAT)]
 		[PropertyOrder(10)]
 		public int LineWidth
 		{
@@ -309,7 +309,7 @@ namespace LandaRix
 		}
 
 		[Editor(typeof(PropertyColorEditor), typeof(UITypeEditor))]
-		[Category("Line")]
+		[Category(LINE_CAT)]
 		[PropertyOrder(12)]
 		public Color LineColor
 		{
@@ -324,7 +324,7 @@ namespace LandaRix
 		}
 
 		[Editor(typeof(PropertyLineStyleEditor), typeof(UITypeEditor))]
-		[Category("Line")]
+		[Category(LINE_CAT)]
 		[PropertyOrder(14)]
 		public DashStyle LineStyle
 		{

@@ -212,7 +212,6 @@ namespace LandaRix
             }
             // Warps the cursor to the centre of the held handle so the drag starts with no offset
             // from it; lastPoint is reset to the same spot so the next move yields no jump.
-            Point clientPt2 = this.trackerHost.HostControl.PointToClient(Cursor.Position);
             PointF ptfMove = this.trackerHost.HostControl.ToInch(clientPt.X, clientPt.Y);
 
             RectangleF ptfHandle = this.GetHandleRectangle(selectHandle);
@@ -251,22 +250,22 @@ namespace LandaRix
                 return;
             }
 
-            Brush pen = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.Percent20, Color.Black, Color.Wheat);
+            Brush brush = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.Percent20, Color.Black, Color.Wheat);
 
             // The focus frame is four bands one handle wide, painted inside the bound rather than
             // as a stroked outline.
             RectangleF r = new System.Drawing.RectangleF(ptfFocus.Left, ptfFocus.Top, ptfFocus.Width, trackerHost.HostControl.PixelToInch(HANDLE_SIZE));
-            g.FillRectangle(pen, r);
+            g.FillRectangle(brush, r);
 
             r = new System.Drawing.RectangleF(ptfFocus.Left, ptfFocus.Top, trackerHost.HostControl.PixelToInch(HANDLE_SIZE), ptfFocus.Height);
-            g.FillRectangle(pen, r);
+            g.FillRectangle(brush, r);
 
             r = new System.Drawing.RectangleF(ptfFocus.Left, ptfFocus.Bottom - trackerHost.HostControl.PixelToInch(HANDLE_SIZE), ptfFocus.Width, trackerHost.HostControl.PixelToInch(HANDLE_SIZE));
-            g.FillRectangle(pen, r);
+            g.FillRectangle(brush, r);
 
             r = new System.Drawing.RectangleF(ptfFocus.Right - trackerHost.HostControl.PixelToInch(HANDLE_SIZE), ptfFocus.Top, trackerHost.HostControl.PixelToInch(HANDLE_SIZE), ptfFocus.Height);
-            g.FillRectangle(pen, r);
-            pen.Dispose();
+            g.FillRectangle(brush, r);
+            brush.Dispose();
 
             return;
         }
@@ -480,20 +479,20 @@ namespace LandaRix
             }
             // Static variant for selection outlines; uses the global UnitConverter because there
             // is no host here.
-            Brush pen = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.Percent20, Color.Tan, Color.SteelBlue);
+            Brush brush = new System.Drawing.Drawing2D.HatchBrush(System.Drawing.Drawing2D.HatchStyle.Percent20, Color.Tan, Color.SteelBlue);
 
             RectangleF r = new System.Drawing.RectangleF(boundRectf.Left, boundRectf.Top, boundRectf.Width, UnitConverter.PixelToInch(size));
-            g.FillRectangle(pen, r);
+            g.FillRectangle(brush, r);
 
             r = new System.Drawing.RectangleF(boundRectf.Left, boundRectf.Top, UnitConverter.PixelToInch(size), boundRectf.Height);
-            g.FillRectangle(pen, r);
+            g.FillRectangle(brush, r);
 
             r = new System.Drawing.RectangleF(boundRectf.Left, boundRectf.Bottom - UnitConverter.PixelToInch(size), boundRectf.Width, UnitConverter.PixelToInch(size));
-            g.FillRectangle(pen, r);
+            g.FillRectangle(brush, r);
 
             r = new System.Drawing.RectangleF(boundRectf.Right - UnitConverter.PixelToInch(size), boundRectf.Top, UnitConverter.PixelToInch(size), boundRectf.Height);
-            g.FillRectangle(pen, r);
-            pen.Dispose();
+            g.FillRectangle(brush, r);
+            brush.Dispose();
         }
         public void InitHandleMapper()
         {

@@ -200,21 +200,21 @@ namespace LandaRix
             }
 
             // LineWidth is taken as pixels and converted to inches, so the pen width is in page
-            // units; despite the name this is the full width, and half of it is used below.
-            float nHalfLineWidth = UnitConverter.PixelToInch(LineWidth);
+            // units; half of it is used below.
+            float lineWidthInch = UnitConverter.PixelToInch(LineWidth);
 
 // Create pen.
             Pen pen = null;
             if (LineWidth > 0)
             {
-                pen = new Pen(OpacityColor(LineColor), nHalfLineWidth * BaseEditor.PageToDeviceScale(g));
+                pen = new Pen(OpacityColor(LineColor), lineWidthInch * BaseEditor.PageToDeviceScale(g));
                 pen.DashStyle = LineStyle;
             }
 
             RectangleF innerRect = Rectf;
             // Shrinks by half the pen width on each side so the fill stays inside the outline. For
             // a 1.0 x 1.0 rect and a 0.02 pen, innerRect is 0.98 x 0.98 at offset 0.01.
-            innerRect.Inflate(-nHalfLineWidth / 2, -nHalfLineWidth / 2);
+            innerRect.Inflate(-lineWidthInch / 2, -lineWidthInch / 2);
 
             // Every fill below stays inside innerRect, so the caller's clip (the label's) is left
             // as it is: libgdiplus loses a clip that combines a path with another region.
@@ -234,7 +234,7 @@ namespace LandaRix
             }
 
             //Check to fill the rectangle with gradient colors
-            RectangleF GradientRect = innerRect;
+            RectangleF savedInnerRect = innerRect;
 
             if (GradientEnabled)
             {
@@ -295,7 +295,7 @@ namespace LandaRix
             }
             // Restores the rectangle saved before the bevel shrink so the outline matches the fill
             // edge.
-            innerRect = GradientRect;
+            innerRect = savedInnerRect;
 
             //Draws the outline
 
@@ -375,24 +375,24 @@ namespace LandaRix
             float distance = UnitConverter.PixelToInch(15);
             MoveObject(distance, distance);
 
-            RectangleShape destObj = (RectangleShape)obj;
-            LineColor = destObj.LineColor;
-            LineWidth = destObj.LineWidth;
-            LineStyle = destObj.LineStyle;
+            RectangleShape source = (RectangleShape)obj;
+            LineColor = source.LineColor;
+            LineWidth = source.LineWidth;
+            LineStyle = source.LineStyle;
 
-            FillBackground = destObj.FillBackground;
-            BackgroundColor = destObj.BackgroundColor;
+            FillBackground = source.FillBackground;
+            BackgroundColor = source.BackgroundColor;
 
-            GradientEnabled = destObj.GradientEnabled;
-            GradientColor = destObj.GradientColor;
-            GradientStyle = destObj.GradientStyle;
-            GradientStyleValue = destObj.GradientStyleValue;
+            GradientEnabled = source.GradientEnabled;
+            GradientColor = source.GradientColor;
+            GradientStyle = source.GradientStyle;
+            GradientStyleValue = source.GradientStyleValue;
 
-            BevelEnabled = destObj.BevelEnabled;
-            BevelSize = destObj.BevelSize;
-            BevelEffect = destObj.BevelEffect;
-            BevelInnerColor = destObj.BevelInnerColor;
-            BevelOuterColor = destObj.BevelOuterColor;
+            BevelEnabled = source.BevelEnabled;
+            BevelSize = source.BevelSize;
+            BevelEffect = source.BevelEffect;
+            BevelInnerColor = source.BevelInnerColor;
+            BevelOuterColor = source.BevelOuterColor;
         }
         #endregion
 
@@ -458,7 +458,7 @@ namespace LandaRix
         /// <summary>
         /// Gets / Sets the Color for the outline of the Shape
         /// </summary>
-        [Category("Line")]
+        [Category(LINE_CAT)]
         [PropertyOrder(11)]
         [Editor(typeof(PropertyColorEditor), typeof(UITypeEditor))]
         public Color LineColor
@@ -477,7 +477,7 @@ namespace LandaRix
         /// Gets / Sets the line width
         /// </summary>
         [PropertyOrder(12)]
-        [Category("Line")]
+        [Category(LINE_CAT)]
         [Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
         [TrackerBarParam(0, 20, 2, false)]
         public int LineWidth
@@ -500,7 +500,7 @@ namespace LandaRix
         /// <summary>
         /// Gets / Sets the Line style of the Shape
         /// </summary>
-        [Category("Line")]
+        [Category(LINE_CAT)]
         [PropertyOrder(13)]
         [Editor(typeof(PropertyLineStyleEditor), typeof(UITypeEditor))]
         public DashStyle LineStyle
@@ -521,7 +521,7 @@ namespace LandaRix
         /// <summary>
         /// Gets / Sets if the background of the shape is to be filled or not
         /// </summary>
-        [Category("Background")]
+        [Category(BACKGROUND_CAT)]
         [PropertyOrder(10)]
         [Description("Whether or not to fill the background")]
         public virtual bool FillBackground
@@ -539,7 +539,7 @@ namespace LandaRix
         /// <summary>
         /// Gets / Sets the back ground color of the shape
         /// </summary>
-        [Category("Background")]
+        [Category(BACKGROUND_CAT)]
         [PropertyOrder(12)]
         [Editor(typeof(PropertyColorEditor), typeof(UITypeEditor))]
         public virtual Color BackgroundColor
@@ -559,7 +559,7 @@ namespace LandaRix
         /// <summary>
         /// Gets / Sets if the gradient is enabled
         /// </summary>        
-        [Category("Gradient")]
+        [Category(GRADIENT_CAT)]
         [PropertyOrder(20)]
         public bool GradientEnabled
         {
@@ -576,7 +576,7 @@ namespace LandaRix
         /// <summary>
         /// Gets / Sets the Gradient Color for Background of Shape
         /// </summary>
-        [Category("Gradient")]
+        [Category(GRADIENT_CAT)]
         [PropertyOrder(21)]
         [Editor(typeof(PropertyColorEditor), typeof(UITypeEditor))]
         public Color GradientColor
@@ -594,7 +594,7 @@ namespace LandaRix
         /// <summary>
         /// Gets / Sets the Gradient Style
         /// </summary>
-        [Category("Gradient")]
+        [Category(GRADIENT_CAT)]
         [PropertyOrder(22)]
         public eGradientStyle GradientStyle
         {
@@ -613,7 +613,7 @@ namespace LandaRix
         /// </summary>
         [Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
         [TrackerBarParam(0, 90, 5, false)]
-        [Category("Gradient")]
+        [Category(GRADIENT_CAT)]
         [PropertyOrder(23)]
         public int GradientStyleValue
         {
@@ -639,7 +639,7 @@ namespace LandaRix
         /// Gets / Sets if the border bevel is enabled or not
         /// </summary>
         [PropertyOrder(30)]
-        [Category("Border Bevel")]
+        [Category(BEVEL_CAT)]
         public bool BevelEnabled
         {
             get
@@ -657,7 +657,7 @@ namespace LandaRix
         /// </summary>
         [TrackerBarParam(0, 100, 5, false)]
         [Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
-        [Category("Border Bevel")]
+        [Category(BEVEL_CAT)]
         [PropertyOrder(40)]
         public int BevelSize
         {
@@ -681,7 +681,7 @@ namespace LandaRix
         /// <summary>
         /// Gets / Sets the border bevel effect
         /// </summary>
-        [Category("Border Bevel")]
+        [Category(BEVEL_CAT)]
         [PropertyOrder(45)]
         [Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
         [TrackerBarParam(0, 100, 5, false)]
@@ -703,7 +703,7 @@ namespace LandaRix
         /// <summary>
         /// Gets / Sets the border bevel inner color
         /// </summary>
-        [Category("Border Bevel")]
+        [Category(BEVEL_CAT)]
         [Editor(typeof(PropertyColorEditor), typeof(UITypeEditor))]
         [PropertyOrder(50)]
         public Color BevelInnerColor
@@ -721,7 +721,7 @@ namespace LandaRix
         /// <summary>
         /// Gets / Sets the border bevel outer color
         /// </summary>
-        [Category("Border Bevel")]
+        [Category(BEVEL_CAT)]
         [Editor(typeof(PropertyColorEditor), typeof(UITypeEditor))]
         [PropertyOrder(55)]
         public Color BevelOuterColor

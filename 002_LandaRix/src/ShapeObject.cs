@@ -204,7 +204,7 @@ namespace LandaRix
 			// Requires this shape to own a tracker; the clone is then repointed so its tracker
 			// reports to the new shape, not this one.
 			shape.FocusTracker = (RectTracker)focusTracker.Clone();
-			shape.FocusTracker.TrackerActionHandler = (IRectTrackerAction)shape;
+			shape.FocusTracker.TrackerActionHandler = shape;
 		}
 
 		public virtual void MouseDown(BaseEditor display, MouseEventArgs e, PointF ptf)

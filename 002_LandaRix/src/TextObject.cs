@@ -255,7 +255,7 @@ namespace LandaRix
 		#region Border Bevel Properties
 		[PropertyOrder(10)]
 		[Browsable(false)]
-		[Category("Border Bevel")]
+		[Category(BEVEL_CAT)]
 		public Boolean BevelEnabled
 		{
 			get { return this.bevelEnabled; }
@@ -264,7 +264,7 @@ namespace LandaRix
 
 		[PropertyOrder(12)]
 		[Browsable(false)]
-		[Category("Border Bevel")]
+		[Category(BEVEL_CAT)]
 		[TrackerBarParam(0, 100, 5, false)]
 		[System.ComponentModel.Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
 		public int BevelSize
@@ -280,7 +280,7 @@ namespace LandaRix
 		} // BevelSize
 
 		[Browsable(false)]
-		[Category("Border Bevel")]
+		[Category(BEVEL_CAT)]
 		[PropertyOrder(14)]
 		[TrackerBarParam(0, 100, 5, false)]
 		[System.ComponentModel.Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
@@ -299,7 +299,7 @@ namespace LandaRix
 
 		#region Gradient Properties
 		[PropertyOrder(10)]
-		[Category("Gradient")]
+		[Category(GRADIENT_CAT)]
 		public Boolean GradientEnabled
 		{
 			get { return this.gradientEnabled; }
@@ -307,7 +307,7 @@ namespace LandaRix
 		} // GradientEnabled 
 
 		[PropertyOrder(11)]
-		[Category("Gradient")]
+		[Category(GRADIENT_CAT)]
 		[System.ComponentModel.Editor(typeof(PropertyColorEditor), typeof(UITypeEditor))]
 		public Color GradientColor
 		{
@@ -316,7 +316,7 @@ namespace LandaRix
 		} // GradientColor
 
 		[PropertyOrder(12)]
-		[Category("Gradient")]
+		[Category(GRADIENT_CAT)]
 		public eGradientStyle GradientStyle
 		{
 			get { return this.gradientStyle; }
@@ -324,7 +324,7 @@ namespace LandaRix
 		} //GradientStyle
 
 		[PropertyOrder(14)]
-		[Category("Gradient")]
+		[Category(GRADIENT_CAT)]
 		[TrackerBarParam(0, 90, 5, false)]
 		[System.ComponentModel.Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
 		public int GradientEffect
@@ -340,7 +340,7 @@ namespace LandaRix
 		} // GradientEffect																  
 
 		[PropertyOrder(20)]
-		[Category("Gradient")]
+		[Category(GRADIENT_CAT)]
 		[TrackerBarParam(0, 10, 1, false)]
 		[System.ComponentModel.Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
 		public int GradientLevel
@@ -356,7 +356,7 @@ namespace LandaRix
 		} // GradientLevel
 
 		[PropertyOrder(22)]
-		[Category("Gradient")]
+		[Category(GRADIENT_CAT)]
 		[TrackerBarParam(0, 255, 50, false)]
 		[System.ComponentModel.Editor(typeof(PropertyTrackBarEditor), typeof(UITypeEditor))]
 		public int GradientOpacity
