@@ -251,13 +251,13 @@ namespace LandaRix
 
         public void TranslateToScreenCenter(Graphics g)
         {
-            float parentWidth = this.Width / g.DpiX; 
-            float parentHeight = this.Height / g.DpiY; 
+            float widthInches = this.Width / g.DpiX; 
+            float heightInches = this.Height / g.DpiY; 
             Matrix origin = new Matrix();
             // The transform works in world units, which PageScale multiplies, so dividing by it
             // keeps the origin at the physical centre. Width 960 at 96 dpi is 10 in, half is 5,
             // and at scale 1.5 that is 3.33 units. It goes before the transform that SetPageScale may have set.
-            origin.Translate((parentWidth / 2.0f) / g.PageScale, (parentHeight / 2.0f) / g.PageScale);
+            origin.Translate((widthInches / 2.0f) / g.PageScale, (heightInches / 2.0f) / g.PageScale);
             g.MultiplyTransform(origin);
         }
 
@@ -281,8 +281,8 @@ namespace LandaRix
             // Inverse of ToPixel: the origin is the control's centre, matching
             // TranslateToScreenCenter. With Width 960, DpiX 96 and scale 1, x = 480 gives 0 in and
             // x = 576 gives 1 in.
-            float inchX = ((float)x / g.DpiX) / scale - this.Width / g.DpiX / scale / 2;
-            float inchY = ((float)y / g.DpiY) / scale - this.Height / g.DpiY / scale / 2;
+            float inchX = (x / g.DpiX) / scale - this.Width / g.DpiX / scale / 2;
+            float inchY = (y / g.DpiY) / scale - this.Height / g.DpiY / scale / 2;
 
             return new PointF(inchX, inchY);
         }
@@ -320,7 +320,7 @@ namespace LandaRix
             this.ScaleDisplay(g);
             // Uses the larger DPI for both axes, so the result is exact only when DpiX equals
             // DpiY.
-            float inch = (float)pixelValue / System.Math.Max(g.DpiX, g.DpiY) / g.PageScale;
+            float inch = pixelValue / System.Math.Max(g.DpiX, g.DpiY) / g.PageScale;
             g.Dispose();
 
             return inch;
@@ -330,7 +330,7 @@ namespace LandaRix
         {
             Graphics g = this.CreateGraphics();
             this.ScaleDisplay(g);
-            float pixel = (float)inchValue * g.PageScale * System.Math.Max(g.DpiX, g.DpiY);
+            float pixel = inchValue * g.PageScale * System.Math.Max(g.DpiX, g.DpiY);
             g.Dispose();
 
             return (int)pixel;

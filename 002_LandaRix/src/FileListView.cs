@@ -149,14 +149,14 @@ namespace LandaRix
 					}
 
 					// Extension
-					string tmp = System.IO.Path.GetExtension(fInfo.Name);
+					string extension = System.IO.Path.GetExtension(fInfo.Name);
 					// A file with no extension shows "Unknown"; otherwise the leading dot is
 					// removed, so ".PNG" becomes "png".
-					if (tmp.Length == 0)
-						tmp = "Unknown";
+					if (extension.Length == 0)
+						extension = "Unknown";
 					else
-						tmp = tmp.Remove(0,1);
-					item.SubItems.Add(tmp.ToLower());
+						extension = extension.Remove(0,1);
+					item.SubItems.Add(extension.ToLower());
 
 					// Size
 					long size = (fInfo.Length/1024);
@@ -237,9 +237,9 @@ namespace LandaRix
 		#region Observer
 		public void OnFolderSelected(object sender)
 		{
-			FolderTreeView newView = (FolderTreeView)sender;
+			FolderTreeView folderTree = (FolderTreeView)sender;
 
-			folderPath = newView.GetSelectedNodePath();
+			folderPath = folderTree.GetSelectedNodePath();
 			RefreshFiles();
 		}
 
@@ -309,16 +309,16 @@ namespace LandaRix
 					}
 					case 2:
 						//size
-						long strlen2 = Int32.Parse(lItem1.SubItems[sortCol].Text.Replace("KB", ""), NumberStyles.AllowThousands);
-						long strlen1 = Int32.Parse(lItem2.SubItems[sortCol].Text.Replace("KB", ""), NumberStyles.AllowThousands);
+						long size1 = Int32.Parse(lItem1.SubItems[sortCol].Text.Replace("KB", ""), NumberStyles.AllowThousands);
+						long size2 = Int32.Parse(lItem2.SubItems[sortCol].Text.Replace("KB", ""), NumberStyles.AllowThousands);
 
 						if (lItem1.ListView.Sorting == SortOrder.Ascending)
 						{
-							return decimal.Compare(strlen2, strlen1);
+							return decimal.Compare(size1, size2);
 						}
 						else
 						{
-							return decimal.Compare(strlen1, strlen2);
+							return decimal.Compare(size2, size1);
 						}
 				}
 			}

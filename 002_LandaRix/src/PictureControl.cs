@@ -124,7 +124,7 @@ namespace LandaRix
                         PictureImage.Height / Math.Max(PictureImage.VerticalResolution, 1f));
 
                 // Calculate scale factors. The smallest one is what we'll use
-                float scale = (float)Math.Min(rect.Width / bitmapInches.Width,
+                float scale = Math.Min(rect.Width / bitmapInches.Width,
                         rect.Height / bitmapInches.Height);
 
                 // Create a new bitmap inches size that's correctly scaled

@@ -263,8 +263,8 @@ namespace LandaRix
             {
                 if (this.Controls[i] is LabelManager)
                 {
-                    LabelManager dlg = (LabelManager)this.Controls[i];
-                    dlg.SaveChangedDoc();
+                    LabelManager manager = (LabelManager)this.Controls[i];
+                    manager.SaveChangedDoc();
                 }
             }
         }
