@@ -41,7 +41,7 @@ namespace LandaRix
 
 			while (true)
 			{
-				xPos = (float)tickCount / 16.0f + CornerOffset - HardMarginX;
+				xPos = tickCount / 16.0f + CornerOffset - HardMarginX;
 				if (xPos > paperSize.Width + CornerOffset)
 				{
 					// end of tick
@@ -63,7 +63,7 @@ namespace LandaRix
 					g.TranslateTransform(xPos + size.Width, drawPosition - size.Height);
 					g.DrawString(number, font, Brushes.Black, 0, 0, strFormat);
 					g.Restore(gr);
-					if (addTickMarks == false)
+					if (tickMarksAdded == false)
 					{
 						AddTickMark(xPos);
 					}
@@ -71,7 +71,7 @@ namespace LandaRix
 				else if ((tickCount % 4) == 0)
 				{
 					tickWidth = RulerSize * quarterTick;
-					if (addTickMarks == false)
+					if (tickMarksAdded == false)
 					{
 						AddTickMark(xPos);
 					}
@@ -91,7 +91,7 @@ namespace LandaRix
 				g.DrawLine(pen, xPos, 0, xPos, tickWidth);
 			}
 			// Tick marks are recorded once, not on every repaint.
-			addTickMarks = true;
+			tickMarksAdded = true;
 			pen.Dispose();
 			font.Dispose();
 			strFormat.Dispose();

@@ -24,7 +24,7 @@ namespace LandaRix
                 // One shared dialog instance, so the last path shown stays in it between edits.
                 PictureForm.Instance.ImageFilePath = (string)value;
                 // The first open form is the owner; this throws if no form is open.
-                PictureForm.Instance.ShowDialog((IWin32Window)Application.OpenForms[0]);
+                PictureForm.Instance.ShowDialog(Application.OpenForms[0]);
 				// Cancel or close gives back the value that came in, even if the dialog changed
 				// the path.
 				if (PictureForm.Instance.DialogResult == DialogResult.OK)

@@ -41,7 +41,7 @@ namespace LandaRix
             DataDocument document = (DataDocument)labelTab.GetLabelDoc();
             // Progress counts disabled labels too, so it reaches 100 at the last label. For
             // example, 4 labels give 25, 50, 75 and 100. With no labels the loop never divides.
-            float totalCount = (float)document.Count;
+            float totalCount = document.Count;
             float current = 0;
             RectangleF rect = new RectangleF(0, 0, pageWidth, pageHeight);
             Region clipRegion = new Region(rect);
@@ -106,8 +106,8 @@ namespace LandaRix
             Matrix matrix = new Matrix();
             // Moves the origin to the label centre, less the hard margin, because the printer
             // Graphics origin sits at the printable area rather than the paper edge.
-            matrix.Translate((float)label.Left + (float)label.Width / 2 - hardMarginX,
-                              (float)label.Top + (float)label.Height / 2 - hardMarginY);
+            matrix.Translate(label.Left + label.Width / 2 - hardMarginX,
+                              label.Top + label.Height / 2 - hardMarginY);
             g.Transform = matrix;
             label.Paint(g, eDrawMode.DrawOnPrinter);
             // The original transform is put back so later drawing on the page is unaffected.

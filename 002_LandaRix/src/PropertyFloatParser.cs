@@ -30,7 +30,7 @@ namespace LandaRix
             // Any failure, including a value that is not a string, gives 0 rather than an error.
             try
             {
-                return (float)NumberUtility.ParseInch((String)value);
+                return NumberUtility.ParseInch((String)value);
             }
             catch (Exception)
             {

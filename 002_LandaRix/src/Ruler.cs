@@ -26,7 +26,7 @@ namespace LandaRix
 		protected float eighthTick = 0.15f;
 
 		// Set once the tick marks have been recorded.
-		protected bool addTickMarks = false;
+		protected bool tickMarksAdded = false;
 
 		protected Ruler()
 		{

@@ -23,7 +23,7 @@ namespace LandaRix
         {
             // Rounded to PRECISION_POINT places, so 1 px at 100 DPI gives 0.01 and 1234 px gives
             // 12.34.
-            return (float)Math.Round((float)(pixelSize / DPI), PRECISION_POINT);
+            return (float)Math.Round(pixelSize / DPI, PRECISION_POINT);
         }
         //Convert inch to pixel
         public static int InchToPixel(float inch)

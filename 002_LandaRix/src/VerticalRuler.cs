@@ -24,7 +24,6 @@ namespace LandaRix
             GraphicsState state = g.Save();
 
             float PEN_WIDTH = UnitConverter.PixelToInch(1);
-            float MAJOR_TICK_WIDTH = UnitConverter.PixelToInch(7);
 
             Pen pen = new Pen(Color.Black, PEN_WIDTH);
             RectangleF rulerRect = new RectangleF(0, 0, RulerSize, paperSize.Height + RulerSize);
@@ -43,7 +42,7 @@ namespace LandaRix
             while (true)
             {
                 // For example, tickCount 24 gives 1.5 + CornerOffset - HardMarginY.
-                yPos = (float)tickCount / 16.0f + CornerOffset - HardMarginY;
+                yPos = tickCount / 16.0f + CornerOffset - HardMarginY;
                 if (yPos > paperSize.Height + CornerOffset)
                 {
                     // end of tick
@@ -69,7 +68,7 @@ namespace LandaRix
                     g.RotateTransform(90);
                     g.DrawString(number, font, Brushes.Black, 0, 0, strFormat);
                     g.Restore(gr);
-                    if (addTickMarks == false)
+                    if (tickMarksAdded == false)
                     {
                         AddTickMark(yPos);
                     }
@@ -77,7 +76,7 @@ namespace LandaRix
                 else if ((tickCount % 4) == 0)
                 {
                     tickWidth = RulerSize * quarterTick;
-                    if (addTickMarks == false)
+                    if (tickMarksAdded == false)
                     {
                         AddTickMark(yPos);
                     }
@@ -97,7 +96,7 @@ namespace LandaRix
                 g.DrawLine(pen, 0, yPos, tickWidth, yPos);
             }
             // Tick marks are recorded once, not on every repaint.
-            addTickMarks = true;
+            tickMarksAdded = true;
             pen.Dispose();
             font.Dispose();
             strFormat.Dispose();
