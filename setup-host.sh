@@ -5,7 +5,7 @@
 mkdir -p /etc/mono/registry/LocalMachine/software/microsoft
 here=$(cd "$(dirname "$0")" && pwd)
 mkdir -p /LandaRix/Templates
-cp -n "$here"/002_LandaRix/Templates/*.plt /LandaRix/Templates/ 2>/dev/null
+cp -n "$here"/LandaRix/Templates/*.plt /LandaRix/Templates/ 2>/dev/null
 if ! lpstat -r 2>/dev/null | grep -q "is running"; then
 	/usr/sbin/cupsd
 	for i in $(seq 50); do lpstat -r 2>/dev/null | grep -q "is running" && break; sleep 0.2; done

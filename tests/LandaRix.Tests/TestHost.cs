@@ -53,10 +53,10 @@ static class TestHost
 	public static string ShippedTemplate()
 	{
 		string d = AppDomain.CurrentDomain.BaseDirectory;
-		while (!File.Exists(Path.Combine(d, "002_LandaRix", "Templates", "CompuLabel Std.plt")))
+		while (!File.Exists(Path.Combine(d, "LandaRix", "Templates", "CompuLabel Std.plt")))
 			d = Path.GetDirectoryName(d.TrimEnd('/'));
 		string target = Path.Combine(TemplateReposity.GetInstance.GetTemplateDirectory(), "CompuLabel Std.plt");
-		File.Copy(Path.Combine(d, "002_LandaRix", "Templates", "CompuLabel Std.plt"), target, true);
+		File.Copy(Path.Combine(d, "LandaRix", "Templates", "CompuLabel Std.plt"), target, true);
 		return TemplateReposity.GetInstance.GetDefaultLabelTemplate();
 	}
 
